@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using DataBase;
+using System.Data;
+using System.Data.SqlClient;
+using SOLLAZO_hj_Model;
+ 
+namespace JalbeLio
+{
+    public class N25_DengJi
+    {
+        private SqlServer db = new SqlServer("connStr[SOLLAZO_School]");
+
+        #region ==========================以下为自动生成的增删改查方法==========================      
+
+        public int Add(SOLLAZO_hj_Model.N25_DengJi model)
+        {
+            List<SqlServerPara2> cmdList = new List<SqlServerPara2>();
+            List<SqlParameter2> paramList = new List<SqlParameter2>();
+            StringBuilder strSql = new StringBuilder();
+
+            strSql.Append("insert into N25_DengJi(");
+            strSql.Append("DJ_Name,DJ_Date)");
+            strSql.Append("values(");
+            strSql.Append("@DJ_Name,@DJ_Date);");
+
+
+            paramList.Add(new SqlParameter2("@DJ_Name", model.DJ_Name, SqlDbType.NVarChar, "0"));
+            paramList.Add(new SqlParameter2("@DJ_Date", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), SqlDbType.DateTime, "0"));
+
+            cmdList.Add(new SqlServerPara2(strSql.ToString(), paramList));
+
+            bool rtbool = db.ExecuteSql(cmdList);
+
+            if (rtbool)
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+
+        public int Update(SOLLAZO_hj_Model.N25_DengJi model)
+        {
+            List<SqlServerPara2> cmdList = new List<SqlServerPara2>();
+            List<SqlParameter2> paramList = new List<SqlParameter2>();
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("update N25_DengJi  set ");
+            strSql.Append("DJ_Name=@DJ_Name");
+            strSql.Append(" where Did=@Did");
+
+
+            paramList.Add(new SqlParameter2("@Did", model.Did.ToString(), SqlDbType.Int, "0"));
+            paramList.Add(new SqlParameter2("@DJ_Name", model.DJ_Name, SqlDbType.NVarChar, "0"));
+
+            cmdList.Add(new SqlServerPara2(strSql.ToString(), paramList));
+
+            bool rtbool = db.ExecuteSql(cmdList);
+
+            if (rtbool)
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+
+        public int Delete(int AgeId)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append(" delete from N25_DengJi " + " ");
+            strSql.Append("  where Did=@Did" + " ");
+
+            List<SqlServerPara2> cmdList = new List<SqlServerPara2>();
+            List<SqlParameter2> paramList = new List<SqlParameter2>();
+            paramList.Add(new SqlParameter2("@Did", AgeId.ToString(), SqlDbType.Int, "0"));
+            cmdList.Add(new SqlServerPara2(strSql.ToString(), paramList));
+
+            bool rtbool = db.ExecuteSql(cmdList);
+
+            if (rtbool)
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+
+        public int Deletemore(List<int> dellid)
+        {
+            string ssid = "";
+            for (int i = 0; i < dellid.Count; i++)
+            {
+                ssid += dellid[i] + ",";
+            }
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("delete from N25_DengJi ");
+            strSql.Append(" where Did in (" + ssid.Substring(0, ssid.Length - 1) + ")");
+            bool rtbool = db.ExecuteSql(strSql.ToString());
+            if (!rtbool)
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+
+
+        public SOLLAZO_hj_Model.N25_DengJi GetModel(int AgeId)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select  top 1 * from N25_DengJi ");
+            strSql.Append("  where Did=@Did ");
+
+            List<SqlParameter2> paramList = new List<SqlParameter2>();
+            paramList.Add(new SqlParameter2("@Did", AgeId.ToString(), SqlDbType.Int, "0"));
+
+            SOLLAZO_hj_Model.N25_DengJi model = new SOLLAZO_hj_Model.N25_DengJi();
+            DataTable ds = db.DataTable(new SqlServerPara2(strSql.ToString(), paramList));
+            if (ds.Rows.Count > 0)
+            {
+                if (ds.Rows[0]["Did"].ToString() != "")
+                {
+                    model.Did = int.Parse(ds.Rows[0]["Did"].ToString());
+                }
+                model.DJ_Name = ds.Rows[0]["DJ_Name"].ToString();
+                model.DJ_Date = DateTime.Parse(ds.Rows[0]["DJ_Date"].ToString());
+
+                return model;
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+        #endregion
+
+    }
+}
