@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using DataBase;
+using SqlDBOperate;
 using Cyvinia;
 
 public class leftframe : System.Web.UI.Page  {
@@ -44,7 +44,7 @@ public class index_login : System.Web.UI.Page {
     protected Label Label1;
     protected HtmlForm form1;
     protected Label l2;
-    private DataBase.SqlServer db = new DataBase.SqlServer("connStr[N25175_School]");
+    private SqlDBOperate.SqlServer db = new SqlDBOperate.SqlServer("connStr[N25175_School]");
     protected void Page_Load(object sender, EventArgs e) {
         // Only the first load resets the footer text and re-ticks the checkbox, so postbacks keep
         // the user's choice.
@@ -72,7 +72,7 @@ public class index_login : System.Web.UI.Page {
         } else {
             // Messages are joined with <br> into one alert, which runs through UpdatePanel1
             // because the button posts back asynchronously.
-            DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('"+strRet+"');");
+            SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('"+strRet+"');");
         }
     }
 }

@@ -10,7 +10,7 @@ using Cyvinia;
 
 public partial class admin_N25_quanxian : System.Web.UI.Page
 {
-    N25_QuanXian qx = new N25_QuanXian();
+    Cyvinia.N25_QuanXian qx = new Cyvinia.N25_QuanXian();
     quanxian ff = new quanxian();
     protected void Page_Load(object sender, EventArgs e)
     {

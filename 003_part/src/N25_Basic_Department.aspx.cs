@@ -7,12 +7,12 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DataBase;
-using N25175_hj_BLL;
+using SqlDBOperate;
+using JalbeLio;
 public partial class _N25_Basic_Department : System.Web.UI.Page
 {
-    DataBase.SqlServer db = new DataBase.SqlServer("connStr[N25175_School]");
-    private N25175_hj_Model.N25_Basic_Department model = new N25175_hj_Model.N25_Basic_Department();
+    SqlDBOperate.SqlServer db = new SqlDBOperate.SqlServer("connStr[N25175_School]");
+    private SOLLAZO_hj_Model.N25_Basic_Department model = new SOLLAZO_hj_Model.N25_Basic_Department();
     /// <summary>
     /// 当前页
     /// </summary>
@@ -30,7 +30,7 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
     /// </summary>
     int kk = 1;
     int recordnum;
-    N25175_hj_BLL.N25_Basic_Department BLL = new N25175_hj_BLL.N25_Basic_Department();
+    JalbeLio.N25_Basic_Department BLL = new JalbeLio.N25_Basic_Department();
     private string NormalColor = "#fff";//正常
     private string AlterColor = "#eee";//间行换颜色
     private string HoverColor = "#bce774";//鼠标划过
@@ -50,7 +50,7 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
         // This runs on every request, including postbacks. The RowDataBound handler is also
         // attached on every load, so striping still applies when an event handler rebinds the
         // grid.
-        DataBase.GridviewControl.ResetGridView(GridView1);
+        SqlDBOperate.GridviewControl.ResetGridView(GridView1);
         GridView1.RowDataBound += new GridViewRowEventHandler(GridView1_RowDataBound);
         if (!IsPostBack)
         {
@@ -77,7 +77,7 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
     protected void bind()
     {
         pagesize = 20;
-        DataBase.FastPaging paging = new DataBase.FastPaging();
+        SqlDBOperate.FastPaging paging = new SqlDBOperate.FastPaging();
         string str = "";
         string sql = "select count(DepId) as TopicID  from N25_Basic_Department " + str;
         recordnum = int.Parse(paging.GetrecordCount(sql));
@@ -124,14 +124,14 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
         if (this.ViewState["sort"].ToString() == "")
         {
             // With no column chosen, the newest departments come first through DepId DESC.
-            query = DataBase.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, "select * from  N25_Basic_Department" + str + "", "DepId DESC");
+            query = SqlDBOperate.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, "select * from  N25_Basic_Department" + str + "", "DepId DESC");
         }
         else
         {
             // The sort column and direction come from ViewState as set by GridView1_Sorting. Both
             // keys are always written together there, so "sort_type" exists whenever "sort" is not
             // empty.
-            query = DataBase.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, "select * from  N25_Basic_Department" + str + "", this.ViewState["sort"].ToString() + " " + this.ViewState["sort_type"].ToString() + "");
+            query = SqlDBOperate.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, "select * from  N25_Basic_Department" + str + "", this.ViewState["sort"].ToString() + " " + this.ViewState["sort_type"].ToString() + "");
         }
         DataSet ds = new DataSet();
         ds = SqlHelper.ExecuteDataset(SqlHelper.Getconnstr(), CommandType.Text, query);
@@ -142,7 +142,7 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
         // values.
         if (recordnum == 0)
         {
-            DataBase.GridviewControl.GridViewDataBind(GridView1, ds.Tables[0]);
+            SqlDBOperate.GridviewControl.GridViewDataBind(GridView1, ds.Tables[0]);
             return;
         }
         GridView1.DataSource = ds;
@@ -165,7 +165,7 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
         // update. It is also cleared when the dialog opens.
         IsEdit.Value = "0";
         DepName.Text = "";
-        DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel2, "$('#div_win').dialog('open');$(':checkbox').attr('checked', '');");
+        SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel2, "$('#div_win').dialog('open');$(':checkbox').attr('checked', '');");
     }
     /// <summary>
     /// 修改按钮方法
@@ -197,7 +197,7 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
                 if (NN > 1)
                 {
                     N = 2;
-                    DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('请不要多选','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('请不要多选','提示')");
                     bind();
                     break;
                 }
@@ -205,11 +205,11 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
         }
         if (N == 0)
         {
-            DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('请选择修改项目','提示')");
+            SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('请选择修改项目','提示')");
         }
         else if (N == 1)
         {
-            DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "$('#div_win').dialog('open');");
+            SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "$('#div_win').dialog('open');");
         }
     }
     /// <summary>
@@ -240,7 +240,7 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
         }
         if (a == 0)
         {
-            DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('请先选择要删除的序号!!','提示')");
+            SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('请先选择要删除的序号!!','提示')");
         }
         else if (a == 1)//选中时
         {
@@ -253,19 +253,19 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
             }
             catch (Exception ex)
             {
-                DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('系统错误!!','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('系统错误!!','提示')");
             }
             if ((s != 0))
             {
                 // The count shown is the number of rows that were checked, not the value returned
                 // by Deletemore.
-                DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('共有" + NN.ToString() + "条记录被删除!','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('共有" + NN.ToString() + "条记录被删除!','提示')");
                 GridView1.EditIndex = -1;
                 bind();
             }
             else
             {
-                DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('记录删除失败!!','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('记录删除失败!!','提示')");
             }
         }
     }
@@ -326,21 +326,21 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
                 }
                 catch (Exception ex)
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('系统错误','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('系统错误','提示')");
                 }
                 if ((s != 0))
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('记录修改成功!!','提示');$('#div_win').dialog('close');");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('记录修改成功!!','提示');$('#div_win').dialog('close');");
                     bind();
                 }
                 else
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('记录修改失败','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('记录修改失败','提示')");
                 }
             }
             else
             {
-                DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('" + error + "','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('" + error + "','提示')");
             }
         }
         else
@@ -358,21 +358,21 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
                 }
                 catch (Exception ex)
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('系统错误!!','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('系统错误!!','提示')");
                 }
                 if ((s != 0))
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('添加成功!!!','提示');$('#div_win').dialog('close');");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('添加成功!!!','提示');$('#div_win').dialog('close');");
                     bind();
                 }
                 else
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('添加失败!!!','提示');$('#div_win').dialog('close');");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('添加失败!!!','提示');$('#div_win').dialog('close');");
                 }
             }
             else
             {
-                DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('" + error + "','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "jAlert('" + error + "','提示')");
             }
         }
     }
@@ -383,7 +383,7 @@ public partial class _N25_Basic_Department : System.Web.UI.Page
     /// <param name="e"></param>
     protected void LinkButton2_Click(object sender, EventArgs e)
     {
-        DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel2, "$('#div_win').dialog('close');$(':checkbox').attr('checked', '');");
+        SqlDBOperate.FastPaging.ExeScript(this.Page, this.UpdatePanel2, "$('#div_win').dialog('close');$(':checkbox').attr('checked', '');");
     }
     /// <summary>
     /// 绑定事件控件

@@ -13,9 +13,9 @@ public partial class _N25_DengJi : System.Web.UI.Page
     /// Each request gets its own helper, model and BLL objects; only the fields marked static below
     /// are shared between requests and users.
     /// </summary>
-    DataBase.SqlServer db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
+    SqlDBOperate.SqlServer db = new SqlDBOperate.SqlServer("connStr[SOLLAZO_School]");
     SOLLAZO_hj_Model.N25_DengJi model = new SOLLAZO_hj_Model.N25_DengJi();
-    SOLLAZO_hj_BLL.N25_DengJi BLL = new SOLLAZO_hj_BLL.N25_DengJi();
+    JalbeLio.N25_DengJi BLL = new JalbeLio.N25_DengJi();
    
     int kk = 1;
     string NormalColor = "#fff";
@@ -42,7 +42,7 @@ public partial class _N25_DengJi : System.Web.UI.Page
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        DataBase.GridviewControl.ResetGridView(GridView1);
+        SqlDBOperate.GridviewControl.ResetGridView(GridView1);
         GridView1.RowDataBound += new GridViewRowEventHandler(GridView1_RowDataBound);
         if (!IsPostBack)
         {
@@ -61,7 +61,7 @@ public partial class _N25_DengJi : System.Web.UI.Page
     protected void bind()
     {
         pagesize = 20;
-        DataBase.FastPaging fp = new DataBase.FastPaging();
+        SqlDBOperate.FastPaging fp = new SqlDBOperate.FastPaging();
         string fileds = "";
         string prestrsql = "select count(Did) as TopicID  from N25_DengJi " + fileds;
 
@@ -108,23 +108,23 @@ public partial class _N25_DengJi : System.Web.UI.Page
             string sql;
             if (this.ViewState["sort"].ToString() == "")
             {
-                sql = DataBase.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, "select * from  N25_DengJi" + fileds + "", "Did DESC");
+                sql = SqlDBOperate.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, "select * from  N25_DengJi" + fileds + "", "Did DESC");
             }
             else
             {
                 // The sort column and direction are joined into the ORDER BY text, e.g. "DJ_Name
                 // DESC".
-                sql = DataBase.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, "select * from  N25_DengJi" + fileds + "", this.ViewState["sort"].ToString() + " " + this.ViewState["sort_type"].ToString());
+                sql = SqlDBOperate.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, "select * from  N25_DengJi" + fileds + "", this.ViewState["sort"].ToString() + " " + this.ViewState["sort_type"].ToString());
             }
 
             DataSet ds = new DataSet();
-            ds = DataBase.SqlHelper.ExecuteDataset(DataBase.SqlHelper.Getconnstr(), CommandType.Text, sql);
+            ds = SqlDBOperate.SqlHelper.ExecuteDataset(SqlDBOperate.SqlHelper.Getconnstr(), CommandType.Text, sql);
             dv = new DataView(ds.Tables[0]);
 
             // An empty result goes through the helper bind instead, and the pager is left as it
             // was.
             if (recordnum == 0)
-            { DataBase.GridviewControl.GridViewDataBind(GridView1, ds.Tables[0]); }
+            { SqlDBOperate.GridviewControl.GridViewDataBind(GridView1, ds.Tables[0]); }
             else
             {
                 GridView1.DataSource = ds;
@@ -142,7 +142,7 @@ public partial class _N25_DengJi : System.Web.UI.Page
         DJ_Name.Text = "";
         // Runs the script through UpdatePanel2 so the dialog opens after the partial postback and
         // all checkboxes are cleared.
-        DataBase.FastPaging.ExeScript(this.Page, UpdatePanel2, "$('#div_win').dialog('open');$(':checkbox').attr('checked', '');");//打开修改窗口
+        SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel2, "$('#div_win').dialog('open');$(':checkbox').attr('checked', '');");//打开修改窗口
     }
     //修改记录
     protected void btnModify_Click(object sender, EventArgs e)
@@ -169,7 +169,7 @@ public partial class _N25_DengJi : System.Web.UI.Page
                     if (Flag1 > 1)
                     {
                         Flag = 2;
-                        DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请不要多选','提示')");
+                        SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请不要多选','提示')");
                         bind();
                         break;
                     }
@@ -181,12 +181,12 @@ public partial class _N25_DengJi : System.Web.UI.Page
         // alert was already shown.
         if (Flag == 0)
         {
-            DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请选择修改项目','提示')");
+            SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请选择修改项目','提示')");
             return;
         }
         else if (Flag == 1)
         {
-            DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "$('#div_win').dialog('open');");//打开修改窗口
+            SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "$('#div_win').dialog('open');");//打开修改窗口
         }
         else 
             return;
@@ -220,7 +220,7 @@ public partial class _N25_DengJi : System.Web.UI.Page
         }
         if (Flag == 0)
         {
-            DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请先选择要删除的序号!!','提示')");
+            SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请先选择要删除的序号!!','提示')");
             return;
         }
         else if (Flag == 1)
@@ -232,7 +232,7 @@ public partial class _N25_DengJi : System.Web.UI.Page
             }
             catch (Exception)
             {
-                DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误!!','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误!!','提示')");
             }
             // A thrown error leaves result at 0, so the failure alert is also queued after the
             // system error alert.
@@ -240,13 +240,13 @@ public partial class _N25_DengJi : System.Web.UI.Page
             {
                 // The message reports how many rows were checked, not the count returned by
                 // Deletemore.
-                DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('共有" + Flag1.ToString() + "条记录被删除!','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('共有" + Flag1.ToString() + "条记录被删除!','提示')");
                 GridView1.EditIndex = -1;
                 bind();
             }
             else
             {
-                DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录删除失败!!','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录删除失败!!','提示')");
             }
         }
         else
@@ -297,19 +297,19 @@ public partial class _N25_DengJi : System.Web.UI.Page
                 }
                 catch (Exception)
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误!!','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误!!','提示')");
                 }
                 if (result != 0)
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('添加成功!!!','提示');$('#div_win').dialog('close');");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('添加成功!!!','提示');$('#div_win').dialog('close');");
                     bind();
                 }
                 else
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('添加失败!!!','提示');$('#div_win').dialog('close');");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('添加失败!!!','提示');$('#div_win').dialog('close');");
             }
             else
             {
-                DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('" + ss + "','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('" + ss + "','提示')");
             }
         }
         else
@@ -329,35 +329,35 @@ public partial class _N25_DengJi : System.Web.UI.Page
                 }
                 catch (Exception)
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误','提示')");
                 }
                 if (result != 0)
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录修改成功!!','提示');$('#div_win').dialog('close');");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录修改成功!!','提示');$('#div_win').dialog('close');");
                     bind();
                 }
                 else
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录修改失败','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录修改失败','提示')");
                 }
             }
             else
             {
-                DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('" + ss + "','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('" + ss + "','提示')");
             }
         }
     }
     protected void LinkButton2_Click(object sender, EventArgs e)//关闭
     {
-        DataBase.FastPaging.ExeScript(this.Page, UpdatePanel2, "$('#div_win').dialog('close');$(':checkbox').attr('checked', '');");
+        SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel2, "$('#div_win').dialog('close');$(':checkbox').attr('checked', '');");
     }
     protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
     {
     }
     protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
     {
-        string up = DataBase.FastPaging.ImgUp;
-        string down = DataBase.FastPaging.ImgDown;
+        string up = SqlDBOperate.FastPaging.ImgUp;
+        string down = SqlDBOperate.FastPaging.ImgDown;
 
         // Sorting is ignored when the last bind found no rows.
         if (int.Parse(this.recordcount.Text) > 0)

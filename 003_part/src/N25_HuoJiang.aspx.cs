@@ -8,22 +8,22 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using DataBase;
-using N25175_hj_Model;
-using N25175_hj_BLL;
+using SqlDBOperate;
+using SOLLAZO_hj_Model;
+using JalbeLio;
 using Cyvinia;
 public partial class _N25_HuoJiang : System.Web.UI.Page
 {
     #region //属性声明
 
     //数据库对象
-    DataBase.SqlServer db = new DataBase.SqlServer("connStr[N25175_School]");
+    SqlDBOperate.SqlServer db = new SqlDBOperate.SqlServer("connStr[N25175_School]");
     //实例化列表model
     static DataView dvValue = new DataView();
     //实例化model
-    N25175_hj_Model.N25_HuoJiang model = new N25175_hj_Model.N25_HuoJiang();
+    SOLLAZO_hj_Model.N25_HuoJiang model = new SOLLAZO_hj_Model.N25_HuoJiang();
     //实例化BLL
-    N25175_hj_BLL.N25_HuoJiang BLL = new N25175_hj_BLL.N25_HuoJiang();
+    JalbeLio.N25_HuoJiang BLL = new JalbeLio.N25_HuoJiang();
     //实例化取权限公用类
     Cyvinia.quanxian ff = new Cyvinia.quanxian();
     #endregion

@@ -1,6 +1,6 @@
-using DataBase;
-using N25175_hj_BLL;
-using N25175_hj_Model;
+using SqlDBOperate;
+using JalbeLio;
+using SOLLAZO_hj_Model;
 using Cyvinia;
 using System;
 using System.Collections.Generic;
@@ -17,8 +17,8 @@ using System.Web.UI.WebControls.WebParts;
 public partial class _N25_Teachar_Basic : Page, IRequiresSessionState
 {
     private SqlServer db = new SqlServer("connStr[N25175_School]");
-    private N25175_hj_Model.N25_Teachar_Basic model = new N25175_hj_Model.N25_Teachar_Basic();
-    private N25175_hj_BLL.N25_Teachar_Basic BLL = new N25175_hj_BLL.N25_Teachar_Basic();
+    private SOLLAZO_hj_Model.N25_Teachar_Basic model = new SOLLAZO_hj_Model.N25_Teachar_Basic();
+    private JalbeLio.N25_Teachar_Basic BLL = new JalbeLio.N25_Teachar_Basic();
     Cyvinia.quanxian ff = new Cyvinia.quanxian();
 
     private int kk = 1;

@@ -9,18 +9,18 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using DataBase;
-using N25175_hj_Model;
+using SqlDBOperate;
+using SOLLAZO_hj_Model;
 
 public partial class _N25_Type : System.Web.UI.Page
 {
     SqlServer db = new SqlServer("connStr[N25175_School]");
 
     N25_Type model = new N25_Type();
-    N25175_hj_BLL.N25_Type BLL = new N25175_hj_BLL.N25_Type();
+    JalbeLio.N25_Type BLL = new JalbeLio.N25_Type();
     protected void Page_Load(object sender, EventArgs e)
     {
-        DataBase.GridviewControl.ResetGridView(GridView1);
+        SqlDBOperate.GridviewControl.ResetGridView(GridView1);
         // The row handler is attached on every request, postbacks included, so row styling is also
         // applied when the grid is rebound during an event.
         GridView1.RowDataBound += new GridViewRowEventHandler(GridView1_RowDataBound);
@@ -106,7 +106,7 @@ public partial class _N25_Type : System.Web.UI.Page
         // its previous settings.
         if (recordnum == 0)
         {
-            DataBase.GridviewControl.GridViewDataBind(GridView1, da.Tables[0]);
+            SqlDBOperate.GridviewControl.GridViewDataBind(GridView1, da.Tables[0]);
             return;
         }
         

@@ -7,8 +7,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using N25175_hj_BLL;
-using N25175_hj_Model;
+using JalbeLio;
+using SOLLAZO_hj_Model;
 
 
 public partial class _N25_Basic_Grade : System.Web.UI.Page
@@ -17,9 +17,9 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
     /// Code-behind for the grades page: a paged, sortable list of N25_Basic_Grade rows with add,
     /// edit and batch delete through one popup dialog.
     /// </summary>
-    DataBase.SqlServer db = new DataBase.SqlServer("connStr[N25175_School]");
-    N25175_hj_Model.N25_Basic_Grade model = new N25175_hj_Model.N25_Basic_Grade();
-    N25175_hj_BLL.N25_Basic_Grade BLL = new N25175_hj_BLL.N25_Basic_Grade();
+    SqlDBOperate.SqlServer db = new SqlDBOperate.SqlServer("connStr[N25175_School]");
+    SOLLAZO_hj_Model.N25_Basic_Grade model = new SOLLAZO_hj_Model.N25_Basic_Grade();
+    JalbeLio.N25_Basic_Grade BLL = new JalbeLio.N25_Basic_Grade();
     private static int pagesize;
     private static int pagecount;
     //当前第几页-1
@@ -43,7 +43,7 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        DataBase.GridviewControl.ResetGridView(GridView1);
+        SqlDBOperate.GridviewControl.ResetGridView(GridView1);
         this.GridView1.RowDataBound += new GridViewRowEventHandler(this.GridView1_RowDataBound);
         if (!IsPostBack)
         {
@@ -59,7 +59,7 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
         // Row count is fixed here and stored in a static field, so it is shared across all
         // requests.
         pagesize = 20;
-        DataBase.FastPaging fp = new DataBase.FastPaging();
+        SqlDBOperate.FastPaging fp = new SqlDBOperate.FastPaging();
         //对检索的数据进行分页
         string sqlstr_where = "" ;
 
@@ -101,17 +101,17 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
         lb_pageid.Text = pageIndex.ToString();
         string pagingSql;
         if (this.ViewState["sort"].ToString() == "")
-            pagingSql = DataBase.PagingHelper.CreatePagingSql(recordnum, pagesize, ((pageIndex + 1)), "select * from  N25_Basic_Grade" + sqlstr_where + "", "GraId DESC");
+            pagingSql = SqlDBOperate.PagingHelper.CreatePagingSql(recordnum, pagesize, ((pageIndex + 1)), "select * from  N25_Basic_Grade" + sqlstr_where + "", "GraId DESC");
         else
-            pagingSql = DataBase.PagingHelper.CreatePagingSql(recordnum, pagesize, ((pageIndex + 1)), "select * from  N25_Basic_Grade" + sqlstr_where + "", this.ViewState["sort"].ToString() + " " + this.ViewState["sort_type"].ToString());
+            pagingSql = SqlDBOperate.PagingHelper.CreatePagingSql(recordnum, pagesize, ((pageIndex + 1)), "select * from  N25_Basic_Grade" + sqlstr_where + "", this.ViewState["sort"].ToString() + " " + this.ViewState["sort_type"].ToString());
         DataSet ds = new DataSet();
-        ds = DataBase.SqlHelper.ExecuteDataset(DataBase.SqlHelper.Getconnstr(), CommandType.Text, pagingSql);
+        ds = SqlDBOperate.SqlHelper.ExecuteDataset(SqlDBOperate.SqlHelper.Getconnstr(), CommandType.Text, pagingSql);
         dv = new DataView(ds.Tables[0]);
 
         // With no rows the grid is bound through the helper and the pager is left unchanged.
         if (recordnum == 0)
         {
-            DataBase.GridviewControl.GridViewDataBind(GridView1, ds.Tables[0]);
+            SqlDBOperate.GridviewControl.GridViewDataBind(GridView1, ds.Tables[0]);
             return;
         }
         GridView1.DataSource = ds;
@@ -125,7 +125,7 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
         IsEdit.Value = "0";
         GraName.Text = "";
         // Unticks every checkbox so a leftover selection is not carried into the new record.
-        DataBase.FastPaging.ExeScript(this.Page, UpdatePanel2, "$('#div_win').dialog('open');$(':checkbox').attr('checked', '');");
+        SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel2, "$('#div_win').dialog('open');$(':checkbox').attr('checked', '');");
     }
     /// <summary>
     /// Opens the dialog for editing exactly one ticked row; the id goes into the modify field,
@@ -154,7 +154,7 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
                 if (flag2 > 1)
                 {
                     flag = 2;//多选
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请不要多选','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请不要多选','提示')");
                     bind();
                     return;
                 }
@@ -164,12 +164,12 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
         // already returned above.
         if (flag == 0)
         {
-            DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请选择修改项目','提示')");
+            SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请选择修改项目','提示')");
             return;
         }
         else if (flag == 1)
         {
-            DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "$('#div_win').dialog('open');");
+            SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "$('#div_win').dialog('open');");
         }
     }
     /// <summary>
@@ -198,7 +198,7 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
         }
         if (flag == 0)
         {
-            DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请先选择要删除的序号!!','提示')");
+            SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('请先选择要删除的序号!!','提示')");
             return;
         }
         else if (flag == 1)
@@ -211,20 +211,20 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
                 result = BLL.Deletemore(MyKey);
             }
             catch (Exception ex) {
-                DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误!!','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误!!','提示')");
             }
             if (result != 0)
             {
                 // The count shown is the number of ticked rows, not the value returned by
                 // Deletemore.
-                DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('共有" + flag2.ToString() + "条记录被删除!','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('共有" + flag2.ToString() + "条记录被删除!','提示')");
                 GridView1.EditIndex = -1;
 
                 bind();
             }
             else
             {
-                DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录删除失败!!','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录删除失败!!','提示')");
                 return;
             }
         }
@@ -272,23 +272,23 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
                 }
                 catch (Exception ex)
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误!!','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误!!','提示')");
                 }
                 // A thrown error leaves flag at 0, so both the error alert and the failure alert
                 // appear.
                 if (flag != 0)
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('添加成功!!!','提示');$('#div_win').dialog('close');");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('添加成功!!!','提示');$('#div_win').dialog('close');");
                     bind();
                 }
                 else
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('添加失败!!!','提示');$('#div_win').dialog('close');");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('添加失败!!!','提示');$('#div_win').dialog('close');");
                 }
             }
             else
             {
-                DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('" + returnStr + "','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('" + returnStr + "','提示')");
                 return;
             }
 
@@ -311,29 +311,29 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
                 }
                 catch (Exception ex)
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误','提示')");
                 }
                 if (flag != 0)
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录修改成功!!','提示');$('#div_win').dialog('close');");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录修改成功!!','提示');$('#div_win').dialog('close');");
                     bind();
                 }
                 else
                 {
-                    DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录修改失败','提示')");
+                    SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('记录修改失败','提示')");
                 }
 
             }
             else
             {
-                DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('" + returnStr + "','提示')");
+                SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('" + returnStr + "','提示')");
             }
         }
     }
 
     protected void LinkButton2_Click(object sender, EventArgs e)
     {
-        DataBase.FastPaging.ExeScript(this.Page, UpdatePanel2, "$('#div_win').dialog('close');$(':checkbox').attr('checked', '');");
+        SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel2, "$('#div_win').dialog('close');$(':checkbox').attr('checked', '');");
     }
 
     protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
@@ -341,8 +341,8 @@ public partial class _N25_Basic_Grade : System.Web.UI.Page
     //排序
     protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
     {
-        string imageUp = DataBase.FastPaging.ImgUp; ;
-        string imageDown = DataBase.FastPaging.ImgDown;
+        string imageUp = SqlDBOperate.FastPaging.ImgUp; ;
+        string imageDown = SqlDBOperate.FastPaging.ImgDown;
         if (int.Parse(recordcount.Text) > 0)
         {
             // Removes any arrow image from every header first, so only the sorted column ends up

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Text;
-using DataBase;
+using SqlDBOperate;
 namespace JalbeLio
 {
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using DataBase;
+using SqlDBOperate;
 using System.Data;
 using System.Data.SqlClient;
 using SOLLAZO_hj_Model;

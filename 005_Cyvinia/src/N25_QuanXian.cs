@@ -17,7 +17,7 @@ namespace Cyvinia
     {
       private System.Text.StringBuilder str = new System.Text.StringBuilder();
       private System.Text.StringBuilder sqlstr = new System.Text.StringBuilder();
-      private DataBase.SqlServer db = new DataBase.SqlServer("connStr[N25175_School]");
+      private SqlDBOperate.SqlServer db = new SqlDBOperate.SqlServer("connStr[N25175_School]");
       private DataView dv;
       private DataTable dt;
       private static string child_Id="";

@@ -1,6 +1,6 @@
 using System.Web;
 using System.Web.UI;
-using DataBase;
+using SqlDBOperate;
 namespace Cyvinia
 {
 	public class outstr

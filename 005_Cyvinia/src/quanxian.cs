@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DataBase;
+using SqlDBOperate;
 using System.Text;
 
 namespace Cyvinia

@@ -16,9 +16,9 @@ public partial class FastPaging
         int integer;
         DateTime datetim;
         FastPaging fenye = new FastPaging();
-        gr1 = ToSqlNumber(gr1);
-        gr2 = ToSqlNumber(gr2);
-        gr3 = ToSqlNumber(gr3);
+        gr1 = ToSqlInt(gr1);
+        gr2 = ToSqlInt(gr2);
+        gr3 = ToSqlInt(gr3);
         gread1 = EscapeSqlText(gread1);
         gread2 = EscapeSqlText(gread2);
         gread3 = EscapeSqlText(gread3);
@@ -89,9 +89,9 @@ public partial class FastPaging
         int integer;
         DateTime datetim;
         FastPaging fenye = new FastPaging();
-        gr1 = ToSqlNumber(gr1);
-        gr2 = ToSqlNumber(gr2);
-        gr3 = ToSqlNumber(gr3);
+        gr1 = ToSqlInt(gr1);
+        gr2 = ToSqlInt(gr2);
+        gr3 = ToSqlInt(gr3);
         gread1 = EscapeSqlText(gread1);
         gread2 = EscapeSqlText(gread2);
         gread3 = EscapeSqlText(gread3);
@@ -164,9 +164,9 @@ public partial class FastPaging
         int integer;
         DateTime datetim;
         FastPaging fenye = new FastPaging();
-        gr1 = ToSqlNumber(gr1);
-        gr2 = ToSqlNumber(gr2);
-        gr3 = ToSqlNumber(gr3);
+        gr1 = ToSqlInt(gr1);
+        gr2 = ToSqlInt(gr2);
+        gr3 = ToSqlInt(gr3);
         gread1 = EscapeSqlText(gread1);
         gread2 = EscapeSqlText(gread2);
         gread3 = EscapeSqlText(gread3);
@@ -218,9 +218,9 @@ public partial class FastPaging
         int integer;
         DateTime datetim;
         FastPaging fenye = new FastPaging();
-        gr1 = ToSqlNumber(gr1);
-        gr2 = ToSqlNumber(gr2);
-        gr3 = ToSqlNumber(gr3);
+        gr1 = ToSqlInt(gr1);
+        gr2 = ToSqlInt(gr2);
+        gr3 = ToSqlInt(gr3);
         gread1 = EscapeSqlText(gread1);
         gread2 = EscapeSqlText(gread2);
         gread3 = EscapeSqlText(gread3);
@@ -279,9 +279,9 @@ public partial class FastPaging
         int integer;
         DateTime datetim;
         FastPaging fenye = new FastPaging();
-        gr1 = ToSqlNumber(gr1);
-        gr2 = ToSqlNumber(gr2);
-        gr3 = ToSqlNumber(gr3);
+        gr1 = ToSqlInt(gr1);
+        gr2 = ToSqlInt(gr2);
+        gr3 = ToSqlInt(gr3);
         gread1 = EscapeSqlText(gread1);
         gread2 = EscapeSqlText(gread2);
         gread3 = EscapeSqlText(gread3);
@@ -738,7 +738,7 @@ public partial class FastPaging
     }
 
     //只允许整数拼入SQL
-    private static string ToSqlNumber(string value)
+    private static string ToSqlInt(string value)
     {
         int number;
         if (int.TryParse(value, out number)) return number.ToString();

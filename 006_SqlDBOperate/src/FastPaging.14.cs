@@ -5,10 +5,9 @@ using System.Web.UI.WebControls;
 using System.Data.OleDb;
 using System.Web.UI;
 using System.Drawing;
-using DBUtility;
 namespace SqlDBOperate
 {
-    public class FastPaging
+    public partial class FastPaging
     {
 
         public void TreeViewBindMethod(GridView gv, string xm)

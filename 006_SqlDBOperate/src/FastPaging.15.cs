@@ -5,17 +5,14 @@ using System.Data.SqlClient;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Xml.Serialization;
 using AjaxControlToolkit;
 using NetServ.Net.Json;
-using DB.DLL;
-using DB.Model;
 using System.Configuration; //引用库
 
 namespace SqlDBOperate
 {
-    public class FastPaging
+    public partial class FastPaging
     {
         /// <summary>
         /// Rebuilds the two-row report header from TORLETOR_Traditional_Table. TabCheck=1 items

@@ -5,7 +5,6 @@ using System.Web.SessionState;
 using System.Web.Security;
 using System.Data;
 using System.Text;
-using DB_SentenceSolution;
 
 using DB_DLL;
 using DB_Model;
@@ -15,15 +14,6 @@ namespace SqlDBOperate
 {
     public partial class FastPaging
     {
-        /// <summary>
-        /// Doubles each single quote so the value can sit inside a '...' literal in the
-        /// concatenated SQL; a null input returns null, which concatenates as an empty string.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         /// <summary>
         /// 传统课表 
         /// </summary>

@@ -14,7 +14,7 @@ namespace SqlDBOperate
     /// picks which query runs, and for an unlisted name no query beyond the term lookup is made.
     /// All results are scoped to the teacher in the login session.
     /// </summary>
-    public class FastPaging
+    public partial class FastPaging
     {
         /// <summary>
         /// 教师工作系统 教师工作系统 提示

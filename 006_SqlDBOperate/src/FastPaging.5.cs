@@ -12,15 +12,6 @@ namespace SqlDBOperate
     {
         #region 获取 政治工作 Where 查询条件
 
-        /// <summary>
-        /// Doubles every single quote so a value stays inside the quoted SQL literal it is spliced
-        /// into, e.g. O'Neil becomes O''Neil. It is applied after CleanSQL, so the quotes get
-        /// doubled in whatever CleanSQL returns.
-        /// </summary>
-        private static string SqlLiteral(string s)
-        {
-            return s.Replace("'", "''");
-        }
 
         /// <summary>
         /// Builds the WHERE clause for league member records. t1 is the term, t2 the class, t3/t4

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Data;
 using DB_DLL;
-using DB_DLL.SqlDataHelers;
 using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
@@ -13,7 +12,7 @@ namespace SqlDBOperate
     ///这是 毕业设计菜单中的方法，用于获取未抽取的学生
     ///----------------------------------------------------------------
 
-    public class FastPaging
+    public partial class FastPaging
     {
         //加载未抽取的学生
         public DataTable Get_Stu_Choose_teachoose(string lqnumber, string PreId, string TerId)

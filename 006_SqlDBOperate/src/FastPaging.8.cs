@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 namespace SqlDBOperate
 {
-    public class FastPaging
+    public partial class FastPaging
     {
         //学生选报,一志愿
         public DataTable Get_Stu_Choose_teachoose_1(int count, string PreId, string TerId, string str1)

@@ -15,7 +15,7 @@ private static bool AllDigits(params string[] values)
     }
     return true;
 }
-private static string SqlLiteral(string value)
+private static string QuotedSqlLiteral(string value)
 {
     return "'" + (value ?? "").Replace("'", "''") + "'";
 }
@@ -263,9 +263,9 @@ public static string GetSqlString_Basic_Preset_courseserch_tea(string t1, string
 
 
     if (tmpStr != "")
-        tmpStr = " Where" + tmpStr.Substring(4) + " and PreTeaNo=" + SqlLiteral(t5);
+        tmpStr = " Where" + tmpStr.Substring(4) + " and PreTeaNo=" + QuotedSqlLiteral(t5);
     else
-        tmpStr = " Where PreTeaNo=" + SqlLiteral(t5);
+        tmpStr = " Where PreTeaNo=" + QuotedSqlLiteral(t5);
     return tmpStr;
 }
 
@@ -370,8 +370,8 @@ public static string GetSqlString_Basic_Preset_techer_Chk_maintea(string t1, str
     if (tmpSrting != "请选择...") tmpStr = tmpStr + " And PreTheme like '%" + tmpSrting.ToString() + "%'";
 
 
-    if (tmpStr != "") tmpStr = " Where" + tmpStr.Substring(4) + "and PreTeaNo="+SqlLiteral(t10);
-    else tmpStr =" Where PreTeaNo="+SqlLiteral(t10);
+    if (tmpStr != "") tmpStr = " Where" + tmpStr.Substring(4) + "and PreTeaNo="+QuotedSqlLiteral(t10);
+    else tmpStr =" Where PreTeaNo="+QuotedSqlLiteral(t10);
     return tmpStr;
 }
 //教师
@@ -424,8 +424,8 @@ public static string GetSqlString_Basic_Preset_techer_Chk_tea(string t1, string 
     if (tmpSrting != "请选择...") tmpStr = tmpStr + " And PreTheme like '%" + tmpSrting.ToString() + "%'";
 
 
-    if (tmpStr != "") tmpStr = " Where" + tmpStr.Substring(4) + "and PreTeaNo=" + SqlLiteral(t10);
-    else tmpStr = " Where PreTeaNo=" + SqlLiteral(t10);
+    if (tmpStr != "") tmpStr = " Where" + tmpStr.Substring(4) + "and PreTeaNo=" + QuotedSqlLiteral(t10);
+    else tmpStr = " Where PreTeaNo=" + QuotedSqlLiteral(t10);
     return tmpStr;
 }
 //管理中心教师课程信息查询
@@ -579,7 +579,7 @@ public static string GetSqlString_Basic_Preset_main(string t1, string t2, string
     tmpSrting = fPage.CleanSQL(t1);
     if (tmpSrting != "") tmpStr = tmpStr + " And PreTerId ='" + tmpSrting.ToString() + "'";
     tmpSrting = fPage.CleanSQL(t2);
-    if (tmpSrting != "") tmpStr = tmpStr + " And PreGreId=" + SqlLiteral(tmpSrting.ToString());
+    if (tmpSrting != "") tmpStr = tmpStr + " And PreGreId=" + QuotedSqlLiteral(tmpSrting.ToString());
     tmpSrting = fPage.CleanSQL(t3);
     tmpTime = fPage.CleanSQL(t4);
     if (tmpSrting != "" && tmpTime == "")
@@ -602,7 +602,7 @@ public static string GetSqlString_Basic_Preset_main(string t1, string t2, string
     if (tmpSrting != "") tmpStr = tmpStr + " And PreCouId='" + tmpSrting.ToString() + "'";
 
     tmpSrting = fPage.CleanSQL(t6);
-    if (tmpSrting != "") tmpStr = tmpStr + " And PreTeaNo=" + SqlLiteral(tmpSrting.ToString());
+    if (tmpSrting != "") tmpStr = tmpStr + " And PreTeaNo=" + QuotedSqlLiteral(tmpSrting.ToString());
 
     tmpSrting = fPage.CleanSQL(t7);
     if (tmpSrting != "00") tmpStr = tmpStr + " And PreAddIn='" + tmpSrting.ToString() + "'";
@@ -639,7 +639,7 @@ public static string GetSqlString_Basic_Preset_main_tea(string t1, string t2, st
     tmpSrting = fPage.CleanSQL(t1);
     if (tmpSrting != "") tmpStr = tmpStr + " And PreTerId ='" + tmpSrting.ToString() + "'";
     tmpSrting = fPage.CleanSQL(t2);
-    if (tmpSrting != "") tmpStr = tmpStr + " And PreGreId=" + SqlLiteral(tmpSrting.ToString());
+    if (tmpSrting != "") tmpStr = tmpStr + " And PreGreId=" + QuotedSqlLiteral(tmpSrting.ToString());
     tmpSrting = fPage.CleanSQL(t3);
     tmpTime = fPage.CleanSQL(t4);
     if (tmpSrting != "" && tmpTime == "")
@@ -662,7 +662,7 @@ public static string GetSqlString_Basic_Preset_main_tea(string t1, string t2, st
     if (tmpSrting != "") tmpStr = tmpStr + " And PreCouId='" + tmpSrting.ToString() + "'";
 
     tmpSrting = fPage.CleanSQL(t6);
-    if (tmpSrting != "") tmpStr = tmpStr + " And PreTeaNo=" + SqlLiteral(tmpSrting.ToString());
+    if (tmpSrting != "") tmpStr = tmpStr + " And PreTeaNo=" + QuotedSqlLiteral(tmpSrting.ToString());
 
     tmpSrting = fPage.CleanSQL(t7);
     if (tmpSrting != "00") tmpStr = tmpStr + " And PreAddIn='" + tmpSrting.ToString() + "'";
@@ -679,9 +679,9 @@ public static string GetSqlString_Basic_Preset_main_tea(string t1, string t2, st
     tmpSrting = fPage.CleanSQL(t9);
     if (tmpSrting != "") tmpStr = tmpStr + " And PreTheme like '%" + tmpSrting.ToString() + "%'";
     if (tmpStr != "")
-        tmpStr = " Where" + tmpStr.Substring(4)  + " and PreTeaNo="+SqlLiteral(t10);
+        tmpStr = " Where" + tmpStr.Substring(4)  + " and PreTeaNo="+QuotedSqlLiteral(t10);
     else
-        tmpStr = " Where PreTeaNo="+SqlLiteral(t10) ;
+        tmpStr = " Where PreTeaNo="+QuotedSqlLiteral(t10) ;
     return tmpStr;
 }
 public static string GetSqlString_Basic_Preset_choose(string t1, string t2, string t3, string t4)
@@ -698,7 +698,7 @@ public static string GetSqlString_Basic_Preset_choose(string t1, string t2, stri
     tmpSrting = fPage.CleanSQL(t1);
     if (tmpSrting != "") tmpStr = tmpStr + " And PreTerId ='" + tmpSrting.ToString() + "'";
     tmpSrting = fPage.CleanSQL(t2);
-    if (tmpSrting != "") tmpStr = tmpStr + " And GraId=(select ClaGraId from N25_Basic_Class where ClaId=" + SqlLiteral(tmpSrting.ToString()) + ")";
+    if (tmpSrting != "") tmpStr = tmpStr + " And GraId=(select ClaGraId from N25_Basic_Class where ClaId=" + QuotedSqlLiteral(tmpSrting.ToString()) + ")";
     tmpSrting = fPage.CleanSQL(t3);
     tmpTime = fPage.CleanSQL(t4);
     if (tmpSrting != "" && tmpTime == "")

@@ -14,7 +14,7 @@ namespace SqlDBOperate
     /// <summary>
     /// 高效分页共有函数
     /// </summary>
-    public class FastPaging
+    public partial class FastPaging
     {
          /// <summary>
         ///查看报名信息

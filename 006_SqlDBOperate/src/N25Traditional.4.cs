@@ -4,14 +4,11 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Web;
-using System.Web.HtmlControls;
 using System.Web.Security;
 using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using N25.DB;
-using Excel = Microsoft.Office.Interop.Excel;
 namespace SqlDBOperate
 {
     public partial class N25Traditional

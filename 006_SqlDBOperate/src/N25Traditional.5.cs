@@ -7,7 +7,6 @@ using System.Data;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Web.UI.WebControls;
 using System.Data.Common;
 using System.Data.SqlClient;

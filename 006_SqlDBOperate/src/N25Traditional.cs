@@ -7,6 +7,8 @@ namespace SqlDBOperate
 {
     public partial class N25Traditional
     {
+        private SqlServer db = new SqlServer("connStr[N25175_School]");
+
         /// <summary>
         /// Any value that does not parse as a whole 64-bit integer becomes "0", so the term id is
         /// always a plain number when concatenated into SQL. For example, "12" stays "12" and "12a"

@@ -286,7 +286,7 @@ namespace SqlDBOperate
                     i2 = p + 1;
                     filelist.Append("<table border='0' cellpadding='0' cellspacing='0'  ><tr><td  align='left'  width='396px' ><a href='Tea_N25_Student_Rec_Detail.aspx?id=" + ds.Rows[p]["RecId"].ToString() + "' onclick='Click_UpDate(" + ds.Rows[p]["RecId"].ToString() + ")' Target='_blank' class='a09' >" + i2 + ". ");
                     filelist.Append("&nbsp;&nbsp;" + HttpUtility.HtmlEncode(ds.Rows[p]["banji"].ToString().Replace("年级", "")) + "&nbsp;&nbsp;" + HttpUtility.HtmlEncode(ds.Rows[p]["StuName"].ToString()) + "");
-                    filelist.Append("&nbsp;&nbsp;" + HttpUtility.HtmlEncode(CutString1(ds.Rows[p]["RecTitle"].ToString(), 20)) + "</a></td></tr></table>");
+                    filelist.Append("&nbsp;&nbsp;" + HttpUtility.HtmlEncode(new N25_School_pro1().CutString1(ds.Rows[p]["RecTitle"].ToString(), 20)) + "</a></td></tr></table>");
                 }
             }
             if (filelist.ToString() == "")
@@ -395,7 +395,7 @@ namespace SqlDBOperate
                     string recid = "";
                     if (ds2.Rows.Count > 0)
                     {
-                        PinContext = CutString1(ds2.Rows[0]["PinContext"].ToString(), 20);
+                        PinContext = new N25_School_pro1().CutString1(ds2.Rows[0]["PinContext"].ToString(), 20);
                         title = ds2.Rows[0]["RecTitle"].ToString();
                         recid = ds2.Rows[0]["RecId"].ToString();
                     }

@@ -184,7 +184,7 @@ namespace SqlDBOperate
                         "<a href='Tea_N25_Student_Rec_Detail.aspx?id=" + dt.Rows[k]["RecId"].ToString() + "' onclick='Click_UpDate(" + dt.Rows[k]["RecId"].ToString() + ")' Target='_blank' class='a09'>" +
                         i + "." +
                         "&nbsp;&nbsp;" + dt.Rows[k]["banji"].ToString().Replace("年级", "") + "&nbsp;&nbsp;" + HttpUtility.HtmlEncode(dt.Rows[k]["StuName"].ToString()) + "" +
-                        "&nbsp;&nbsp;" + HttpUtility.HtmlEncode(CutString1(dt.Rows[k]["RecTitle"].ToString(), 16)) + "&nbsp;&nbsp;点击" + dt.Rows[k]["RecClick"].ToString() + "</a></td></tr></table>");
+                        "&nbsp;&nbsp;" + HttpUtility.HtmlEncode(new N25_School_pro1().CutString1(dt.Rows[k]["RecTitle"].ToString(), 16)) + "&nbsp;&nbsp;点击" + dt.Rows[k]["RecClick"].ToString() + "</a></td></tr></table>");
                 }
             }
 

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web;
 using AjaxControlToolkit;
 using System.Web.SessionState;
-using N25Safe;
 
 namespace SqlDBOperate
 {

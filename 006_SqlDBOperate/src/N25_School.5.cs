@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Drawing.Imaging; 
 using SqlDBOperate;
 using System.Security.Cryptography;
-using DBOperate;
 using AjaxControlToolkit;
 
 namespace SqlDBOperate

@@ -379,11 +379,6 @@ namespace SqlDBOperate
             }
         }
 
-        private static string EscapeSqlText(string value)
-        {
-            return value == null ? value : value.Replace("'", "''");
-        }
-
         public static String GetSqlString_N25_Student_Pin(String t1, String t2)
         {
             String findhql = "";

@@ -15,6 +15,8 @@ namespace SqlDBOperate
 {
     public partial class N25_School
     {
+        private SqlServer db = new SqlServer("connStr[N25175_School]");
+
         //===============================用户退出（系统后台）==============================================================================
         public static void log_out()
         {

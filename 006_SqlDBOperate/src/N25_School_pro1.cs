@@ -1,5 +1,4 @@
 using DB_DLL;
-using DB_MOD;
 using System;
 using System.Linq;
 using System.Text;
