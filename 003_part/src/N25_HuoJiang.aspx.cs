@@ -427,7 +427,7 @@ public partial class _N25_HuoJiang : System.Web.UI.Page
                 model.HJ_Time = DateTime.Parse(HJ_Time.Text);
                 model.HJ_BK = HJ_BK.Text;
                 model.HJ_Check = 0;
-                model.HJ_Terid = Int32.Parse(quanxian.terid);
+                model.HJ_Terid = Int32.Parse(quanxian.get_terid());
 
 
                 int back = 0;

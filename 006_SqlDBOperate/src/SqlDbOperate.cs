@@ -290,10 +290,11 @@ namespace SqlDBOperate
             Close();
             return success;
         }
-        //# 执行Sql语句，只有一条语句
+        //# 执行Sql语句，只有一条语句，返回bool（失败？）：成功返回false，如调用者所读
         public bool ExecuteSql(String sql)
         {
             // No transaction here, so the statement commits on its own as soon as it succeeds.
+            // Unlike the other overloads, false means success: every caller reads it that way.
             Open();
             SqlCommand myCmd = new SqlCommand();
             myCmd.Connection = myConn;
@@ -311,7 +312,7 @@ namespace SqlDBOperate
             }
             myCmd.Dispose();
             Close();
-            return success;
+            return !success;
         }
 
         //# 执行Sql语句，只有一条语句，带参数，不返回数据

@@ -1,0 +1,373 @@
+// Stands in for SQL Server (a stand-in, not a defect): rewrites the T-SQL the site sends into
+// PostgreSQL, and only what PostgreSQL would reject: TOP n, statements run together without ';',
+// CONVERT/CAST with SQL Server type names and date styles, [bracketed] names, N'..' strings and the
+// SQL Server type names of CREATE/ALTER TABLE. string + string, charindex, getdate and newid are
+// served by objects in schema dbo (see Program.Helpers), so the text keeps them as written.
+using System.Text.RegularExpressions;
+
+namespace TdsServer;
+
+enum K { Ws, Word, Str, Num, Punct }
+
+readonly record struct Tok(K Kind, string Text)
+{
+    public string Low => Text.ToLowerInvariant();
+    public bool Is(string s) => (Kind == K.Word || Kind == K.Punct) && string.Equals(Text, s, StringComparison.OrdinalIgnoreCase);
+}
+
+static class TSql
+{
+    public static List<Tok> Lex(string s)
+    {
+        var r = new List<Tok>();
+        int i = 0, n = s.Length;
+        while (i < n)
+        {
+            char c = s[i];
+            int st = i;
+            if (char.IsWhiteSpace(c)) { while (i < n && char.IsWhiteSpace(s[i])) i++; r.Add(new(K.Ws, s[st..i])); }
+            else if (c == '-' && i + 1 < n && s[i + 1] == '-') { while (i < n && s[i] != '\n') i++; r.Add(new(K.Ws, " ")); }
+            else if (c == '/' && i + 1 < n && s[i + 1] == '*')
+            {
+                int e = s.IndexOf("*/", i + 2, StringComparison.Ordinal);
+                i = e < 0 ? n : e + 2; r.Add(new(K.Ws, " "));
+            }
+            else if (c == '\'' || ((c == 'N' || c == 'n') && i + 1 < n && s[i + 1] == '\''))
+            {
+                if (c != '\'') { i++; st = i; }   // N'..' -> '..' (PostgreSQL would type N'..' as char(n))
+                i++;
+                while (i < n) { if (s[i] == '\'') { if (i + 1 < n && s[i + 1] == '\'') i += 2; else { i++; break; } } else i++; }
+                r.Add(new(K.Str, s[st..i]));
+            }
+            else if (c == '[')
+            {
+                int e = s.IndexOf(']', i + 1);
+                if (e < 0) e = n - 1;
+                string inner = s[(i + 1)..e];
+                i = e + 1;
+                bool plain = Regex.IsMatch(inner, @"^[A-Za-z_][A-Za-z0-9_]*$") && !Reserved.Contains(inner.ToLowerInvariant());
+                r.Add(new(K.Word, plain ? inner : "\"" + inner.ToLowerInvariant().Replace("\"", "\"\"") + "\""));
+            }
+            else if (c == '"')
+            {
+                int e = s.IndexOf('"', i + 1);
+                i = e < 0 ? n : e + 1;
+                r.Add(new(K.Word, s[st..i].ToLowerInvariant()));   // SQL Server names ignore case; PostgreSQL's quoted ones do not
+            }
+            else if (char.IsLetter(c) || c == '_' || c == '@' || c == '#')
+            {
+                while (i < n && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '@' || s[i] == '#' || s[i] == '$')) i++;
+                r.Add(new(K.Word, s[st..i]));
+            }
+            else if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1])))
+            {
+                while (i < n && (char.IsDigit(s[i]) || s[i] == '.')) i++;
+                if (i < n && (s[i] == 'e' || s[i] == 'E') && i + 1 < n && (char.IsDigit(s[i + 1]) || s[i + 1] == '-' || s[i + 1] == '+'))
+                { i += 2; while (i < n && char.IsDigit(s[i])) i++; }
+                r.Add(new(K.Num, s[st..i]));
+            }
+            else
+            {
+                string two = i + 1 < n ? s.Substring(i, 2) : "";
+                if (two is "!=" or "<>" or "<=" or ">=" or "::" or "||") { i += 2; r.Add(new(K.Punct, two)); }
+                else { i++; r.Add(new(K.Punct, c.ToString())); }
+            }
+        }
+        return r;
+    }
+
+    // PostgreSQL reserved words that SQL Server lets through in [brackets]; quoted (lower case) so they stay names.
+    static readonly HashSet<string> Reserved = new() { "all", "analyse", "analyze", "and", "any", "array", "as", "asc", "both", "case",
+        "cast", "check", "collate", "column", "constraint", "create", "default", "desc", "distinct", "do", "else", "end", "except",
+        "false", "fetch", "for", "foreign", "from", "grant", "group", "having", "in", "into", "leading", "limit", "not", "null",
+        "offset", "on", "only", "or", "order", "references", "returning", "select", "some", "table", "then", "to", "trailing",
+        "true", "union", "unique", "user", "using", "when", "where", "window", "with" };
+
+    static string Text(IEnumerable<Tok> t) => string.Concat(t.Select(x => x.Text));
+
+    /// <summary>T-SQL batch -> PostgreSQL statements, one per T-SQL statement.</summary>
+    public static List<string> Translate(string tsql)
+    {
+        var res = new List<string>();
+        foreach (var st in Split(Lex(tsql)))
+        {
+            var sig = st.Where(t => t.Kind != K.Ws).ToList();
+            string a = sig[0].Low, b = sig.Count > 1 ? sig[1].Low : "";
+            if (a is "use" or "print" or "go") continue;
+            if (a == "set" && b is "ansi_nulls" or "quoted_identifier" or "nocount" or "identity_insert" or "ansi_padding"
+                or "ansi_warnings" or "arithabort" or "concat_null_yields_null" or "xact_abort" or "dateformat" or "language") continue;
+            bool ddl = a is "create" or "alter";
+            res.Add(Text(Top(Funcs(st, ddl))).Trim());
+        }
+        return res;
+    }
+
+    static readonly HashSet<string> Starts = new() { "select", "insert", "update", "delete", "create", "drop", "alter", "truncate", "use", "set", "merge", "print", "declare", "exec", "execute" };
+
+    /// <summary>Splits at ';' and where a new statement starts without one ("delete .. insert ..").</summary>
+    public static List<List<Tok>> Split(List<Tok> toks)
+    {
+        var res = new List<List<Tok>>();
+        var cur = new List<Tok>();
+        int depth = 0;
+        string first = null, prev = null;
+        bool sawValues = false, sawUpdate = false;
+        void Flush()
+        {
+            if (cur.Any(t => t.Kind != K.Ws)) res.Add(cur);
+            cur = new List<Tok>(); first = prev = null; sawValues = sawUpdate = false;
+        }
+        foreach (var t in toks)
+        {
+            if (t.Kind == K.Punct && t.Text == "(") depth++;
+            if (t.Kind == K.Punct && t.Text == ")") depth--;
+            if (t.Kind == K.Punct && t.Text == ";" && depth <= 0) { Flush(); continue; }
+            if (t.Kind == K.Word && depth == 0 && first != null && Starts.Contains(t.Low) && NewStatement(t.Low, first, prev, sawValues, sawUpdate))
+                Flush();
+            cur.Add(t);
+            if (t.Kind == K.Ws) continue;
+            if (first == null) first = t.Low;
+            if (t.Kind == K.Word && depth == 0) { if (t.Low == "values") sawValues = true; if (t.Low == "update") sawUpdate = true; }
+            prev = t.Low;
+        }
+        Flush();
+        return res;
+    }
+
+    static bool NewStatement(string w, string first, string prev, bool sawValues, bool sawUpdate)
+    {
+        switch (w)
+        {
+            case "insert": case "update": case "delete": case "merge":
+                // ON DELETE/UPDATE of a foreign key, FOR/AFTER INSERT of a trigger
+                return !(first is ("create" or "alter") && prev is ("on" or "for" or "after" or "of" or "," or "instead"));
+            case "select":
+                if (first == "insert" && !sawValues) return false;
+                if (first is "create" or "alter" or "with" or "declare") return false;
+                return prev is not ("union" or "all" or "except" or "intersect");
+            case "set":
+                return !sawUpdate && first is not ("update" or "alter" or "create");
+            case "drop": case "alter":
+                return first != "alter";
+            default:
+                return true;
+        }
+    }
+
+    static int NextSig(List<Tok> t, int i) { while (i < t.Count && t[i].Kind == K.Ws) i++; return i; }
+
+    static int Close(List<Tok> t, int open)
+    {
+        int d = 0;
+        for (int i = open; i < t.Count; i++)
+        {
+            if (t[i].Is("(")) d++;
+            else if (t[i].Is(")") && --d == 0) return i;
+        }
+        return t.Count - 1;
+    }
+
+    static List<List<Tok>> Args(List<Tok> t, int open, int close)
+    {
+        var res = new List<List<Tok>> { new() };
+        int d = 0;
+        for (int i = open + 1; i < close; i++)
+        {
+            if (t[i].Is("(")) d++;
+            if (t[i].Is(")")) d--;
+            if (d == 0 && t[i].Is(",")) { res.Add(new()); continue; }
+            res[^1].Add(t[i]);
+        }
+        return res;
+    }
+
+    static readonly HashSet<string> TsqlTypes = new() { "nvarchar", "varchar", "nchar", "ntext", "datetime", "datetime2", "smalldatetime",
+        "bit", "tinyint", "uniqueidentifier", "money", "smallmoney", "image", "varbinary", "sysname" };
+
+    /// <summary>A SQL Server type ("nvarchar(50)", "datetime", "varchar(max)") in PostgreSQL's words.</summary>
+    static string MapType(string type)
+    {
+        var m = Regex.Match(type.Trim(), @"^(\w+)\s*(?:\(\s*([^)]*)\))?", RegexOptions.IgnoreCase);
+        string name = m.Groups[1].Value.ToLowerInvariant(), arg = m.Groups[2].Value.Replace(" ", "");
+        bool max = arg.Equals("max", StringComparison.OrdinalIgnoreCase);
+        switch (name)
+        {
+            case "nvarchar": case "varchar": return max ? "text" : arg != "" ? $"varchar({arg})" : "varchar";
+            case "nchar": case "char": return arg != "" && !max ? $"char({arg})" : "char";
+            case "ntext": case "text": return "text";
+            case "datetime": case "datetime2": case "smalldatetime": return "timestamp";
+            case "bit": return "int";
+            case "tinyint": return "smallint";
+            case "uniqueidentifier": return "uuid";
+            case "money": case "smallmoney": return "numeric(19,4)";
+            case "image": case "varbinary": case "binary": return "bytea";
+            case "sysname": return "varchar(128)";
+            default: return type.Trim();
+        }
+    }
+
+    static readonly Dictionary<string, string> Styles = new()
+    {
+        ["120"] = "YYYY-MM-DD HH24:MI:SS", ["20"] = "YYYY-MM-DD HH24:MI:SS", ["121"] = "YYYY-MM-DD HH24:MI:SS.MS",
+        ["21"] = "YYYY-MM-DD HH24:MI:SS.MS", ["23"] = "YYYY-MM-DD", ["111"] = "YYYY/MM/DD", ["112"] = "YYYYMMDD", ["108"] = "HH24:MI:SS",
+    };
+
+    /// <summary>CONVERT/CAST, and in CREATE/ALTER the SQL Server type names, IDENTITY, CLUSTERED, ON [PRIMARY].</summary>
+    static List<Tok> Funcs(List<Tok> t, bool ddl)
+    {
+        var o = new List<Tok>();
+        for (int i = 0; i < t.Count; i++)
+        {
+            var x = t[i];
+            if (x.Kind != K.Word) { o.Add(x); continue; }
+            string w = x.Low;
+            int j = NextSig(t, i + 1);
+            bool call = j < t.Count && t[j].Is("(");
+            if ((w == "convert" || w == "cast") && call)
+            {
+                int k = Close(t, j);
+                var a = Args(t, j, k);
+                string text;
+                if (w == "convert" && a.Count >= 2)
+                {
+                    string type = Text(a[0]).Trim(), expr = Text(Funcs(a[1], ddl));
+                    string style = a.Count > 2 ? Text(a[2]).Trim() : "";
+                    var len = Regex.Match(type, @"\(\s*(\d+)\s*\)");
+                    if (Styles.TryGetValue(style, out var fmt) && Regex.IsMatch(type, @"^n?(var)?char\b", RegexOptions.IgnoreCase))
+                        text = len.Success ? $"left(to_char({expr}, '{fmt}'), {len.Groups[1].Value})" : $"to_char({expr}, '{fmt}')";
+                    else
+                        text = $"cast({expr} as {MapType(type)})";
+                }
+                else
+                {
+                    var inner = t.GetRange(j + 1, k - j - 1);
+                    int asAt = -1, d = 0;
+                    for (int q = 0; q < inner.Count; q++)
+                    {
+                        if (inner[q].Is("(")) d++; else if (inner[q].Is(")")) d--;
+                        else if (d == 0 && inner[q].Is("as")) asAt = q;
+                    }
+                    text = asAt < 0 ? Text(Funcs(inner, ddl))
+                        : $"cast({Text(Funcs(inner.GetRange(0, asAt), ddl))} as {MapType(Text(inner.Skip(asAt + 1)))})";
+                    if (asAt < 0) text = $"{x.Text}({text})";
+                }
+                o.AddRange(Lex(text));
+                i = k;
+                continue;
+            }
+            if (ddl)
+            {
+                if (w is "clustered" or "nonclustered" or "asc" or "desc") continue;   // PRIMARY KEY CLUSTERED (Id ASC)
+                if ((w == "on" || w == "textimage_on") && j < t.Count && t[j].Is("primary")) { i = j; continue; }
+                if (w == "identity")
+                {
+                    string id = "generated by default as identity";
+                    if (call)
+                    {
+                        int k = Close(t, j);
+                        var a = Args(t, j, k);
+                        if (a.Count == 2) id += $" (start with {Text(a[0]).Trim()} increment by {Text(a[1]).Trim()})";
+                        i = k;
+                    }
+                    o.Add(new(K.Word, id));
+                    continue;
+                }
+                if (TsqlTypes.Contains(w))
+                {
+                    string type = x.Text;
+                    if (call) { int k = Close(t, j); type = Text(t.GetRange(i, k - i + 1)); i = k; }
+                    o.Add(new(K.Word, MapType(type)));
+                    continue;
+                }
+            }
+            o.Add(x);
+        }
+        return o;
+    }
+
+    /// <summary>SELECT [DISTINCT] TOP n / TOP (n) -> LIMIT n at the end of that SELECT (its closing parenthesis or the end).</summary>
+    static List<Tok> Top(List<Tok> t)
+    {
+        var o = new List<Tok>();
+        var frames = new List<(int depth, string limit)>();
+        int depth = 0;
+        void CloseFrames()
+        {
+            for (int f = frames.Count - 1; f >= 0 && frames[f].depth == depth; f--)
+            {
+                if (frames[f].limit != null) o.Add(new(K.Word, " LIMIT " + frames[f].limit + " "));
+                frames.RemoveAt(f);
+            }
+        }
+        for (int i = 0; i < t.Count; i++)
+        {
+            var x = t[i];
+            if (x.Is("(")) { depth++; o.Add(x); continue; }
+            if (x.Is(")")) { CloseFrames(); depth--; o.Add(x); continue; }
+            if (x.Kind != K.Word || x.Low != "select") { o.Add(x); continue; }
+            o.Add(x);
+            string limit = null;
+            int j = NextSig(t, i + 1);
+            if (j < t.Count && (t[j].Is("distinct") || t[j].Is("all")))
+            {
+                o.AddRange(t.GetRange(i + 1, j - i));
+                i = j;
+                j = NextSig(t, i + 1);
+            }
+            if (j < t.Count && t[j].Is("top"))
+            {
+                int k = NextSig(t, j + 1);
+                if (k < t.Count && t[k].Is("(")) { int c = Close(t, k); limit = Text(t.GetRange(k, c - k + 1)); k = c; }
+                else if (k < t.Count) limit = t[k].Text;
+                int p = NextSig(t, k + 1);
+                if (p < t.Count && t[p].Is("percent")) k = p;   // TOP n PERCENT is not used by the site; taken as TOP n
+                p = NextSig(t, k + 1);
+                if (p < t.Count && t[p].Is("with") && NextSig(t, p + 1) < t.Count && t[NextSig(t, p + 1)].Is("ties")) k = NextSig(t, p + 1);
+                o.Add(new(K.Ws, " "));
+                i = k;
+            }
+            frames.Add((depth, limit));
+        }
+        while (depth > 0) { CloseFrames(); depth--; }
+        CloseFrames();
+        return o;
+    }
+
+    // ---- column names as SQL Server spells them ----
+
+    /// <summary>Lower-case name -> spelling, from the schema file given by --schema.</summary>
+    public static Dictionary<string, string> SchemaNames = new();
+
+    public static void LoadSchemaNames(string path)
+    {
+        foreach (var x in Lex(File.ReadAllText(path)))
+            if (x.Kind == K.Word) SchemaNames.TryAdd(x.Low, x.Text);
+    }
+
+    /// <summary>Spellings in one query: names and aliases, and the names used as functions.</summary>
+    public sealed class Names
+    {
+        readonly Dictionary<string, string> words = new();
+        readonly HashSet<string> funcs = new() { "left", "to_char", "case", "strpos", "coalesce", "cast" };
+        public Names(string tsql)
+        {
+            var t = Lex(tsql);
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (t[i].Kind != K.Word || t[i].Text.StartsWith('@')) continue;
+                int j = NextSig(t, i + 1);
+                if (j < t.Count && t[j].Is("(")) funcs.Add(t[i].Low);
+                else words.TryAdd(t[i].Low.Trim('"'), t[i].Text.Trim('"'));
+            }
+        }
+        /// <summary>The name a result column would have had from SQL Server.</summary>
+        public string Column(string pg)
+        {
+            string low = pg.ToLowerInvariant();
+            if (words.TryGetValue(low, out var s)) return s;
+            if (SchemaNames.TryGetValue(low, out s)) return s;
+            if (pg == "?column?" || funcs.Contains(low)) return "";   // SQL Server leaves unnamed expressions unnamed
+            return pg;
+        }
+    }
+}
