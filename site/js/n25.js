@@ -1,5 +1,9 @@
 // The site's own small scripts, called by the pages and by the scripts the code-behind emits.
 
+// The code-behind clears the row boxes with $(':checkbox').attr('checked', ''), which unticked
+// them in the jQuery it was written for; jQuery 3 would tick them all.
+$.attrHooks.checked = { set: function (box, value) { box.checked = !!value; if (value) box.setAttribute('checked', 'checked'); else box.removeAttribute('checked'); return true; } };
+
 // Row colours of the list grids (GridView1_RowDataBound): the hover colour, then back to the
 // row's own (the normal colour on odd k, the alternate on even k).
 function l_in(row, k, normal, alter, hover) { row.style.backgroundColor = hover || '#fff3c4'; }
