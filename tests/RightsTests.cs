@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 
 // Rights of a restricted teacher (admin/N25_quanxian.aspx, Cyvinia.N25_QuanXian) and how they
 // hold on the pages (quanxian.start_index1) and in the menu (menu.ashx, load_man_nav / load_qx).
+[Collection("rights tree")]
 public class RightsTests
 {
     // A Tea_type 0 teacher made on the teachers screen; returns its TeaId as the rights page's

@@ -52,9 +52,10 @@ public class TeacherTests
     public async Task A_login_name_in_use_is_refused_on_add_and_on_edit()
     {
         Page list = await Site.Admin().Get("N25_Teachar_Basic.aspx");
-        Page refused = await Add(list, "admin", Unique("师"));
+        string refusedName = Unique("师");
+        Page refused = await Add(list, "admin", refusedName);
         Assert.Contains(Taken, refused.Html);
-        Assert.Single(refused.Rows(), r => r.Contains("admin"));
+        Assert.DoesNotContain((await refused.Click("Button3", new() { ["name"] = refusedName })).Rows(), r => r.Contains(refusedName));
 
         string login = Unique("t");
         Page added = await Add(list, login, Unique("师"));
