@@ -8,8 +8,6 @@
     <!--#include file="include/head.html" -->
     <script>
         $(function () { $('#div_win').dialog({ autoOpen: false, modal: true, width: 420, appendTo: 'form' }); });
-        // the date boxes get a calendar again after every (partial) postback
-        function pageLoad() { $('input.date').datepicker({ dateFormat: 'yy-mm-dd', changeYear: true }); }
     </script>
     <style>
         .search span { white-space: nowrap; margin-right: 8px; line-height: 26px; }

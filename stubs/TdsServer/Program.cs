@@ -29,16 +29,6 @@ DO $$ BEGIN
   END IF;
 END $$;";
 
-    // Rows loaded with explicit ids leave the identity sequences behind; move them past the data.
-    const string SyncIdentities = @"
-DO $$ DECLARE r record; m bigint; BEGIN
-  FOR r IN SELECT table_schema s, table_name t, column_name c FROM information_schema.columns
-           WHERE is_identity = 'YES' AND table_schema NOT IN ('pg_catalog', 'information_schema') LOOP
-    EXECUTE format('SELECT max(%I) FROM %I.%I', r.c, r.s, r.t) INTO m;
-    PERFORM setval(pg_get_serial_sequence(format('%I.%I', r.s, r.t), r.c), coalesce(m, 1), m IS NOT NULL);
-  END LOOP;
-END $$;";
-
     static int Main(string[] args)
     {
         int port = 0;
@@ -113,8 +103,6 @@ END $$;";
                         if (Trace) Console.Error.WriteLine("load: " + s);
                         Exec(c, s);
                     }
-                stmt = "";
-                Exec(c, SyncIdentities);
                 tx.Commit();
                 Console.WriteLine($"loaded {f}");
             }
