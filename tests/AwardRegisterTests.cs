@@ -13,15 +13,6 @@ public class AwardRegisterTests
 {
     const string Dep = "校长办公室"; // the seeded department, also the admin's (TeaId 1)
 
-    static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-    static string Option(Page page, string select, string text)
-    {
-        Match m = Regex.Match(page.Html, "name=\"" + select + "\"[^>]*>((?:(?!</select>).)*?)<option[^>]*value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</option>", RegexOptions.Singleline);
-        Assert.True(m.Success, select + " offers no " + text);
-        return m.Groups[2].Value;
-    }
-
     static string[] OptionTexts(Page page, string select)
     {
         Match m = Regex.Match(page.Html, "<select name=\"" + select + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline);
@@ -31,7 +22,7 @@ public class AwardRegisterTests
     // An award type, level and grade, made once on their own screens.
     static readonly Lazy<Task<string[]>> Kinds = new Lazy<Task<string[]>>(async () =>
     {
-        string[] names = { Unique("类"), Unique("级"), Unique("等") };
+        string[] names = { Site.Unique("类"), Site.Unique("级"), Site.Unique("等") };
         string[][] screens = { new[] { "N25_Type.aspx", "LB_Name" }, new[] { "N25_JiBie.aspx", "JB_Name" }, new[] { "N25_DengJi.aspx", "DJ_Name" } };
         for (int i = 0; i < 3; i++)
         {
@@ -46,7 +37,7 @@ public class AwardRegisterTests
     static async Task<Page> AddDialog(Page list)
     {
         Page dialog = await list.Click("btnAdd");
-        return await dialog.PostBack("HJ_Dep", changes: new() { ["HJ_Dep"] = Option(dialog, "HJ_Dep", Dep) });
+        return await dialog.PostBack("HJ_Dep", changes: new() { ["HJ_Dep"] = dialog.Option("HJ_Dep", Dep) });
     }
 
     static async Task<Page> Save(Page dialog, string teaid, string name, string date, string from = "教育局")
@@ -54,8 +45,8 @@ public class AwardRegisterTests
         string[] kinds = await Kinds.Value;
         return await dialog.PostBack("LinkButton1", changes: new()
         {
-            ["HJ_Teaid"] = teaid, ["HJ_Typeid"] = Option(dialog, "HJ_Typeid", kinds[0]), ["HJ_JBid"] = Option(dialog, "HJ_JBid", kinds[1]),
-            ["HJ_DJid"] = Option(dialog, "HJ_DJid", kinds[2]), ["HJ_Name"] = name, ["HJ_from"] = from, ["HJ_Time"] = date, ["HJ_BK"] = "备注",
+            ["HJ_Teaid"] = teaid, ["HJ_Typeid"] = dialog.Option("HJ_Typeid", kinds[0]), ["HJ_JBid"] = dialog.Option("HJ_JBid", kinds[1]),
+            ["HJ_DJid"] = dialog.Option("HJ_DJid", kinds[2]), ["HJ_Name"] = name, ["HJ_from"] = from, ["HJ_Time"] = date, ["HJ_BK"] = "备注",
         });
     }
 
@@ -80,7 +71,7 @@ public class AwardRegisterTests
     [Fact]
     public async Task Add_find_edit_audit_and_delete_an_award()
     {
-        string name = Unique("奖"), from = Unique("单位");
+        string name = Site.Unique("奖"), from = Site.Unique("单位");
         string[] kinds = await Kinds.Value;
         Page added = await AddAward(await Site.Admin().Get("N25_HuoJiang.aspx"), "1", name, "2025-03-04", from);
         string[] row = added.Rows().Single(r => r.Contains(name));
@@ -88,11 +79,11 @@ public class AwardRegisterTests
         Assert.NotEqual("", row[9]); // filed under the current term
         Assert.Equal(new[] { "未审核", "备注" }, row.Skip(10));
 
-        Page dep = await added.PostBack("DropDownList1", changes: new() { ["DropDownList1"] = Option(added, "DropDownList1", Dep) });
+        Page dep = await added.PostBack("DropDownList1", changes: new() { ["DropDownList1"] = added.Option("DropDownList1", Dep) });
         Page found = await Search(dep, new()
         {
-            ["DropDownList2"] = "1", ["leibie"] = Option(dep, "leibie", kinds[0]), ["jibie"] = Option(dep, "jibie", kinds[1]),
-            ["dengji"] = Option(dep, "dengji", kinds[2]), ["TextBox1"] = name.Substring(1), ["TextBox2"] = from,
+            ["DropDownList2"] = "1", ["leibie"] = dep.Option("leibie", kinds[0]), ["jibie"] = dep.Option("jibie", kinds[1]),
+            ["dengji"] = dep.Option("dengji", kinds[2]), ["TextBox1"] = name.Substring(1), ["TextBox2"] = from,
             ["time1"] = "2025-03-01", ["time2"] = "2025-03-31",
         });
         Assert.Equal(new[] { name }, Names(found));
@@ -119,16 +110,8 @@ public class AwardRegisterTests
     // award register with all its buttons on the rights screen; returns TeaId and name.
     static async Task<(string id, string name)> RestrictedTeacher()
     {
-        string name = Unique("师");
-        Page dialog = await (await Site.Admin().Get("N25_Teachar_Basic.aspx")).Click("btnAdd");
-        Page added = await dialog.PostBack("LinkButton1", changes: new()
-        {
-            ["Tea_Dep"] = Option(dialog, "Tea_Dep", Dep), ["TeaItemNO"] = name, ["Teapwd"] = "pw", ["TeaName"] = name, ["TeaEmail"] = "", ["Tea_type"] = "0",
-        });
-        Assert.Contains("添加成功!!!", added.Html);
-
+        var (id, name) = await TeacherTests.NewRestricted();
         Page rights = await Site.Admin().Get("admin/N25_quanxian.aspx");
-        string id = Option(rights, "Tea", name);
         Page tree = await Site.Admin().Get("menu.ashx?act=tree&teaid=" + id);
         Match screen = Regex.Match(tree.Html, "name='ck_(\\d+)_(\\d+)'/> 获奖登记");
         string g = screen.Groups[1].Value, s = screen.Groups[2].Value;
@@ -146,7 +129,7 @@ public class AwardRegisterTests
     public async Task A_restricted_teacher_sees_and_files_only_their_own_awards_and_cannot_tick_audited_ones()
     {
         var teacher = await RestrictedTeacher();
-        string prefix = Unique("奖"), mine = prefix + "甲", others = prefix + "乙";
+        string prefix = Site.Unique("奖"), mine = prefix + "甲", others = prefix + "乙";
         await AddAward(await Site.Admin().Get("N25_HuoJiang.aspx"), "1", others, "2025-04-01");
 
         Page list = await Site.As(teacher.id, "2").Get("N25_HuoJiang.aspx");
@@ -172,7 +155,7 @@ public class AwardRegisterTests
     [Fact]
     public async Task The_date_range_and_audit_state_filters_narrow_the_list()
     {
-        string prefix = Unique("奖"), early = prefix + "早", late = prefix + "晚";
+        string prefix = Site.Unique("奖"), early = prefix + "早", late = prefix + "晚";
         Page list = await Site.Admin().Get("N25_HuoJiang.aspx");
         await AddAward(list, "1", early, "2001-02-03");
         Page both = await Search(await AddAward(list, "1", late, "2001-06-07"), new() { ["TextBox1"] = prefix });

@@ -8,15 +8,6 @@ using System.Threading.Tasks;
 // are on the last page.
 static class BasicPages
 {
-    public static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 6); }
-
-    // The value of the option of a select (whose name ends with the given one) showing the text.
-    public static string Option(Page page, string select, string text)
-    {
-        Match list = Regex.Match(page.Html, "<select\\b[^>]*name=\"[^\"]*" + Regex.Escape(select) + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline);
-        return Regex.Match(list.Groups[1].Value, "<option\\b[^>]*value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</option>").Groups[1].Value;
-    }
-
     // The list's last page, through the pager's last-page link when there is one.
     public static async Task<Page> Last(Page page)
     {
@@ -61,7 +52,7 @@ public class SchoolYearTests
     [Fact]
     public async Task Add_edit_and_delete_a_school_year()
     {
-        string name = BasicPages.Unique("学年");
+        string name = Site.Unique("学年");
         Page added = await BasicPages.AddYear(name);
         Assert.Contains("添加成功!!!", added.Html);
         Page list = await BasicPages.Last(added);
@@ -80,7 +71,7 @@ public class SchoolYearTests
     [Fact]
     public async Task A_duplicate_name_and_a_wrong_choice_of_rows_are_refused()
     {
-        string a = BasicPages.Unique("学年"), b = BasicPages.Unique("学年");
+        string a = Site.Unique("学年"), b = Site.Unique("学年");
         await BasicPages.AddYear(a);
         await BasicPages.AddYear(b);
         Assert.Contains("学年信息已存在，请不要重复添加!!!", (await BasicPages.AddYear(a)).Html);
@@ -109,7 +100,7 @@ public class TermTests
     {
         Page list = await Site.Admin().Get("N25_Basic_Term.aspx");
         Page dialog = await list.Click("btnAdd");
-        return await dialog.PostBack("LinkButton1", changes: new() { ["year_name"] = BasicPages.Option(list, "year_name", yearName), ["ter_name"] = name });
+        return await dialog.PostBack("LinkButton1", changes: new() { ["year_name"] = list.Option("year_name", yearName), ["ter_name"] = name });
     }
 
     static string Current(Page page) { return page.Rows().Where(r => r.Last() == "当前学期").Select(r => r[1]).SingleOrDefault(); }
@@ -117,7 +108,7 @@ public class TermTests
     [Fact]
     public async Task Add_edit_make_current_and_delete_a_term()
     {
-        string year = BasicPages.Unique("学年"), term = BasicPages.Unique("学期");
+        string year = Site.Unique("学年"), term = Site.Unique("学期");
         await BasicPages.AddYear(year);
         Page added = await AddTerm(year, term);
         Assert.Contains("添加成功!!!", added.Html);
@@ -160,7 +151,7 @@ public class TermTests
     [Fact]
     public async Task A_duplicate_name_in_a_year_and_a_wrong_choice_of_rows_are_refused()
     {
-        string year = BasicPages.Unique("学年"), a = BasicPages.Unique("学期"), b = BasicPages.Unique("学期");
+        string year = Site.Unique("学年"), a = Site.Unique("学期"), b = Site.Unique("学期");
         await BasicPages.AddYear(year);
         await AddTerm(year, a);
         await AddTerm(year, b);
@@ -198,7 +189,7 @@ public class ClassTests
             string link = Regex.Match(rows.Html, "<td>(?:(?!</td>).)*value=\"\\(" + n + "\\)班\"(?:(?!</td>).)*__doPostBack\\(&#39;([^&]*\\$LinkButton1)&#39;", RegexOptions.Singleline).Groups[1].Value;
             rows = await rows.PostBack(link);
         }
-        string gradeId = BasicPages.Option(rows, "nianji", grade);
+        string gradeId = rows.Option("nianji", grade);
         Dictionary<string, string> fields = rows.Fields().Keys.Where(k => k.EndsWith("$nianji")).ToDictionary(k => k, k => gradeId);
         return await rows.Click("Button3", fields);
     }
@@ -219,7 +210,7 @@ public class ClassTests
     [Fact]
     public async Task Add_a_batch_page_edit_and_delete_classes()
     {
-        string grade = BasicPages.Unique("年级");
+        string grade = Site.Unique("年级");
         await BasicPages.AddGrade(grade);
 
         // 22 rows, the second removed: 21 classes, one more than a page.
@@ -241,7 +232,7 @@ public class ClassTests
         Assert.Matches(@"^/N25_Basicl_Class_Modify\.aspx\?id=\d+$", go.Location);
         Page edit = await Site.Admin().Get(go.Location);
         Assert.Contains("value=\"(22)班\"", edit.Html);
-        Assert.Contains("selected=\"selected\" value=\"" + BasicPages.Option(edit, "Gread", grade) + "\"", edit.Html);
+        Assert.Contains("selected=\"selected\" value=\"" + edit.Option("Gread", grade) + "\"", edit.Html);
         Assert.Contains("修改成功!!", (await edit.Click("Button1", new() { ["TextBox1"] = "(99)班", ["TextBox2"] = "99" })).Html);
 
         list = await BasicPages.Last(await Site.Admin().Get("N25_Basicl_Class.aspx"));
@@ -256,7 +247,7 @@ public class ClassTests
     [Fact]
     public async Task A_duplicate_name_in_a_grade_and_a_wrong_choice_of_rows_are_refused()
     {
-        string grade = BasicPages.Unique("年级");
+        string grade = Site.Unique("年级");
         await BasicPages.AddGrade(grade);
         Assert.Contains("添加成功!!", (await AddClasses(grade, 2)).Html);
 

@@ -8,8 +8,6 @@ using System.Threading.Tasks;
 // delete of the ticked rows.
 public class ListScreenTests
 {
-    static string NewName(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
     static async Task<Page> Add(Page list, string nameField, string name)
     {
         Page dialog = await list.Click("btnAdd");
@@ -26,7 +24,7 @@ public class ListScreenTests
     [InlineData("N25_DengJi.aspx", "DJ_Name")]
     public async Task Add_edit_and_delete_a_row(string page, string nameField)
     {
-        string name = NewName("项");
+        string name = Site.Unique("项");
         Page added = await Add(await Site.Admin().Get(page), nameField, name);
         Assert.Contains(added.Rows(), r => r.Contains(name));
 
@@ -48,7 +46,7 @@ public class ListScreenTests
     [Fact]
     public async Task Sorting_marks_the_header_and_modify_wants_one_ticked_row()
     {
-        string g = NewName("0");
+        string g = Site.Unique("0");
         string a = g + "a", b = g + "b", c = g + "c";
         Page list = await Site.Admin().Get("N25_JiBie.aspx");
         foreach (string name in new[] { b, a, c }) list = await Add(list, "JB_Name", name);

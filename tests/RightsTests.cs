@@ -7,27 +7,6 @@ using System.Threading.Tasks;
 [Collection("rights tree")]
 public class RightsTests
 {
-    // A Tea_type 0 teacher made on the teachers screen; returns its TeaId as the rights page's
-    // teacher list gives it.
-    private static async Task<string> NewRestrictedTeacher()
-    {
-        string name = "受限" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
-        Page teachers = await Site.Admin().Get("N25_Teachar_Basic.aspx");
-        Page dialog = await teachers.Click("btnAdd");
-        string dep = Regex.Match(dialog.Html, "name=\"Tea_Dep\".*?<option[^>]*value=\"(\\d+)\"", RegexOptions.Singleline).Groups[1].Value;
-        Page added = await dialog.PostBack("LinkButton1", changes: new()
-        {
-            ["TeaItemNO"] = name, ["Teapwd"] = "pw", ["TeaName"] = name, ["TeaEmail"] = "",
-            ["Tea_type"] = "0", ["Tea_Dep"] = dep,
-        });
-        Assert.Contains("添加成功!!!", added.Html);
-
-        Page rights = await Site.Admin().Get("admin/N25_quanxian.aspx");
-        Match option = Regex.Match(rights.Html, "<option value=\"(\\d+)\">" + name + "</option>");
-        Assert.True(option.Success, "the rights page does not list " + name);
-        return option.Groups[1].Value;
-    }
-
     private static Task<Page> Tree(string teaid) { return Site.Admin().Get("menu.ashx?act=tree&teaid=" + teaid); }
 
     // The award types screen in the tree: the names of its group, screen and add-button boxes.
@@ -58,7 +37,7 @@ public class RightsTests
     [Fact]
     public async Task Granted_screen_and_button_are_saved_and_read_back_ticked()
     {
-        string teaid = await NewRestrictedTeacher();
+        string teaid = (await TeacherTests.NewRestricted()).id;
         Page empty = await Tree(teaid);
         Assert.DoesNotContain("checked='true'", empty.Html);
         var boxes = AwardTypeBoxes(empty);
@@ -73,7 +52,7 @@ public class RightsTests
     [Fact]
     public async Task A_restricted_teacher_gets_only_the_granted_screen_button_and_menu()
     {
-        string teaid = await NewRestrictedTeacher();
+        string teaid = (await TeacherTests.NewRestricted()).id;
         await GrantAwardTypeAdd(teaid, AwardTypeBoxes(await Tree(teaid)));
         Site teacher = Site.As(teaid, "2");
 

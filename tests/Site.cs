@@ -30,6 +30,9 @@ public class Site
 
     public static Site Admin() { return As("1", "1"); }
 
+    // A name no other test uses: the database is shared and the tests run in parallel.
+    public static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
     public async Task<Page> Get(string path)
     {
         HttpResponseMessage response = await client.GetAsync(path);
@@ -121,6 +124,15 @@ public class Page
     {
         Match m = Regex.Match(Html, "<(input|select|textarea)\\b[^>]*\\bid=\"" + Regex.Escape(id) + "\"[^>]*>", RegexOptions.IgnoreCase);
         return m.Success ? Attr(m.Value, "name") : null;
+    }
+
+    // The value of the option showing the text, in the select whose name ends with the given one.
+    public string Option(string select, string text)
+    {
+        Match list = Regex.Match(Html, "<select\\b[^>]*name=\"[^\"]*" + Regex.Escape(select) + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline);
+        Match option = Regex.Match(list.Groups[1].Value, "<option\\b[^>]*value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</option>");
+        Assert.True(option.Success, select + " offers no " + text);
+        return option.Groups[1].Value;
     }
 
     // The grid's data rows, each as the text of its cells.

@@ -8,8 +8,6 @@ public class TeacherTests
 {
     const string Taken = "用户信息已存在，请不要重复添加!!!";
 
-    static string Unique(string prefix) { return prefix + System.Guid.NewGuid().ToString("N").Substring(0, 8); }
-
     // The value of the seeded department 校长办公室 in the page's department list.
     static string SeededDep(Page page)
     {
@@ -21,6 +19,20 @@ public class TeacherTests
         return new() { ["Tea_Dep"] = SeededDep(page), ["TeaItemNO"] = login, ["Teapwd"] = "pw1", ["TeaName"] = name, ["TeaEmail"] = login + "@school.test", ["Tea_type"] = "0" };
     }
 
+    // A Tea_type 0 teacher of the seeded department, made on this screen; returns its TeaId as the
+    // rights page's teacher list gives it, and its name.
+    public static async Task<(string id, string name)> NewRestricted()
+    {
+        string name = Site.Unique("受限");
+        Page dialog = await (await Site.Admin().Get("N25_Teachar_Basic.aspx")).Click("btnAdd");
+        Page added = await dialog.PostBack("LinkButton1", changes: new()
+        {
+            ["Tea_Dep"] = dialog.Option("Tea_Dep", "校长办公室"), ["TeaItemNO"] = name, ["Teapwd"] = "pw", ["TeaName"] = name, ["TeaEmail"] = "", ["Tea_type"] = "0",
+        });
+        Assert.Contains("添加成功!!!", added.Html);
+        return ((await Site.Admin().Get("admin/N25_quanxian.aspx")).Option("Tea", name), name);
+    }
+
     static async Task<Page> Add(Page list, string login, string name)
     {
         Page dialog = await list.Click("btnAdd");
@@ -30,7 +42,7 @@ public class TeacherTests
     [Fact]
     public async Task Add_edit_and_delete_a_teacher()
     {
-        string login = Unique("t"), name = Unique("师");
+        string login = Site.Unique("t"), name = Site.Unique("师");
         Page added = await Add(await Site.Admin().Get("N25_Teachar_Basic.aspx"), login, name);
         Assert.Contains("添加成功!!!", added.Html);
         string[] row = added.Rows().Single(r => r.Contains(login));
@@ -52,13 +64,13 @@ public class TeacherTests
     public async Task A_login_name_in_use_is_refused_on_add_and_on_edit()
     {
         Page list = await Site.Admin().Get("N25_Teachar_Basic.aspx");
-        string refusedName = Unique("师");
+        string refusedName = Site.Unique("师");
         Page refused = await Add(list, "admin", refusedName);
         Assert.Contains(Taken, refused.Html);
         Assert.DoesNotContain((await refused.Click("Button3", new() { ["name"] = refusedName })).Rows(), r => r.Contains(refusedName));
 
-        string login = Unique("t");
-        Page added = await Add(list, login, Unique("师"));
+        string login = Site.Unique("t");
+        Page added = await Add(list, login, Site.Unique("师"));
         Page edit = await added.Click("btnModify", new() { [added.CheckBoxOf(login)] = "on" });
         Page kept = await edit.PostBack("LinkButton1", changes: new() { ["TeaEmail"] = "same@school.test" });
         Assert.Contains("记录修改成功!!", kept.Html);
@@ -73,7 +85,7 @@ public class TeacherTests
     [Fact]
     public async Task The_search_by_department_and_name_narrows_the_list()
     {
-        string login = Unique("t"), name = Unique("师");
+        string login = Site.Unique("t"), name = Site.Unique("师");
         Page list = await Add(await Site.Admin().Get("N25_Teachar_Basic.aspx"), login, name);
         Assert.True(list.Rows().Count > 1);
 
