@@ -14,9 +14,11 @@ namespace SqlDBOperate
             gridView.EmptyDataText = "没有数据";
         }
 
+        /// <summary>
+        /// Binds the table; the pages call ResetGridView first, on every load.
+        /// </summary>
         public static void GridViewDataBind(GridView gridView, DataTable table)
         {
-            ResetGridView(gridView);
             gridView.DataSource = table;
             gridView.DataBind();
         }
