@@ -98,7 +98,7 @@ nginx -p "$RUN_DIR" -c "$RUN_DIR/nginx.conf"
 
 # Wait until the site answers (Mono compiles the pages on first use).
 for i in $(seq 1 120); do
-    if curl -s -o /dev/null "http://127.0.0.1:$SITE_PORT/index_login.aspx"; then
+    if curl -sf -o /dev/null "http://127.0.0.1:$SITE_PORT/index_login.aspx"; then
         echo "N25 School is running: http://127.0.0.1:$SITE_PORT/index_login.aspx"
         exit 0
     fi
