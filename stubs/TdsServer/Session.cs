@@ -13,13 +13,7 @@ namespace TdsServer;
 sealed class Session
 {
     static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };   // SQL_Latin1_General_CP1_CI_AS
-    static readonly Encoding Cp1252;
     static long txCounter;
-    static Session()
-    {
-        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-        Cp1252 = Encoding.GetEncoding(1252);
-    }
 
     readonly Socket sock;
     readonly NetworkStream net;
@@ -410,110 +404,39 @@ sealed class Session
             return m.ToArray();
         }
 
-        static long Le(byte[] b) { long v = 0; for (int i = b.Length - 1; i >= 0; i--) v = (v << 8) | b[i]; return v; }
-
-        /// <summary>TYPE_INFO + value. Strings go untyped (Unknown) so PostgreSQL converts them as the column needs.</summary>
+        /// <summary>TYPE_INFO + value of the types the site's parameters use (SqlDbType Int, DateTime and
+        /// NVarChar, which untyped strings also become). Strings go untyped (Unknown) so PostgreSQL
+        /// converts them as the column needs.</summary>
         public object Value(out NpgsqlDbType type)
         {
             byte t = U8();
             type = NpgsqlDbType.Unknown;
             switch (t)
             {
-                case 0x26: case 0x30: case 0x34: case 0x38: case 0x7F:   // INTN, INT1, INT2, INT4, INT8
+                case 0x26:   // INTN
                 {
-                    int len = t switch { 0x30 => 1, 0x34 => 2, 0x38 => 4, 0x7F => 8, _ => -1 };
-                    if (len < 0) { U8(); len = U8(); }
+                    U8(); int len = U8();
                     type = len == 8 ? NpgsqlDbType.Bigint : NpgsqlDbType.Integer;
                     if (len == 0) return null;
-                    long v = Le(Take(len));
-                    if (len == 1) v &= 0xFF; else if (len == 2) v = (short)v; else if (len == 4) v = (int)v;
-                    return len == 8 ? v : (object)(int)v;
-                }
-                case 0x68: case 0x32:   // BITN, BIT: the schema keeps flags in int columns
-                {
-                    int len = 1;
-                    if (t == 0x68) { U8(); len = U8(); }
-                    type = NpgsqlDbType.Integer;
-                    return len == 0 ? null : (object)(U8() != 0 ? 1 : 0);
-                }
-                case 0x6D: case 0x3B: case 0x3E:   // FLTN, FLT4, FLT8
-                {
-                    int len = t == 0x3B ? 4 : t == 0x3E ? 8 : -1;
-                    if (len < 0) { U8(); len = U8(); }
-                    type = NpgsqlDbType.Double;
-                    if (len == 0) return null;
                     var b = Take(len);
-                    return len == 4 ? BitConverter.ToSingle(b) : BitConverter.ToDouble(b);
+                    return len == 8 ? BitConverter.ToInt64(b) : (object)BitConverter.ToInt32(b);
                 }
-                case 0x6A: case 0x6C:   // DECIMALN, NUMERICN
+                case 0x6F:   // DATETIMN
                 {
-                    U8(); U8(); byte scale = U8();
-                    type = NpgsqlDbType.Numeric;
-                    int len = U8();
-                    if (len == 0) return null;
-                    bool pos = U8() == 1;
-                    var mag = new BigInteger(Take(len - 1), isUnsigned: true);
-                    decimal dv = (decimal)mag / (decimal)Math.Pow(10, scale);
-                    return pos ? dv : -dv;
-                }
-                case 0x6E: case 0x3C: case 0x7A:   // MONEYN, MONEY, MONEY4
-                {
-                    int len = t == 0x3C ? 8 : t == 0x7A ? 4 : -1;
-                    if (len < 0) { U8(); len = U8(); }
-                    type = NpgsqlDbType.Numeric;
-                    if (len == 0) return null;
-                    var b = Take(len);
-                    long v = len == 4 ? BitConverter.ToInt32(b) : ((long)BitConverter.ToInt32(b) << 32) | BitConverter.ToUInt32(b, 4);
-                    return v / 10000m;
-                }
-                case 0x6F: case 0x3D: case 0x3A:   // DATETIMN, DATETIME, SMALLDATETIME
-                {
-                    int len = t == 0x3D ? 8 : t == 0x3A ? 4 : -1;
-                    if (len < 0) { U8(); len = U8(); }
+                    U8(); int len = U8();
                     type = NpgsqlDbType.Timestamp;
                     if (len == 0) return null;
                     var b = Take(len);
-                    if (len == 4) return new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b)).AddMinutes(BitConverter.ToUInt16(b, 2));
                     return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b)).AddTicks((long)Math.Round(BitConverter.ToUInt32(b, 4) * (TimeSpan.TicksPerSecond / 300.0)));
                 }
-                case 0x28: case 0x2A: case 0x29: case 0x2B:   // DATE, DATETIME2, TIME, DATETIMEOFFSET
-                {
-                    byte scale = t == 0x28 ? (byte)0 : U8();
-                    int len = U8();
-                    type = t == 0x29 ? NpgsqlDbType.Time : NpgsqlDbType.Timestamp;
-                    if (len == 0) return null;
-                    var b = Take(len);
-                    int tlen = t == 0x28 ? 0 : scale <= 2 ? 3 : scale <= 4 ? 4 : 5;
-                    long time = Le(b[..tlen]) * (long)Math.Pow(10, 7 - scale);
-                    if (t == 0x29) return new TimeSpan(time);
-                    var dt = new DateTime(1, 1, 1).AddDays(Le(b[tlen..(tlen + 3)])).AddTicks(time);
-                    if (t == 0x2B) dt = dt.AddMinutes(BitConverter.ToInt16(b, tlen + 3));   // stored as UTC + offset
-                    return dt;
-                }
-                case 0x24:   // GUID
-                {
-                    U8(); int len = U8();
-                    return len == 0 ? null : new Guid(Take(16)).ToString();
-                }
-                case 0xE7: case 0xEF: case 0xA7: case 0xAF: case 0xA5: case 0xAD:   // (N)VARCHAR, (N)CHAR, VARBINARY, BINARY
+                case 0xE7:   // NVARCHAR, NVARCHAR(MAX) as PLP
                 {
                     ushort max = U16();
-                    bool bin = t is 0xA5 or 0xAD;
-                    if (!bin) Take(5);
+                    Take(5);   // collation
                     byte[] raw;
                     if (max == 0xFFFF) raw = Plp();
                     else { int len = U16(); raw = len == 0xFFFF ? null : Take(len); }
-                    if (bin) { type = NpgsqlDbType.Bytea; return raw; }
-                    if (raw == null) return null;
-                    return t is 0xE7 or 0xEF ? Encoding.Unicode.GetString(raw) : Cp1252.GetString(raw);
-                }
-                case 0x63: case 0x23:   // NTEXT, TEXT
-                {
-                    I32(); Take(5);
-                    int len = I32();
-                    if (len == -1) return null;
-                    var raw = Take(len);
-                    return t == 0x63 ? Encoding.Unicode.GetString(raw) : Cp1252.GetString(raw);
+                    return raw == null ? null : Encoding.Unicode.GetString(raw);
                 }
                 default:
                     throw new NotSupportedException($"parameter type 0x{t:X2}");
