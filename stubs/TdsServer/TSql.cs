@@ -1,8 +1,8 @@
 // Stands in for SQL Server (a stand-in, not a defect): rewrites the T-SQL the site sends into
 // PostgreSQL, and only what PostgreSQL would reject: TOP n, statements run together without ';',
-// CONVERT/CAST with SQL Server type names and date styles, [bracketed] names, N'..' strings and the
-// SQL Server type names of CREATE/ALTER TABLE. string + string, charindex, getdate and newid are
-// served by objects in schema dbo (see Program.Helpers), so the text keeps them as written.
+// CONVERT(char(n), date, 120), N'..' strings, and IDENTITY and the SQL Server type names of CREATE
+// TABLE. string + string, charindex, getdate and newid are served by objects in schema dbo (see
+// Program.Helpers), so the text keeps them as written.
 using System.Text.RegularExpressions;
 
 namespace TdsServer;
@@ -39,21 +39,6 @@ static class TSql
                 while (i < n) { if (s[i] == '\'') { if (i + 1 < n && s[i + 1] == '\'') i += 2; else { i++; break; } } else i++; }
                 r.Add(new(K.Str, s[st..i]));
             }
-            else if (c == '[')
-            {
-                int e = s.IndexOf(']', i + 1);
-                if (e < 0) e = n - 1;
-                string inner = s[(i + 1)..e];
-                i = e + 1;
-                bool plain = Regex.IsMatch(inner, @"^[A-Za-z_][A-Za-z0-9_]*$") && !Reserved.Contains(inner.ToLowerInvariant());
-                r.Add(new(K.Word, plain ? inner : "\"" + inner.ToLowerInvariant().Replace("\"", "\"\"") + "\""));
-            }
-            else if (c == '"')
-            {
-                int e = s.IndexOf('"', i + 1);
-                i = e < 0 ? n : e + 1;
-                r.Add(new(K.Word, s[st..i].ToLowerInvariant()));   // SQL Server names ignore case; PostgreSQL's quoted ones do not
-            }
             else if (char.IsLetter(c) || c == '_' || c == '@' || c == '#')
             {
                 while (i < n && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '@' || s[i] == '#' || s[i] == '$')) i++;
@@ -76,13 +61,6 @@ static class TSql
         return r;
     }
 
-    // PostgreSQL reserved words that SQL Server lets through in [brackets]; quoted (lower case) so they stay names.
-    static readonly HashSet<string> Reserved = new() { "all", "analyse", "analyze", "and", "any", "array", "as", "asc", "both", "case",
-        "cast", "check", "collate", "column", "constraint", "create", "default", "desc", "distinct", "do", "else", "end", "except",
-        "false", "fetch", "for", "foreign", "from", "grant", "group", "having", "in", "into", "leading", "limit", "not", "null",
-        "offset", "on", "only", "or", "order", "references", "returning", "select", "some", "table", "then", "to", "trailing",
-        "true", "union", "unique", "user", "using", "when", "where", "window", "with" };
-
     static string Text(IEnumerable<Tok> t) => string.Concat(t.Select(x => x.Text));
 
     /// <summary>T-SQL batch -> PostgreSQL statements, one per T-SQL statement.</summary>
@@ -91,62 +69,42 @@ static class TSql
         var res = new List<string>();
         foreach (var st in Split(Lex(tsql)))
         {
-            bool ddl = st.First(t => t.Kind != K.Ws).Low is "create" or "alter";
+            bool ddl = st.First(t => t.Kind != K.Ws).Low == "create";
             res.Add(Text(Top(Funcs(st, ddl))).Trim());
         }
         return res;
     }
 
-    static readonly HashSet<string> Starts = new() { "select", "insert", "update", "delete", "create", "drop", "alter", "truncate", "use", "set", "merge", "print", "declare", "exec", "execute" };
+    static readonly HashSet<string> Starts = new() { "select", "insert", "update", "delete" };
 
-    /// <summary>Splits at ';' and where a new statement starts without one ("delete .. insert ..").</summary>
+    /// <summary>Splits at ';' and where a new statement starts without one ("update .. update ..",
+    /// "insert .. values (..) insert .."); the SELECT of an INSERT .. SELECT stays with it.</summary>
     public static List<List<Tok>> Split(List<Tok> toks)
     {
         var res = new List<List<Tok>>();
         var cur = new List<Tok>();
         int depth = 0;
-        string first = null, prev = null;
-        bool sawValues = false, sawUpdate = false;
+        string first = null;
+        bool sawValues = false;
         void Flush()
         {
             if (cur.Any(t => t.Kind != K.Ws)) res.Add(cur);
-            cur = new List<Tok>(); first = prev = null; sawValues = sawUpdate = false;
+            cur = new List<Tok>(); first = null; sawValues = false;
         }
         foreach (var t in toks)
         {
             if (t.Kind == K.Punct && t.Text == "(") depth++;
             if (t.Kind == K.Punct && t.Text == ")") depth--;
             if (t.Kind == K.Punct && t.Text == ";" && depth <= 0) { Flush(); continue; }
-            if (t.Kind == K.Word && depth == 0 && first != null && Starts.Contains(t.Low) && NewStatement(t.Low, first, prev, sawValues, sawUpdate))
+            if (t.Kind == K.Word && depth == 0 && first != null && Starts.Contains(t.Low) && !(t.Low == "select" && first == "insert" && !sawValues))
                 Flush();
             cur.Add(t);
             if (t.Kind == K.Ws) continue;
             if (first == null) first = t.Low;
-            if (t.Kind == K.Word && depth == 0) { if (t.Low == "values") sawValues = true; if (t.Low == "update") sawUpdate = true; }
-            prev = t.Low;
+            if (t.Kind == K.Word && depth == 0 && t.Low == "values") sawValues = true;
         }
         Flush();
         return res;
-    }
-
-    static bool NewStatement(string w, string first, string prev, bool sawValues, bool sawUpdate)
-    {
-        switch (w)
-        {
-            case "insert": case "update": case "delete": case "merge":
-                // ON DELETE/UPDATE of a foreign key, FOR/AFTER INSERT of a trigger
-                return !(first is ("create" or "alter") && prev is ("on" or "for" or "after" or "of" or "," or "instead"));
-            case "select":
-                if (first == "insert" && !sawValues) return false;
-                if (first is "create" or "alter" or "with" or "declare") return false;
-                return prev is not ("union" or "all" or "except" or "intersect");
-            case "set":
-                return !sawUpdate && first is not ("update" or "alter" or "create");
-            case "drop": case "alter":
-                return first != "alter";
-            default:
-                return true;
-        }
     }
 
     static int NextSig(List<Tok> t, int i) { while (i < t.Count && t[i].Kind == K.Ws) i++; return i; }
@@ -176,32 +134,10 @@ static class TSql
         return res;
     }
 
-    static readonly HashSet<string> TsqlTypes = new() { "nvarchar", "varchar", "nchar", "ntext", "datetime", "datetime2", "smalldatetime", "bit" };
+    /// <summary>SQL Server type names of the schema in PostgreSQL's words; a length "(50)" follows unchanged.</summary>
+    static readonly Dictionary<string, string> TsqlTypes = new() { ["nvarchar"] = "varchar", ["datetime"] = "timestamp" };
 
-    /// <summary>A SQL Server type ("nvarchar(50)", "datetime", "varchar(max)") in PostgreSQL's words.</summary>
-    static string MapType(string type)
-    {
-        var m = Regex.Match(type.Trim(), @"^(\w+)\s*(?:\(\s*([^)]*)\))?", RegexOptions.IgnoreCase);
-        string name = m.Groups[1].Value.ToLowerInvariant(), arg = m.Groups[2].Value.Replace(" ", "");
-        bool max = arg.Equals("max", StringComparison.OrdinalIgnoreCase);
-        switch (name)
-        {
-            case "nvarchar": case "varchar": return max ? "text" : arg != "" ? $"varchar({arg})" : "varchar";
-            case "nchar": case "char": return arg != "" && !max ? $"char({arg})" : "char";
-            case "ntext": case "text": return "text";
-            case "datetime": case "datetime2": case "smalldatetime": return "timestamp";
-            case "bit": return "int";
-            default: return type.Trim();
-        }
-    }
-
-    static readonly Dictionary<string, string> Styles = new()
-    {
-        ["120"] = "YYYY-MM-DD HH24:MI:SS", ["20"] = "YYYY-MM-DD HH24:MI:SS", ["121"] = "YYYY-MM-DD HH24:MI:SS.MS",
-        ["21"] = "YYYY-MM-DD HH24:MI:SS.MS", ["23"] = "YYYY-MM-DD", ["111"] = "YYYY/MM/DD", ["112"] = "YYYYMMDD", ["108"] = "HH24:MI:SS",
-    };
-
-    /// <summary>CONVERT/CAST, and in CREATE/ALTER the SQL Server type names and IDENTITY.</summary>
+    /// <summary>CONVERT(char(n), date, 120) -> the date as text, and in CREATE the SQL Server type names and IDENTITY.</summary>
     static List<Tok> Funcs(List<Tok> t, bool ddl)
     {
         var o = new List<Tok>();
@@ -212,37 +148,18 @@ static class TSql
             string w = x.Low;
             int j = NextSig(t, i + 1);
             bool call = j < t.Count && t[j].Is("(");
-            if ((w == "convert" || w == "cast") && call)
+            if (w == "convert" && call)
             {
                 int k = Close(t, j);
                 var a = Args(t, j, k);
-                string text;
-                if (w == "convert" && a.Count >= 2)
+                if (a.Count == 3 && Text(a[2]).Trim() == "120")
                 {
-                    string type = Text(a[0]).Trim(), expr = Text(Funcs(a[1], ddl));
-                    string style = a.Count > 2 ? Text(a[2]).Trim() : "";
-                    var len = Regex.Match(type, @"\(\s*(\d+)\s*\)");
-                    if (Styles.TryGetValue(style, out var fmt) && Regex.IsMatch(type, @"^n?(var)?char\b", RegexOptions.IgnoreCase))
-                        text = len.Success ? $"left(to_char({expr}, '{fmt}'), {len.Groups[1].Value})" : $"to_char({expr}, '{fmt}')";
-                    else
-                        text = $"cast({expr} as {MapType(type)})";
+                    var len = Regex.Match(Text(a[0]), @"\(\s*(\d+)\s*\)");
+                    string text = $"to_char({Text(a[1])}, 'YYYY-MM-DD HH24:MI:SS')";
+                    o.AddRange(Lex(len.Success ? $"left({text}, {len.Groups[1].Value})" : text));
+                    i = k;
+                    continue;
                 }
-                else
-                {
-                    var inner = t.GetRange(j + 1, k - j - 1);
-                    int asAt = -1, d = 0;
-                    for (int q = 0; q < inner.Count; q++)
-                    {
-                        if (inner[q].Is("(")) d++; else if (inner[q].Is(")")) d--;
-                        else if (d == 0 && inner[q].Is("as")) asAt = q;
-                    }
-                    text = asAt < 0 ? Text(Funcs(inner, ddl))
-                        : $"cast({Text(Funcs(inner.GetRange(0, asAt), ddl))} as {MapType(Text(inner.Skip(asAt + 1)))})";
-                    if (asAt < 0) text = $"{x.Text}({text})";
-                }
-                o.AddRange(Lex(text));
-                i = k;
-                continue;
             }
             if (ddl)
             {
@@ -259,11 +176,12 @@ static class TSql
                     o.Add(new(K.Word, id));
                     continue;
                 }
-                if (TsqlTypes.Contains(w))
+                if (TsqlTypes.TryGetValue(w, out var type))
                 {
-                    string type = x.Text;
-                    if (call) { int k = Close(t, j); type = Text(t.GetRange(i, k - i + 1)); i = k; }
-                    o.Add(new(K.Word, MapType(type)));
+                    int k = call ? Close(t, j) : i;
+                    bool max = call && Text(t.GetRange(j + 1, k - j - 1)).Trim().Equals("max", StringComparison.OrdinalIgnoreCase);
+                    o.Add(new(K.Word, max ? "text" : type));   // nvarchar(max) is text
+                    if (max) i = k;
                     continue;
                 }
             }
@@ -331,7 +249,7 @@ static class TSql
     public sealed class Names
     {
         readonly Dictionary<string, string> words = new();
-        readonly HashSet<string> funcs = new() { "left", "to_char", "case", "strpos", "coalesce", "cast" };
+        readonly HashSet<string> funcs = new() { "left", "to_char", "case" };
         public Names(string tsql)
         {
             var t = Lex(tsql);
@@ -340,7 +258,7 @@ static class TSql
                 if (t[i].Kind != K.Word || t[i].Text.StartsWith('@')) continue;
                 int j = NextSig(t, i + 1);
                 if (j < t.Count && t[j].Is("(")) funcs.Add(t[i].Low);
-                else words.TryAdd(t[i].Low.Trim('"'), t[i].Text.Trim('"'));
+                else words.TryAdd(t[i].Low, t[i].Text);
             }
         }
         /// <summary>The name a result column would have had from SQL Server.</summary>
