@@ -3,7 +3,6 @@
 // transaction-manager requests and attention; replies with the tokens System.Data.SqlClient reads.
 using System.Buffers.Binary;
 using System.Net.Sockets;
-using System.Numerics;
 using System.Text;
 using Npgsql;
 using NpgsqlTypes;
@@ -239,7 +238,7 @@ sealed class Session
         "select" => 0xC1, "insert" => 0xC3, "delete" => 0xC4, "update" => 0xC5, _ => 0
     };
 
-    enum Col { Int, BigInt, Bit, Float, Real, Dec, Date, NVar, NMax }
+    enum Col { Int, BigInt, Date, NVar, NMax }
 
     static void Results(W w, NpgsqlDataReader rdr, TSql.Names names, bool more)
     {
@@ -252,18 +251,13 @@ sealed class Session
                 try { row[c] = rdr.GetValue(c) ?? DBNull.Value; } catch (Exception) { row[c] = DBNull.Value; }   // e.g. void, from pg_sleep()
             rows.Add(row);
         }
-        var kinds = new Col[n];
-        var scales = new byte[n];
+        var kinds = new Col[n];   // the schema's int, datetime and nvarchar; anything else goes as text
         for (int c = 0; c < n; c++)
         {
             var t = rdr.GetFieldType(c) ?? typeof(string);
             var vals = rows.Select(r => r[c]).Where(v => v is not DBNull).ToList();
             if (t == typeof(int) || t == typeof(short) || t == typeof(byte)) kinds[c] = Col.Int;
             else if (t == typeof(long)) kinds[c] = vals.All(v => (long)v is >= int.MinValue and <= int.MaxValue) ? Col.Int : Col.BigInt;
-            else if (t == typeof(bool)) kinds[c] = Col.Bit;
-            else if (t == typeof(double)) kinds[c] = Col.Float;
-            else if (t == typeof(float)) kinds[c] = Col.Real;
-            else if (t == typeof(decimal)) { kinds[c] = Col.Dec; scales[c] = (byte)vals.Select(v => (int)((decimal)v).Scale).DefaultIfEmpty(0).Max(); }
             else if (t == typeof(DateTime) || t == typeof(DateTimeOffset)) kinds[c] = Col.Date;
             else kinds[c] = vals.Any(v => Str(v).Length > 4000) ? Col.NMax : Col.NVar;
         }
@@ -275,10 +269,6 @@ sealed class Session
             {
                 case Col.Int: w.U8(0x26).U8(4); break;
                 case Col.BigInt: w.U8(0x26).U8(8); break;
-                case Col.Bit: w.U8(0x68).U8(1); break;
-                case Col.Float: w.U8(0x6D).U8(8); break;
-                case Col.Real: w.U8(0x6D).U8(4); break;
-                case Col.Dec: w.U8(0x6A).U8(17).U8(38).U8(scales[c]); break;
                 case Col.Date: w.U8(0x6F).U8(8); break;
                 case Col.NVar: w.U8(0xE7).U16(8000).Bytes(Collation); break;
                 case Col.NMax: w.U8(0xE7).U16(0xFFFF).Bytes(Collation); break;
@@ -288,7 +278,7 @@ sealed class Session
         foreach (var row in rows)
         {
             w.U8(0xD1);
-            for (int c = 0; c < n; c++) w.Value(kinds[c], scales[c], row[c]);
+            for (int c = 0; c < n; c++) w.Value(kinds[c], row[c]);
         }
         w.Done((ushort)(0x10 | (more ? 1 : 0)), 0xC1, rows.Count);
     }
@@ -336,16 +326,13 @@ sealed class Session
             }, p.MessageText + (p.Detail != null ? " (" + p.Detail + ")" : ""))
             : Error(50000, e.Message);
 
-        public void Value(Col k, byte scale, object v)
+        public void Value(Col k, object v)
         {
             bool nul = v is DBNull || v == null;
             switch (k)
             {
                 case Col.Int: if (nul) U8(0); else U8(4).I32(Convert.ToInt32(v)); break;
                 case Col.BigInt: if (nul) U8(0); else U8(8).I64(Convert.ToInt64(v)); break;
-                case Col.Bit: if (nul) U8(0); else U8(1).U8((byte)((bool)v ? 1 : 0)); break;
-                case Col.Float: if (nul) U8(0); else U8(8).I64(BitConverter.DoubleToInt64Bits((double)v)); break;
-                case Col.Real: if (nul) U8(0); else U8(4).I32(BitConverter.SingleToInt32Bits((float)v)); break;
                 case Col.Date:
                     if (nul) { U8(0); break; }
                     var dt = v is DateTimeOffset o ? o.DateTime : (DateTime)v;
@@ -353,16 +340,6 @@ sealed class Session
                     long ticks = (long)Math.Round(dt.TimeOfDay.Ticks * 300.0 / TimeSpan.TicksPerSecond);
                     if (ticks >= 300L * 86400) { days++; ticks = 0; }
                     U8(8).I32(days).U32((uint)ticks);
-                    break;
-                case Col.Dec:
-                    if (nul) { U8(0); break; }
-                    decimal d = (decimal)v;
-                    var bits = decimal.GetBits(d);
-                    var mag = (new BigInteger((uint)bits[2]) << 64) | (new BigInteger((uint)bits[1]) << 32) | (uint)bits[0];
-                    mag *= BigInteger.Pow(10, scale - d.Scale);
-                    var bytes = new byte[16];
-                    mag.ToByteArray(isUnsigned: true).CopyTo(bytes, 0);
-                    U8(17).U8((byte)(d < 0 ? 0 : 1)).Bytes(bytes);
                     break;
                 case Col.NVar:
                     if (nul) { U16(0xFFFF); break; }
