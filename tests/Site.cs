@@ -135,12 +135,18 @@ public class Page
         return option.Groups[1].Value;
     }
 
+    // The <tr> elements of the grid.
+    private IEnumerable<Match> TableRows(string gridId)
+    {
+        Match table = Regex.Match(Html, "<table\\b[^>]*id=\"" + gridId + "\"[^>]*>(.*?)</table>", RegexOptions.Singleline);
+        return Regex.Matches(table.Groups[1].Value, @"<tr\b[^>]*>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>();
+    }
+
     // The grid's data rows, each as the text of its cells.
     public List<string[]> Rows(string gridId = "GridView1")
     {
-        Match table = Regex.Match(Html, "<table\\b[^>]*id=\"" + gridId + "\"[^>]*>(.*?)</table>", RegexOptions.Singleline);
         List<string[]> rows = new List<string[]>();
-        foreach (Match tr in Regex.Matches(table.Groups[1].Value, @"<tr\b[^>]*>(.*?)</tr>", RegexOptions.Singleline))
+        foreach (Match tr in TableRows(gridId))
         {
             if (tr.Value.Contains("<th")) continue;
             rows.Add(Regex.Matches(tr.Groups[1].Value, @"<td\b[^>]*>(.*?)</td>", RegexOptions.Singleline)
@@ -151,9 +157,7 @@ public class Page
 
     public string RowHtml(string text, string gridId = "GridView1")
     {
-        Match table = Regex.Match(Html, "<table\\b[^>]*id=\"" + gridId + "\"[^>]*>(.*?)</table>", RegexOptions.Singleline);
-        return Regex.Matches(table.Groups[1].Value, @"<tr\b[^>]*>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>()
-            .Select(m => m.Value).FirstOrDefault(r => WebUtility.HtmlDecode(r).Contains(text));
+        return TableRows(gridId).Select(m => m.Value).FirstOrDefault(r => WebUtility.HtmlDecode(r).Contains(text));
     }
 
     // The name of the row's check box checkbox1, found by a text in that row.
