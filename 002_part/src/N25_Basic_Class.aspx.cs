@@ -195,6 +195,7 @@ public partial class _N25_Basicl_Class : System.Web.UI.Page
             catch (Exception)
             {
                 FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误','提示')");
+                return;
             }
             if (ret == true)
             {
