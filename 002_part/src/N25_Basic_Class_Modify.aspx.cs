@@ -87,7 +87,7 @@ public partial class N25_Basicl_Class_Modify : System.Web.UI.Page
         }
         else
         {
-            this.Page.ClientScript.RegisterStartupScript(typeof(string), "at", "<script>alert('" + Gread.SelectedItem.Text + TextBox1.Text + "的记录已存在!!','提示');window.location.replace(\"N25_Basicl_Class.aspx\");</script>");
+            this.Page.ClientScript.RegisterStartupScript(typeof(string), "at", "<script>alert('" + HttpUtility.JavaScriptStringEncode(Gread.SelectedItem.Text + TextBox1.Text) + "的记录已存在!!','提示');window.location.replace(\"N25_Basicl_Class.aspx\");</script>");
             return;
         }
     }
