@@ -220,8 +220,8 @@ public partial class _N25_Basicl_Year : System.Web.UI.Page
         }
         else if (panduan == 1)
         {
-            // Starts true, so if ExecuteSql throws, the error alert is followed by the success
-            // message and a rebind.
+            // Starts true; if ExecuteSql throws, only the error alert is shown and the handler
+            // returns.
             bool sql_true = true;
             try
             {
@@ -231,6 +231,7 @@ public partial class _N25_Basicl_Year : System.Web.UI.Page
             catch (Exception)
             {
                 FastPaging.ExeScript(Page, UpdatePanel1, "jAlert('系统错误','提示')");
+                return;
             }
             if (sql_true == true)
             {
