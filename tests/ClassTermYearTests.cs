@@ -186,12 +186,17 @@ public class ClassTests
         Page rows = await add.Click("Button1", new() { ["d1"] = count.ToString() });
         foreach (int n in removed)
         {
-            string link = Regex.Match(rows.Html, "<td>(?:(?!</td>).)*value=\"\\(" + n + "\\)班\"(?:(?!</td>).)*__doPostBack\\(&#39;([^&]*\\$LinkButton1)&#39;", RegexOptions.Singleline).Groups[1].Value;
-            rows = await rows.PostBack(link);
+            rows = await rows.PostBack(RemoveLink(rows, n));
         }
         string gradeId = rows.Option("nianji", grade);
         Dictionary<string, string> fields = rows.Fields().Keys.Where(k => k.EndsWith("$nianji")).ToDictionary(k => k, k => gradeId);
         return await rows.Click("Button3", fields);
+    }
+
+    // The postback target of the remove link of the row numbered n on the add page.
+    static string RemoveLink(Page rows, int n)
+    {
+        return Regex.Match(rows.Html, "<td>(?:(?!</td>).)*value=\"\\(" + n + "\\)班\"(?:(?!</td>).)*__doPostBack\\(&#39;([^&]*\\$LinkButton1)&#39;", RegexOptions.Singleline).Groups[1].Value;
     }
 
     // Deletes this grade's classes, last page first, then the grade.
@@ -242,6 +247,16 @@ public class ClassTests
         Assert.DoesNotContain(deleted.Rows(), r => r[1] == grade + "(99)班");
 
         await DeleteAll(grade);
+    }
+
+    [Fact]
+    public async Task Each_user_removes_rows_from_the_list_they_generated()
+    {
+        Page mine = await (await Site.Admin().Get("N25_Basicl_Class_Add.aspx")).Click("Button1", new() { ["d1"] = "3" });
+        await (await Site.Admin().Get("N25_Basicl_Class_Add.aspx")).Click("Button1", new() { ["d1"] = "5" });
+        Page removed = await mine.PostBack(RemoveLink(mine, 1));
+        Assert.Equal(2, Regex.Matches(removed.Html, "\\$TextBox1\"").Count);
+        Assert.DoesNotContain("value=\"(1)班\"", removed.Html);
     }
 
     [Fact]

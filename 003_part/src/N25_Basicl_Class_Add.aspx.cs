@@ -39,8 +39,8 @@ public partial class N25_Basicl_Class_Add : System.Web.UI.Page
     private static DataView dvValue = new DataView();
     public static DataView dv
     {
-        get { return dvValue; }
-        set { dvValue = value; }
+        get { return HttpContext.Current.Session["N25_Basicl_Class_Add_dv"] as DataView ?? dvValue; }
+        set { HttpContext.Current.Session["N25_Basicl_Class_Add_dv"] = value; }
     }
     /// <summary>
     /// Builds one row per class, numbered from 1 up to the chosen count.
@@ -70,8 +70,8 @@ public partial class N25_Basicl_Class_Add : System.Web.UI.Page
             dt.Rows.Add(dr);
 
         }
-        // Stored in a static view so the delete command can reach the table on a later postback;
-        // that table is shared by every user of the page.
+        // Stored in the user's session so the delete command can reach the table on a later postback;
+        // each user keeps their own table.
         dv = new DataView(dt);
         DataList1.DataSource = dt;
         DataList1.DataBind();
