@@ -20,9 +20,9 @@ namespace Cyvinia
       private SqlDBOperate.SqlServer db = new SqlDBOperate.SqlServer("connStr[N25175_School]");
       private DataView dv;
       private DataTable dt;
-      private static string child_Id="";
-      private static string Zoor_Id = "";
-      private static string  z_xm_id= "";
+      private string child_Id="";
+      private string Zoor_Id = "";
+      private string  z_xm_id= "";
       private int count = 0;
       private int count3 = 0;
       private int count1 = 0;
