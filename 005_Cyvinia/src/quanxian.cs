@@ -55,7 +55,7 @@ namespace Cyvinia
             }
             else
             {
-                Day = 1;
+                Day = 0;
             }
             if (DropDownList1.SelectedValue == "1")//教师登陆
             {
@@ -66,13 +66,13 @@ namespace Cyvinia
                 {
                     HttpCookie _id_cookie = new HttpCookie("UserId");
                     _id_cookie.Value = dt.Rows[0]["TeaId"].ToString();
-                    _id_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
+                    _id_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
                     HttpCookie _type_cookie = new HttpCookie("Usertype");
                     _type_cookie.Value = "1";
-                    _type_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
+                    _type_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
                     HttpCookie _name_cookie = new HttpCookie("UserName");
                     _name_cookie.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                    _name_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
+                    _name_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
                     page.Response.Cookies.Add(_id_cookie);
                     page.Response.Cookies.Add(_type_cookie);
                     page.Response.Cookies.Add(_name_cookie);
@@ -92,15 +92,15 @@ namespace Cyvinia
 
                     HttpCookie _id_cookie = new HttpCookie("UserId");
                     _id_cookie.Value = dt.Rows[0]["TeaId"].ToString();
-                    _id_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
+                    _id_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
 
                     HttpCookie _type_cookie = new HttpCookie("Usertype");
                     _type_cookie.Value = "2";
-                    _type_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
+                    _type_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
 
                     HttpCookie _name_cookie = new HttpCookie("UserName");
                     _name_cookie.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                    _name_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
+                    _name_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
 
                     page.Response.Cookies.Add(_id_cookie);
                     page.Response.Cookies.Add(_type_cookie);
@@ -459,11 +459,11 @@ namespace Cyvinia
 
                     else if (subControl is HtmlInputText)
                     {
-                        ((HtmlInputText)subControl).Disabled = isEnabled;
+                        ((HtmlInputText)subControl).Disabled = !isEnabled;
                     }
                     else if (subControl is HtmlTextArea)
                     {
-                        ((HtmlTextArea)subControl).Disabled = isEnabled;
+                        ((HtmlTextArea)subControl).Disabled = !isEnabled;
                     }
                 }
 
@@ -481,7 +481,7 @@ namespace Cyvinia
                     }
                     else if (subControl is HtmlInputButton)
                     {
-                        ((HtmlInputButton)subControl).Disabled = isEnabled;
+                        ((HtmlInputButton)subControl).Disabled = !isEnabled;
                     }
                     else if (subControl is ImageButton)
                     {
@@ -597,11 +597,11 @@ namespace Cyvinia
 
                     else if (subControl is HtmlInputText)
                     {
-                        ((HtmlInputText)subControl).Disabled = isEnabled;
+                        ((HtmlInputText)subControl).Disabled = !isEnabled;
                     }
                     else if (subControl is HtmlTextArea)
                     {
-                        ((HtmlTextArea)subControl).Disabled = isEnabled;
+                        ((HtmlTextArea)subControl).Disabled = !isEnabled;
                     }
                 }
 
@@ -619,7 +619,7 @@ namespace Cyvinia
                     else if (subControl is HtmlInputButton)
                     {
 
-                        ((HtmlInputButton)subControl).Disabled = isEnabled;
+                        ((HtmlInputButton)subControl).Disabled = !isEnabled;
                     }
                     else if (subControl is ImageButton)
                     {
@@ -723,11 +723,11 @@ namespace Cyvinia
 
                     else if (subControl is HtmlInputText)
                     {
-                        ((HtmlInputText)subControl).Disabled = isEnabled;
+                        ((HtmlInputText)subControl).Disabled = !isEnabled;
                     }
                     else if (subControl is HtmlTextArea)
                     {
-                        ((HtmlTextArea)subControl).Disabled = isEnabled;
+                        ((HtmlTextArea)subControl).Disabled = !isEnabled;
                     }
                 }
 
@@ -748,7 +748,7 @@ namespace Cyvinia
                     else if (subControl is HtmlInputButton)
                     {
 
-                        ((HtmlInputButton)subControl).Disabled = isEnabled;
+                        ((HtmlInputButton)subControl).Disabled = !isEnabled;
                     }
                     else if (subControl is ImageButton)
                     {
@@ -865,11 +865,11 @@ namespace Cyvinia
 
                     else if (subControl is HtmlInputText)
                     {
-                        ((HtmlInputText)subControl).Disabled = isEnabled;
+                        ((HtmlInputText)subControl).Disabled = !isEnabled;
                     }
                     else if (subControl is HtmlTextArea)
                     {
-                        ((HtmlTextArea)subControl).Disabled = isEnabled;
+                        ((HtmlTextArea)subControl).Disabled = !isEnabled;
                     }
                 }
 
@@ -887,7 +887,7 @@ namespace Cyvinia
                     else if (subControl is HtmlInputButton)
                     {
 
-                        ((HtmlInputButton)subControl).Disabled = isEnabled;
+                        ((HtmlInputButton)subControl).Disabled = !isEnabled;
                     }
                     else if (subControl is ImageButton)
                     {
