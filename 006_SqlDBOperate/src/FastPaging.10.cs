@@ -76,8 +76,8 @@ namespace SqlDBOperate
                 else
                 {
                     sWhereString = sWhereString + " And ( (select count (SelStuId)  from N25_Student_Selected where SelStuId=ChoStuId AND SELPREID=ChoPreId1 and selterid=ChoTerId)=1"
-                        + " and (select count (SelStuId)  from N25_Student_Selected where SelStuId=ChoStuId AND SELPREID=ChoPreId2 and selterid=ChoTerId)=1"
-                        + " and (select count (SelStuId)  from N25_Student_Selected where SelStuId=ChoStuId AND SELPREID=ChoPreId3 and selterid=ChoTerId)=1)";
+                        + " or (select count (SelStuId)  from N25_Student_Selected where SelStuId=ChoStuId AND SELPREID=ChoPreId2 and selterid=ChoTerId)=1"
+                        + " or (select count (SelStuId)  from N25_Student_Selected where SelStuId=ChoStuId AND SELPREID=ChoPreId3 and selterid=ChoTerId)=1)";
                 }
             }
             strvalue = fpObject.CleanSQL(t6);
