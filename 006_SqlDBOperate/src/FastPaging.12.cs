@@ -517,7 +517,8 @@ public partial class FastPaging
                 strWhere = strWhere + " And AbsDate>= '" + str.ToString() + "' and AbsDate<='" + str1.ToString() + "'";
             }
         }
-        if (strWhere != "") strWhere = " Where" + strWhere.Substring(4)+" group by AbsTerId,AbsClaId ,AbsStuId" ; //截去开头的“ And”
+        if (strWhere != "") strWhere = " Where" + strWhere.Substring(4); //截去开头的“ And”
+        strWhere = strWhere + " group by AbsTerId,AbsClaId ,AbsStuId";
 
         return strWhere;
     }
@@ -565,7 +566,8 @@ public partial class FastPaging
                 strWhere = strWhere + " And TDate>= '" + str.ToString() + "' and TDate<='" + str1.ToString() + "'";
             }
         }
-        if (strWhere != "") strWhere = " Where" + strWhere.Substring(4) + " group by TTheme,TClaId,TCouId,TTeaNo,TTerId"; //截去开头的“ And”
+        if (strWhere != "") strWhere = " Where" + strWhere.Substring(4); //截去开头的“ And”
+        strWhere = strWhere + " group by TTheme,TClaId,TCouId,TTeaNo,TTerId";
 
         return strWhere;
     }
