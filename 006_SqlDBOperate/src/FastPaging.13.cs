@@ -171,7 +171,7 @@ namespace SqlDBOperate
                                 for (int i = 0; i < aaaa; i++)
                                 {
                                     bbb = bbb + " and  prop" + DT.Rows[i].ItemArray[0].ToString() + "=0";
-                                    ccc = ccc + " And not ( " + bbb.Substring(4) + " )";//查询到符合条件的班级
+                                    ccc = " And not ( " + bbb.Substring(4) + " )";//查询到符合条件的班级
                                 }
                                 DataTable DT2 = SS.DataTable("select distinct ProClaId from N25_Traditional_Pro" + DT1.Rows[b]["TabId"].ToString() + " where ProDate='" + (t3 ?? "").Replace("'", "''") + "' " + ccc + "  ");
                                 if (DT2.Rows.Count > 0)
@@ -285,7 +285,7 @@ namespace SqlDBOperate
                     {
                         if (DateTime.TryParse(str, out aa) && DateTime.TryParse(strTime, out aa))
                         {
-                            strWhere = strWhere + " And N25_Traditional_Pro" + DTField.Rows[i]["FieTabId"].ToString() + ".ProDate= '" + str.ToString() + "'";
+                            strWhere = strWhere + " And N25_Traditional_Pro" + DTField.Rows[i]["FieTabId"].ToString() + ".ProDate>= '" + str.ToString() + "' and N25_Traditional_Pro" + DTField.Rows[i]["FieTabId"].ToString() + ".ProDate<='" + strTime.ToString() + "'";
                         }
                     }
                 }
@@ -350,7 +350,7 @@ namespace SqlDBOperate
                                 for (int i = 0; i < aaaa; i++)
                                 {
                                     bbb = bbb + " and  prop" + DT.Rows[i].ItemArray[0].ToString() + "=0";
-                                    ccc = ccc + " And not ( " + bbb.Substring(4) + " )";//查询到符合条件的班级
+                                    ccc = " And not ( " + bbb.Substring(4) + " )";//查询到符合条件的班级
                                 }
                                 DataTable DT2 = SS.DataTable("select distinct ProClaId from N25_Traditional_Pro" + DT1.Rows[b]["TabId"].ToString() + " where ProDate='" + (t3 ?? "").Replace("'", "''") + "' " + ccc + "  ");
                                 if (DT2.Rows.Count > 0)
@@ -471,7 +471,7 @@ namespace SqlDBOperate
                     {
                         if (DateTime.TryParse(str, out aa) && DateTime.TryParse(strTime, out aa))
                         {
-                            strWhere = strWhere + " And N25_Traditional_Pro" + DTField.Rows[i]["FieTabId"].ToString() + ".ProDate= '" + str.ToString() + "'";
+                            strWhere = strWhere + " And N25_Traditional_Pro" + DTField.Rows[i]["FieTabId"].ToString() + ".ProDate>= '" + str.ToString() + "' and N25_Traditional_Pro" + DTField.Rows[i]["FieTabId"].ToString() + ".ProDate<='" + strTime.ToString() + "'";
                         }
                     }
                 }
@@ -913,6 +913,10 @@ namespace SqlDBOperate
             if (strWhere != "")
             {
                 strWhere = " Where" + strWhere.Substring(4) + " and ProStuId='" + (t7 ?? "").Replace("'", "''") + "'";
+            }
+            else
+            {
+                strWhere = " Where ProStuId='" + (t7 ?? "").Replace("'", "''") + "'";
             }
             return strWhere;
         }
