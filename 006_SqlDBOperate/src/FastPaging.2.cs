@@ -69,10 +69,10 @@ namespace SqlDBOperate
              
             
                 // This join only returns a row when the teacher has at least one record in the
-                // table, whatever its state. So Rows[0] on the next line throws for a teacher with
-                // no records at all, not just for one with no pending notices.
+                // table, whatever its state. So for a teacher with no records at all the name is
+                // left empty, and no notice is shown.
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_Agent on AgeTeaId=TeaId  where  TeaId="+tid+" ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
               
                 // Both flags must be 1 for a row to count. Only rows of the current term are
                 // counted, so approved items from earlier terms never raise a notice.
@@ -96,7 +96,7 @@ namespace SqlDBOperate
             {
 
                MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_Director on DirTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
            
                 myDt = MySqlServer.DataTable("select * from " + tablename + " where DirTeaId=" + tid + " and Dircheck=1  and Dirmessage=1 and DirTerId=" + Currentterid + " ");
@@ -115,7 +115,7 @@ namespace SqlDBOperate
             else if (tablename == "N25_Teachar_Mentality")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_Mentality on MenTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 myDt = MySqlServer.DataTable("select * from " + tablename + " where MenTeaId=" + tid + " and Mencheck=1  and Menmessage=1 and MenTerId=" + Currentterid + "");
 
@@ -134,7 +134,7 @@ namespace SqlDBOperate
             {
 
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_OverTime on OveTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 myDt = MySqlServer.DataTable("select * from " + tablename + " where OveTeaId=" + tid + " and Ovecheck=1  and Ovemessage=1 and OveTerId=" + Currentterid + "");
 
@@ -152,7 +152,7 @@ namespace SqlDBOperate
             else if (tablename == "N25_Teachar_Rule")
             {
                  MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_Rule on RulTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
  
                 myDt = MySqlServer.DataTable("select * from " + tablename + " where RulTeaId=" + tid + " and Rulcheck=1  and Rulmessage=1 and RulTerId=" + Currentterid + " ");
 
@@ -168,7 +168,7 @@ namespace SqlDBOperate
             else if (tablename == "N25_Teachar_SubLea")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_SubLea on SubLeaTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 // This table uses the Sub prefix for its check and message columns but SubLea for
                 // the teacher column.
@@ -187,7 +187,7 @@ namespace SqlDBOperate
             {
 
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_Substitute on SubsTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 // The flag columns here share the Sub prefix with N25_Teachar_SubLea, while the
                 // teacher and term columns use Subs.
@@ -205,7 +205,7 @@ namespace SqlDBOperate
             else if (tablename == "N25_Teachar_TeaCha")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_TeaCha on TeaChaTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 // The teacher column here is TeaChaTeaId, but the flag and term columns use the
                 // shorter Tea prefix.
@@ -267,7 +267,7 @@ namespace SqlDBOperate
             {
 
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Office2_MeetingRead on MeeRTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 // The left join keeps a read-record row even when no meeting has its id. In that
                 // case MeeName is DBNull and shows as an empty link text. Meemessage can only come
@@ -298,7 +298,7 @@ namespace SqlDBOperate
             else if (tablename == "N25_Office2_Email")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Office2_Email on EmaRecTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 // EmaStatus=0 is required in addition to the message flag, so only mails in that
                 // status are listed.
@@ -365,7 +365,7 @@ namespace SqlDBOperate
             {
 
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_Copy on CopFromTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 // The status column is spelled CopChkStutas in the database, and the query must
                 // keep that exact spelling.
@@ -390,7 +390,7 @@ namespace SqlDBOperate
             else if (tablename == "N25_Teachar_Listen")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_Listen on LisFromTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 myDt = MySqlServer.DataTable("select * from " + tablename + "  where LisFromTeaId=" + tid + " and Lismessage=1 and LisChkStutas=1 and LisTerId=" + Currentterid + "");
 
@@ -503,7 +503,7 @@ namespace SqlDBOperate
             if (tablename == "N25_Politice_Recommend")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Politice_Recommend on RecClaTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 // The status rule here has to stay the same as the update in
                 // closemessage_Recommend. Otherwise rows could be counted that closing never
@@ -523,7 +523,7 @@ namespace SqlDBOperate
             else if (tablename == "N25_Politics_Cadres")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Politics_Cadres on CadClaTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 myDt = MySqlServer.DataTable("select * from " + tablename + "  where CadClaTeaId=" + tid + " And (CadClaChk!=3 and CadGraChk!=3 and CadMemChk!=3)  and Cadmessage=1 and CadTerId=" + Currentterid + "");
 
@@ -541,7 +541,7 @@ namespace SqlDBOperate
             else if (tablename == "N25_Politics_Member")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Politics_Member on MemClaTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 myDt = MySqlServer.DataTable("select * from " + tablename + "  where MemClaTeaId=" + tid + " And (MemClaChk!=3 and MemMemChk!=3 )  and Memmessage=1 and MemTerId=" + Currentterid + "");
 
@@ -648,7 +648,7 @@ namespace SqlDBOperate
             if (tablename == "N25_Teachar_Personal")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_Personal on PerTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 myDt = MySqlServer.DataTable("select * from " + tablename + "  where PerTeaId=" + tid + " and  Permessage=1 and PerAudit='审核' and PerTerId="+ Currentterid + "      ");
 
@@ -665,7 +665,7 @@ namespace SqlDBOperate
             else if (tablename == "N25_Teachar_Research")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Teachar_Research on ResTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
                 myDt = MySqlServer.DataTable("select * from " + tablename + "  where ResTeaId=" + tid + " And ResAudit='审核'  and Resmessage=1 and ResTerId=" + Currentterid + " ");
 
@@ -681,12 +681,11 @@ namespace SqlDBOperate
             else if (tablename == "N25_Politics_Member")
             {
                 MyTable = MySqlServer.DataTable("select TeaName  from  N25_Teachar_Basic inner join  N25_Politics_Member on MemClaTeaId=TeaId  where  TeaId=" + tid + " ");
-                teaname = MyTable.Rows[0]["TeaName"].ToString(); //老师姓名
+                teaname = MyTable.Rows.Count > 0 ? MyTable.Rows[0]["TeaName"].ToString() : ""; //老师姓名
 
-                // Unlike the N25_Politics_Member branch in showmessage_Recommend, this query has
-                // no term filter. It therefore counts rows from every term, while
-                // closemessage_Recommend clears only the current term's rows.
-                myDt = MySqlServer.DataTable("select * from " + tablename + "  where MemClaTeaId=" + tid + " And (MemClaChk!=3 and MemMemChk!=3 )  and Memmessage=1");
+                // Like the N25_Politics_Member branch in showmessage_Recommend, this query counts
+                // only the current term's rows, which are the rows closemessage_Recommend clears.
+                myDt = MySqlServer.DataTable("select * from " + tablename + "  where MemClaTeaId=" + tid + " And (MemClaChk!=3 and MemMemChk!=3 )  and Memmessage=1 and MemTerId=" + Currentterid + "");
 
                 if (myDt.Rows.Count > 0)
                 {
