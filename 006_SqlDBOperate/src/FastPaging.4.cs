@@ -879,7 +879,7 @@ namespace SqlDBOperate
             {
                 if (DateTime.TryParse(t, out t_date))
                 {
-                    s_where = s_where + " And ColDate= '" + t.ToString() + "' ";
+                    s_where = s_where + " And ColClaDate= '" + t.ToString() + "' ";
                 }
             }
             else if (t == "" && t_1 != "")
