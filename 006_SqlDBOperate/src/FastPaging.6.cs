@@ -42,7 +42,7 @@ left join N25_Basic_Class on N25_Student_Choose.ChoClaId=N25_Basic_Class.ClaId
 left join N25_Basic_Grade on N25_Basic_Class.ClaGraId=N25_Basic_Grade.GraId " + 
  @" where( " +
  @" N25_Student_Choose.ChoPreId1='"+int.Parse(PreId) +"' ) and ChoTerId="+int.Parse(TerId) +
- @" and not exists(select SelStuId from N25_Student_Selected where SelStuId=ChoStuId and SelPreId="+int.Parse(PreId)  +
+ @" and not exists(select SelStuId from N25_Student_Selected where SelStuId=ChoStuId" +
  @" and SelTerId=ChoTerId ) order by " +
  "  NEWID()";
             dt1 = ss.DataTable(str);
@@ -67,7 +67,7 @@ left join N25_Basic_Class on N25_Student_Choose.ChoClaId=N25_Basic_Class.ClaId
 left join N25_Basic_Grade on N25_Basic_Class.ClaGraId=N25_Basic_Grade.GraId " +
  @"  where( " +
  @" N25_Student_Choose.ChoPreId2='" + int.Parse(PreId) + "' ) and ChoTerId=" + int.Parse(TerId) +
- @" and not exists(select SelStuId from N25_Student_Selected where SelStuId=ChoStuId and SelPreId=" + int.Parse(PreId) +
+ @" and not exists(select SelStuId from N25_Student_Selected where SelStuId=ChoStuId" +
  @" and SelTerId=ChoTerId ) order by " +
  "  NEWID()";
                 dt2 = ss.DataTable(str);
@@ -91,7 +91,7 @@ left join N25_Basic_Class on N25_Student_Choose.ChoClaId=N25_Basic_Class.ClaId
 left join N25_Basic_Grade on N25_Basic_Class.ClaGraId=N25_Basic_Grade.GraId " +
  @"   where( " +
  @" N25_Student_Choose.ChoPreId3='" + int.Parse(PreId) + "' ) and ChoTerId=" + int.Parse(TerId) +
- @" and not exists(select SelStuId from N25_Student_Selected where SelStuId=ChoStuId and SelPreId=" + int.Parse(PreId) +
+ @" and not exists(select SelStuId from N25_Student_Selected where SelStuId=ChoStuId" +
  @" and SelTerId=ChoTerId ) order by " +
  "  NEWID()";
                     dt3 = ss.DataTable(str);
