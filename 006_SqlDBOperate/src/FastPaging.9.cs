@@ -215,9 +215,12 @@ public int get_PrecheckNUM(string preid, string terid)//通过课程ID 和学期
     dr = SqlHelper.ExecuteReader(SqlHelper.Getconnstr(), CommandType.Text, strSql,
         new System.Data.SqlClient.SqlParameter("@terid", terid ?? ""),
         new System.Data.SqlClient.SqlParameter("@preid", preid ?? ""));
-    if (dr.Read())
+    using (dr)
     {
-        num = int.Parse(dr["k"].ToString());
+        if (dr.Read())
+        {
+            num = int.Parse(dr["k"].ToString());
+        }
     }
     return num;
 }
