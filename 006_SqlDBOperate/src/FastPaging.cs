@@ -40,8 +40,8 @@ namespace SqlDBOperate
                 {
                     Literal1.Text = "<table  border='1' style='border-collapse: collapse' cellpadding='0' cellspacing='0'  width='100%'>";
                     lblAddNew.Text += "-----第" + termlast + "文艺花会美术法比赛报名";
-                    Literal1.Text += "<tr style='height:25px'><td>班级：" + dt.Rows[0]["k"].ToString() + "</td><td>姓名：" + dt.Rows[0]["StuName"].ToString() + "</td></tr>";
-                    Literal1.Text += "<tr style='height:29px'><td>参赛项目：" + dt.Rows[0]["ArtProject"].ToString() + "</td><td>项目主题：" + dt.Rows[0]["ArtTitle"].ToString() + "</td></tr>";
+                    Literal1.Text += "<tr style='height:25px'><td>班级：" + HttpUtility.HtmlEncode(dt.Rows[0]["k"].ToString()) + "</td><td>姓名：" + HttpUtility.HtmlEncode(dt.Rows[0]["StuName"].ToString()) + "</td></tr>";
+                    Literal1.Text += "<tr style='height:29px'><td>参赛项目：" + HttpUtility.HtmlEncode(dt.Rows[0]["ArtProject"].ToString()) + "</td><td>项目主题：" + HttpUtility.HtmlEncode(dt.Rows[0]["ArtTitle"].ToString()) + "</td></tr>";
                     Literal1.Text += "</table>";
 
                 }
@@ -58,8 +58,8 @@ namespace SqlDBOperate
             {
                 Literal1.Text = "<table  border='1' style='border-collapse: collapse' cellpadding='0' cellspacing='0'  width='100%'>";
                 lblAddNew.Text += "-----第" + termlast + "文艺花会书法比赛报名";
-                Literal1.Text += "<tr style='height:25px'><td>班级：" + dt.Rows[0]["k"].ToString() + "</td><td>姓名：" + dt.Rows[0]["StuName"].ToString() + "</td></tr>";
-                Literal1.Text += "<tr style='height:29px'><td>参赛项目：" + dt.Rows[0]["CalProject"].ToString() + "</td><td>项目主题：" + dt.Rows[0]["CalTitle"].ToString() + "</td></tr>";
+                Literal1.Text += "<tr style='height:25px'><td>班级：" + HttpUtility.HtmlEncode(dt.Rows[0]["k"].ToString()) + "</td><td>姓名：" + HttpUtility.HtmlEncode(dt.Rows[0]["StuName"].ToString()) + "</td></tr>";
+                Literal1.Text += "<tr style='height:29px'><td>参赛项目：" + HttpUtility.HtmlEncode(dt.Rows[0]["CalProject"].ToString()) + "</td><td>项目主题：" + HttpUtility.HtmlEncode(dt.Rows[0]["CalTitle"].ToString()) + "</td></tr>";
                 Literal1.Text += "</table>";
             }
             else
@@ -75,9 +75,9 @@ namespace SqlDBOperate
             {
                 Literal1.Text = "<table  border='1' style='border-collapse: collapse' cellpadding='0' cellspacing='0'  width='100%'>";
                 lblAddNew.Text += "-----第" + termlast + "文艺花会家庭才艺报名";
-                Literal1.Text += "<tr style='height:25px'><td>班级：" + dt.Rows[0]["k"].ToString() + "</td><td>姓名：" + dt.Rows[0]["StuName"].ToString() + "</td></tr>";
-                Literal1.Text += "<tr style='height:29px'><td>节目名称：" + dt.Rows[0]["FamTalTitle"].ToString() + "</td><td>节目形式：" + dt.Rows[0]["FamTalForms"].ToString() + "</td></tr>";
-                Literal1.Text += "<tr style='height:29px'><td colspan='2'>参加演出家长：" + dt.Rows[0]["FamTalParents"].ToString() + "</td></tr>";
+                Literal1.Text += "<tr style='height:25px'><td>班级：" + HttpUtility.HtmlEncode(dt.Rows[0]["k"].ToString()) + "</td><td>姓名：" + HttpUtility.HtmlEncode(dt.Rows[0]["StuName"].ToString()) + "</td></tr>";
+                Literal1.Text += "<tr style='height:29px'><td>节目名称：" + HttpUtility.HtmlEncode(dt.Rows[0]["FamTalTitle"].ToString()) + "</td><td>节目形式：" + HttpUtility.HtmlEncode(dt.Rows[0]["FamTalForms"].ToString()) + "</td></tr>";
+                Literal1.Text += "<tr style='height:29px'><td colspan='2'>参加演出家长：" + HttpUtility.HtmlEncode(dt.Rows[0]["FamTalParents"].ToString()) + "</td></tr>";
                 Literal1.Text += "</table>";
             }
             else
@@ -93,9 +93,9 @@ namespace SqlDBOperate
             {
                 Literal1.Text = "<table  border='1' style='border-collapse: collapse' cellpadding='0' cellspacing='0'  width='100%'>";
                 lblAddNew.Text += "-----第" + termlast + "文艺花会乐器比赛报名";
-                Literal1.Text += "<tr style='height:25px'><td>班级：" + dt.Rows[0]["k"].ToString() + "</td><td>姓名：" + dt.Rows[0]["StuName"].ToString() + "</td></tr>";
-                Literal1.Text += "<tr style='height:29px'><td>报名项目：" + dt.Rows[0]["InsProject"].ToString() + "</td><td>演奏曲目：" + dt.Rows[0]["InsTitle"].ToString() + "</td></tr>";
-                Literal1.Text += "<tr style='height:29px'><td>乐器种类：" + dt.Rows[0]["InsType"].ToString() + "</td><td>演奏形式：" + dt.Rows[0]["InsForms"].ToString() + "</td></tr>";
+                Literal1.Text += "<tr style='height:25px'><td>班级：" + HttpUtility.HtmlEncode(dt.Rows[0]["k"].ToString()) + "</td><td>姓名：" + HttpUtility.HtmlEncode(dt.Rows[0]["StuName"].ToString()) + "</td></tr>";
+                Literal1.Text += "<tr style='height:29px'><td>报名项目：" + HttpUtility.HtmlEncode(dt.Rows[0]["InsProject"].ToString()) + "</td><td>演奏曲目：" + HttpUtility.HtmlEncode(dt.Rows[0]["InsTitle"].ToString()) + "</td></tr>";
+                Literal1.Text += "<tr style='height:29px'><td>乐器种类：" + HttpUtility.HtmlEncode(dt.Rows[0]["InsType"].ToString()) + "</td><td>演奏形式：" + HttpUtility.HtmlEncode(dt.Rows[0]["InsForms"].ToString()) + "</td></tr>";
                 Literal1.Text += "</table>";
             }
             else
@@ -111,8 +111,8 @@ namespace SqlDBOperate
             {
                 Literal1.Text = "<table  border='1' style='border-collapse: collapse' cellpadding='0' cellspacing='0'  width='100%'>";
                 lblAddNew.Text += "-----第" + termlast + "文艺花会摄影比赛报名";
-                Literal1.Text += "<tr style='height:25px'><td>班级：" + dt.Rows[0]["k"].ToString() + "</td><td>姓名：" + dt.Rows[0]["StuName"].ToString() + "</td></tr>";
-                Literal1.Text += "<tr style='height:29px'><td  colspan='2'>作品主题：" + dt.Rows[0]["PhoTitle"].ToString() + "</td></tr>";
+                Literal1.Text += "<tr style='height:25px'><td>班级：" + HttpUtility.HtmlEncode(dt.Rows[0]["k"].ToString()) + "</td><td>姓名：" + HttpUtility.HtmlEncode(dt.Rows[0]["StuName"].ToString()) + "</td></tr>";
+                Literal1.Text += "<tr style='height:29px'><td  colspan='2'>作品主题：" + HttpUtility.HtmlEncode(dt.Rows[0]["PhoTitle"].ToString()) + "</td></tr>";
                 Literal1.Text += "</table>";
             }
             else
@@ -286,7 +286,7 @@ namespace SqlDBOperate
             else if (pageIndex > midpageIndex && pageIndex < lastPageIndex)//后半页
             {
                 sqlBuilder.Append("SELECT * FROM (");
-                sqlBuilder.Append(" SELECT TOP distinct  ").Append(pageSize).Append(" ").Append(queryFields).Append(" FROM ").Append(tableName);
+                sqlBuilder.Append(" SELECT distinct TOP ").Append(pageSize).Append(" ").Append(queryFields).Append(" FROM ").Append(tableName);
                 sqlBuilder.Append(" WHERE ").Append(primaryKey);
                 if (ascending)
                     sqlBuilder.Append(" < (").Append(" SELECT MIN(");
@@ -307,7 +307,7 @@ namespace SqlDBOperate
             else if (pageIndex >= lastPageIndex)//尾页
             {
                 sqlBuilder.Append("SELECT * FROM (");
-                sqlBuilder.Append(" SELECT TOP distinct ").Append(recordCount - pageSize * lastPageIndex).Append(" ").Append(queryFields).Append(" FROM ").Append(tableName);
+                sqlBuilder.Append(" SELECT distinct TOP ").Append(recordCount - pageSize * lastPageIndex).Append(" ").Append(queryFields).Append(" FROM ").Append(tableName);
                 if (condition != string.Empty)
                     sqlBuilder.Append(" WHERE ").Append(condition);
                 sqlBuilder.Append(" ORDER BY ").Append(primaryKey).Append(" ").Append(GetSortType(!ascending));
@@ -491,7 +491,7 @@ namespace SqlDBOperate
 
             }
             context.Response.Clear();
-            context.Response.Write("抱歉，您下载的文件" + (HttpUtility.UrlDecode(context.Request["file"].ToString())) + "不存在！！");
+            context.Response.Write("抱歉，您下载的文件" + HttpUtility.HtmlEncode(HttpUtility.UrlDecode(context.Request["file"].ToString())) + "不存在！！");
             context.Response.End();
         }
 
@@ -534,7 +534,7 @@ namespace SqlDBOperate
 
             }
             context.Response.Clear();
-            context.Response.Write("抱歉，您下载的文件" + (HttpUtility.UrlDecode(context.Request["file"].ToString())) + "不存在！！");
+            context.Response.Write("抱歉，您下载的文件" + HttpUtility.HtmlEncode(HttpUtility.UrlDecode(context.Request["file"].ToString())) + "不存在！！");
             context.Response.End();
         }
 
