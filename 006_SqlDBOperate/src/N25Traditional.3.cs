@@ -326,11 +326,11 @@ namespace SqlDBOperate
 				{
 					DataStatus_1 = data1 + "~" + data2;
 					// "<=" includes the current week, so row 0 is this week and row 1 is the week
-					// before. Rows[1] throws when only one distinct week exists, even though
-					// Rows.Count > 0.
+					// before. Rows[1] is read only when two distinct weeks exist; otherwise the
+					// previous week stays empty.
 					DataTable dt = db.DataTable("select DISTINCT top 2   StaDate from N25_Traditional_Stats left join N25_Basic_Class on ClaId=StaClaId left join N25_Basic_Grade on GraId=ClaGraId where StaDate<='" + EscapeSqlText(DataStatus_1) + "' and StaTerId='" + EscapeSqlText(TerId) 
                         + "' and  GraId='" + EscapeSqlText(banji.SelectedValue) + "'  order by StaDate desc ");
-					if (dt.Rows.Count > 0)
+					if (dt.Rows.Count > 1)
 					{
 						DataStatus_2 = dt.Rows[1]["StaDate"].ToString();
 					}
