@@ -128,9 +128,9 @@ namespace SqlDBOperate
         private SqlServer db = new SqlServer("connStr[N25175_School]");
         private DataView dv;
         private DataTable dt;
-        private static string child_Id = "";
-        private static string Zoor_Id = "";
-        private static string z_xm_id = "";
+        private string child_Id = "";
+        private string Zoor_Id = "";
+        private string z_xm_id = "";
 
         private static string SqlText(string value)
         {
