@@ -65,6 +65,9 @@ namespace SqlDBOperate
                                     case "gif":
                                     case "bmp":
                                     case "jpeg":
+                                    case "png":
+                                    case "tiff":
+                                    case "raw":
                                         if (imgCount < pic_count)
                                         {
                                             PID_Image1234 = PID_Image1234 + "upload/" + HttpUtility.UrlEncode(dt1.Rows[z]["Recfile"].ToString().Split(':')[i].ToString()) + "|";
@@ -104,9 +107,9 @@ namespace SqlDBOperate
                     #endregion
                 }
                 my_flash += "config=" + configPID1234.Substring(0, configPID1234.Length - 1);
-                my_flash += "&bcastr_flie=" + PID_Image1234.Substring(0, PID_Image1234.Length - 1);
-                my_flash += "&bcastr_link=" + PID_Link1234.Substring(0, PID_Link1234.Length - 1);
-                my_flash += "&bcastr_title=" + PID_Text1234.Substring(0, PID_Text1234.Length - 1) + "";
+                my_flash += "&bcastr_flie=" + PID_Image1234.Substring(0, Math.Max(0, PID_Image1234.Length - 1));
+                my_flash += "&bcastr_link=" + PID_Link1234.Substring(0, Math.Max(0, PID_Link1234.Length - 1));
+                my_flash += "&bcastr_title=" + PID_Text1234.Substring(0, Math.Max(0, PID_Text1234.Length - 1)) + "";
             }
             return my_flash;
         }
@@ -163,6 +166,9 @@ namespace SqlDBOperate
                                     case "gif":
                                     case "bmp":
                                     case "jpeg":
+                                    case "png":
+                                    case "tiff":
+                                    case "raw":
                                         if (imgCount < pic_count)
                                         {
                                             PID_Image1234 = PID_Image1234 + "upload/" + HttpUtility.UrlEncode(dt1.Rows[z]["Recfile"].ToString().Split(':')[i].ToString()) + "|";
@@ -201,9 +207,9 @@ namespace SqlDBOperate
                     }
                     #endregion
                 }
-                my_flash += "pics=" + PID_Image1234.Substring(0, PID_Image1234.Length - 1);
-                my_flash += "&links=" + PID_Link1234.Substring(0, PID_Link1234.Length - 1);
-                my_flash += "&texts=" + PID_Text1234.Substring(0, PID_Text1234.Length - 1) + "";
+                my_flash += "pics=" + PID_Image1234.Substring(0, Math.Max(0, PID_Image1234.Length - 1));
+                my_flash += "&links=" + PID_Link1234.Substring(0, Math.Max(0, PID_Link1234.Length - 1));
+                my_flash += "&texts=" + PID_Text1234.Substring(0, Math.Max(0, PID_Text1234.Length - 1)) + "";
             }
             return my_flash;
         }
@@ -237,7 +243,7 @@ namespace SqlDBOperate
         public string Get_Announcement(int listcount)
         {
             StringBuilder filelist = new StringBuilder();
-            DataTable ds = db.DataTable("select  top " + listcount + " * from N25_Basic_Announcement     order by G_Date,G_sort DESC  ");
+            DataTable ds = db.DataTable("select  top " + listcount + " * from N25_Basic_Announcement     order by G_Date DESC,G_sort DESC  ");
             if (ds.Rows.Count > 0)
             {
                 filelist.Append("<ul>");
@@ -256,7 +262,7 @@ namespace SqlDBOperate
         public string  Get_Announcement1(int listcount,System.Web.HttpContext context)
         {
             StringBuilder DTString = new StringBuilder();
-            DataTable dt = db.DataTable("select  top " + listcount + " * from N25_Basic_Announcement     order by G_Date,G_sort DESC  ");
+            DataTable dt = db.DataTable("select  top " + listcount + " * from N25_Basic_Announcement     order by G_Date DESC,G_sort DESC  ");
             if (dt.Rows.Count > 0)
             {
                 DTString.Append("<marquee id='scrollarea' direction='up' height='200px' onmouseout='this.start();' onmouseover='this.stop();'scrollamount='2' scrolldelay='100' width='290px'>");
