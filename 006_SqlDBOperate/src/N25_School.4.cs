@@ -56,9 +56,9 @@ namespace SqlDBOperate
                         xz1 = new AjaxControlToolkit.AccordionPane();
                         la1 = new Label();
                         // HtmlDecode turns entities back into characters, and the Label writes its
-                        // Text without encoding. GraName therefore reaches the page as live
-                        // markup.
-                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr["GraName"]) + "</div>");
+                        // Text without encoding. GraName is therefore encoded again before it
+                        // reaches the page, so it shows as text.
+                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(dr["GraName"]))) + "</div>";
                         la1.Text = context;
                         xz1.HeaderContainer.Controls.Add(la1);
                         // int.Parse throws if GraId is null or not an integer. The parsed value
@@ -80,7 +80,7 @@ namespace SqlDBOperate
                                 // The attribute value is not quoted, which works because claid is
                                 // a plain integer with no spaces. The second style attribute is a
                                 // duplicate, and browsers keep the first.
-                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>" + Convert.ToString(c["ClaName"]) + "</div>");
+                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(c["ClaName"]))) + "</div>";
 
                                 // The text goes into a HyperLink with no NavigateUrl, so the click
                                 // is handled by the div's onclick.
@@ -109,7 +109,7 @@ namespace SqlDBOperate
                     {
                         xz1 = new AjaxControlToolkit.AccordionPane();
                         la1 = new Label();
-                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr["GraName"]) + "</div>");
+                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(dr["GraName"]))) + "</div>";
                         la1.Text = context;
                         xz1.HeaderContainer.Controls.Add(la1);
                         int gradeid = int.Parse(dr["GraId"].ToString());
@@ -123,7 +123,7 @@ namespace SqlDBOperate
 
                                 HyperLink li1 = new HyperLink();
 
-                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>" + Convert.ToString(c["ClaName"]) + "</div>");
+                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(c["ClaName"]))) + "</div>";
 
                                 li1.Text = context12;
                                 xz1.ContentContainer.Controls.Add(li1);
@@ -151,15 +151,15 @@ namespace SqlDBOperate
                     {
                         xz1 = new AjaxControlToolkit.AccordionPane();
                         la1 = new Label();
-                        string context = page.Server.HtmlDecode("<div style='text-align:center' class='' >" + Convert.ToString(dr["GraName"]) + "</div>");
+                        string context = page.Server.HtmlDecode("<div style='text-align:center' class='' >") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(dr["GraName"]))) + "</div>";
                         la1.Text = context;
                         xz1.HeaderContainer.Controls.Add(la1);
                         int gradeid = int.Parse(dr["GraId"].ToString());
-                        // The class filter takes userid directly as the student id, while the
-                        // grade query above first maps it through N25_Student_Parents; each grade
+                        // The class filter maps userid through N25_Student_Parents, as the grade
+                        // query above does; each grade
                         // pane therefore lists only classes whose ClaId is in this filter for the
                         // same term.
-                        string cla = string.Format("select * from N25_Basic_Class where ClaGraId={0} and ClaId in(select distinct ClaId from N25_Student_Change inner join N25_Basic_Class on  ChaClaId=ClaId inner join N25_Basic_Grade on GraId=ClaGraId where ChaStuId='" + EscapeSqlText(userid) + "' and ChaTerId='" + EscapeSqlText(terID) + "')", gradeid);
+                        string cla = string.Format("select * from N25_Basic_Class where ClaGraId={0} and ClaId in(select distinct ClaId from N25_Student_Change inner join N25_Basic_Class on  ChaClaId=ClaId inner join N25_Basic_Grade on GraId=ClaGraId where ChaStuId=(select ParStuId from N25_Student_Parents where ParId='" + EscapeSqlText(userid) + "') and ChaTerId='" + EscapeSqlText(terID) + "')", gradeid);
                         DataTable tc = db.DataTable(cla);
                         if (tc.Rows.Count > 0)
                         {
@@ -169,7 +169,7 @@ namespace SqlDBOperate
 
                                 HyperLink li1 = new HyperLink();
 
-                                string context12 = page.Server.HtmlDecode("<div    style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>" + Convert.ToString(c["ClaName"]) + "</div>");
+                                string context12 = page.Server.HtmlDecode("<div    style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(c["ClaName"]))) + "</div>";
 
                                 li1.Text = context12;
                                 xz1.ContentContainer.Controls.Add(li1);
@@ -195,7 +195,7 @@ namespace SqlDBOperate
                     {
                         xz1 = new AjaxControlToolkit.AccordionPane();
                         la1 = new Label();
-                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr["GraName"]) + "</div>");
+                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(dr["GraName"]))) + "</div>";
                         la1.Text = context;
                         xz1.HeaderContainer.Controls.Add(la1);
                         int gradeid = int.Parse(dr["GraId"].ToString());
@@ -209,7 +209,7 @@ namespace SqlDBOperate
 
                                 HyperLink li1 = new HyperLink();
 
-                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>" + Convert.ToString(c["ClaName"]) + "</div>");
+                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(c["ClaName"]))) + "</div>";
 
                                 li1.Text = context12;
                                 xz1.ContentContainer.Controls.Add(li1);
@@ -234,7 +234,7 @@ namespace SqlDBOperate
                     {
                         xz1 = new AjaxControlToolkit.AccordionPane();
                         la1 = new Label();
-                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr["GraName"]) + "</div>");
+                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(dr["GraName"]))) + "</div>";
                         la1.Text = context;
                         xz1.HeaderContainer.Controls.Add(la1);
                         int gradeid = int.Parse(dr["GraId"].ToString());
@@ -248,7 +248,7 @@ namespace SqlDBOperate
 
                                 HyperLink li1 = new HyperLink();
 
-                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>" + Convert.ToString(c["ClaName"]) + "</div>");
+                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(c["ClaName"]))) + "</div>";
 
                                 li1.Text = context12;
                                 xz1.ContentContainer.Controls.Add(li1);
@@ -273,7 +273,7 @@ namespace SqlDBOperate
                     {
                         xz1 = new AjaxControlToolkit.AccordionPane();
                         la1 = new Label();
-                        string context = page.Server.HtmlDecode("<div style='text-align:center' class='' >" + Convert.ToString(dr["GraName"]) + "</div>");
+                        string context = page.Server.HtmlDecode("<div style='text-align:center' class='' >") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(dr["GraName"]))) + "</div>";
                         la1.Text = context;
                         xz1.HeaderContainer.Controls.Add(la1);
                         int gradeid = int.Parse(dr["GraId"].ToString());
@@ -287,7 +287,7 @@ namespace SqlDBOperate
 
                                 HyperLink li1 = new HyperLink();
 
-                                string context12 = page.Server.HtmlDecode("<div    style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>" + Convert.ToString(c["ClaName"]) + "</div>");
+                                string context12 = page.Server.HtmlDecode("<div    style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(c["ClaName"]))) + "</div>";
 
                                 li1.Text = context12;
                                 xz1.ContentContainer.Controls.Add(li1);
@@ -340,7 +340,7 @@ namespace SqlDBOperate
                     {
                         xz1 = new AjaxControlToolkit.AccordionPane();
                         la1 = new Label();
-                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr["GraName"]) + "</div>");
+                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(dr["GraName"]))) + "</div>";
                         la1.Text = context;
                         xz1.HeaderContainer.Controls.Add(la1);
                         int gradeid = int.Parse(dr["GraId"].ToString());
@@ -355,7 +355,7 @@ namespace SqlDBOperate
 
                                 li1 = new HyperLink();
 
-                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>" + Convert.ToString(cc["ClaName"]) + "</div>");
+                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(cc["ClaName"]))) + "</div>";
 
                                 li1.Text = context12;
                                 xz1.ContentContainer.Controls.Add(li1);
@@ -380,7 +380,7 @@ namespace SqlDBOperate
                     {
                         xz1 = new AjaxControlToolkit.AccordionPane();
                         la1 = new Label();
-                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr["GraName"]) + "</div>");
+                        string context = page.Server.HtmlDecode("<div style='text-align:center' class=''>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(dr["GraName"]))) + "</div>";
                         la1.Text = context;
                         xz1.HeaderContainer.Controls.Add(la1);
                         int gradeid = int.Parse(dr["GraId"].ToString());
@@ -394,7 +394,7 @@ namespace SqlDBOperate
 
                                 li1 = new HyperLink();
 
-                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>" + Convert.ToString(cc["ClaName"]) + "</div>");
+                                string context12 = page.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>") + page.Server.HtmlEncode(page.Server.HtmlDecode(Convert.ToString(cc["ClaName"]))) + "</div>";
 
                                 li1.Text = context12;
                                 xz1.ContentContainer.Controls.Add(li1);
@@ -415,7 +415,7 @@ namespace SqlDBOperate
                 // One pane holds every matching class, with no per-grade split. GraName comes from
                 // the join to N25_Basic_Grade, and each entry reads "GraName-ClaName", for example
                 // "Grade 1-Class 2".
-                string cla = "select * from N25_Basic_Class inner join N25_Basic_Grade on GraId=ClaGraId  where ClaId in(select distinct ClaId from N25_Student_Change inner join N25_Basic_Class on  ChaClaId=ClaId inner join N25_Basic_Grade on GraId=ClaGraId where ChaStuId='" + EscapeSqlText(userid) + "' and ChaTerId='" + EscapeSqlText(terID) + "')";
+                string cla = "select * from N25_Basic_Class inner join N25_Basic_Grade on GraId=ClaGraId  where ClaId in(select distinct ClaId from N25_Student_Change inner join N25_Basic_Class on  ChaClaId=ClaId inner join N25_Basic_Grade on GraId=ClaGraId where ChaStuId=(select ParStuId from N25_Student_Parents where ParId='" + EscapeSqlText(userid) + "') and ChaTerId='" + EscapeSqlText(terID) + "')";
                 // string.Format with no arguments returns the string unchanged when it contains no
                 // braces. A brace inside an escaped value would make it throw a FormatException.
                 tc = db.DataTable(string.Format(cla));
@@ -425,7 +425,7 @@ namespace SqlDBOperate
                     {
                         claid = Convert.ToInt32(cc["ClaId"]);
                         li1 = new HyperLink();
-                        string context12 = page.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >" + cc["GraName"].ToString() + "-" + Convert.ToString(cc["ClaName"]) + "</div>");
+                        string context12 = page.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >") + page.Server.HtmlEncode(page.Server.HtmlDecode(cc["GraName"].ToString() + "-" + Convert.ToString(cc["ClaName"]))) + "</div>";
                         li1.Text = context12;
                         xz1.ContentContainer.Controls.Add(li1);
                     }
@@ -449,7 +449,7 @@ namespace SqlDBOperate
                     {
                         claid = Convert.ToInt32(cc["ClaId"]);
                         li1 = new HyperLink();
-                        string context12 = page.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >" + cc["GraName"].ToString() + "-" + Convert.ToString(cc["ClaName"]) + "</div>");
+                        string context12 = page.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >") + page.Server.HtmlEncode(page.Server.HtmlDecode(cc["GraName"].ToString() + "-" + Convert.ToString(cc["ClaName"]))) + "</div>";
                         li1.Text = context12;
                         xz1.ContentContainer.Controls.Add(li1);
                     }
@@ -471,7 +471,7 @@ namespace SqlDBOperate
                     {
                         claid = Convert.ToInt32(cc["ClaId"]);
                         li1 = new HyperLink();
-                        string context12 = page.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >" + cc["GraName"].ToString() + "-" + Convert.ToString(cc["ClaName"]) + "</div>");
+                        string context12 = page.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >") + page.Server.HtmlEncode(page.Server.HtmlDecode(cc["GraName"].ToString() + "-" + Convert.ToString(cc["ClaName"]))) + "</div>";
                         li1.Text = context12;
                         xz1.ContentContainer.Controls.Add(li1);
                     }
@@ -496,7 +496,7 @@ namespace SqlDBOperate
                         li1 = new HyperLink();
                         // The class attribute comes first here; otherwise the markup and the
                         // duplicate style attribute match the other flat branches.
-                        string context12 = page.Server.HtmlDecode("<div  class='accordionContent'  style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >" + cc["GraName"].ToString() + "-" + Convert.ToString(cc["ClaName"]) + "</div>");
+                        string context12 = page.Server.HtmlDecode("<div  class='accordionContent'  style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >") + page.Server.HtmlEncode(page.Server.HtmlDecode(cc["GraName"].ToString() + "-" + Convert.ToString(cc["ClaName"]))) + "</div>";
                         li1.Text = context12;
                         xz1.ContentContainer.Controls.Add(li1);
                     }
