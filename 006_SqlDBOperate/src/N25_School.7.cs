@@ -308,7 +308,11 @@ namespace SqlDBOperate
 
             if (whe != "")
             {
-                whe = " Where" + whe.Substring(4);
+                whe = " Where" + whe.Substring(4) + " and ClaId in (select  distinct RenKeClaId from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeTeaId='" + EscapeSqlValue(renketea) + "' and RenKeTerId='" + terid + "')";
+            }
+            else
+            {
+                whe = " Where  ClaId in (select  distinct RenKeClaId from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeTeaId='" + EscapeSqlValue(renketea) + "' and RenKeTerId='" + terid + "')";
             }
             return whe.ToString();
 
@@ -466,7 +470,7 @@ namespace SqlDBOperate
             SqlServer db1 = new SqlServer("connStr[N25175_School]");
             StringBuilder er = new StringBuilder();
             string x = "0";
-            db1.ExecuteSql("delete from N25_Teachar_Renke  where  RenKeTerId='" + EscapeSqlValue(xueqi.SelectedValue) + "'  and RenKeClaId in(select ClaId from N25_Basic_Class left join N25_Basic_Grade on GraId=ClaGraId where  GraId='" + EscapeSqlValue(banji.SelectedValue) + "' );");
+            er.Append("SET XACT_ABORT ON;BEGIN TRAN;delete from N25_Teachar_Renke  where  RenKeTerId='" + EscapeSqlValue(xueqi.SelectedValue) + "'  and RenKeClaId in(select ClaId from N25_Basic_Class left join N25_Basic_Grade on GraId=ClaGraId where  GraId='" + EscapeSqlValue(banji.SelectedValue) + "' );");
             string sql = "select * from N25_Basic_CourseChi left join N25_Basic_Course on N25_Basic_Course.CouId=ChiCouId where ChiGraId='" + EscapeSqlValue(banji.SelectedValue) + "' and ChiTerId='" + EscapeSqlValue(xueqi.SelectedValue) + "' ";
             DataTable dt2 = db1.DataTable(sql);
             sql = "select * from N25_Basic_Class where ClaGraId='" + EscapeSqlValue(banji.SelectedValue) + "'";
@@ -476,7 +480,7 @@ namespace SqlDBOperate
             for (int j = 1; j <= dt3.Rows.Count; j++)
             {
                 d = d + 1;
-                if (page.Request.Form["v_" + d.ToString()].ToString() != "")
+                if ((page.Request.Form["v_" + d.ToString()] ?? "") != "")
                 {
                     x = page.Request.Form["v_" + d.ToString()].ToString();
                 }
@@ -502,6 +506,7 @@ namespace SqlDBOperate
                     }
                 }
             }
+            er.Append("COMMIT TRAN;");
             bool fal = db1.ExecuteSql(er.ToString());
             if (fal != true)
             {
