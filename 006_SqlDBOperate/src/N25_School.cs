@@ -84,13 +84,13 @@ namespace SqlDBOperate
                     //记cookie信息状态
                     HttpCookie cookieUserId = new HttpCookie("UserId");
                     cookieUserId.Value = dt.Rows[0]["StuId"].ToString();
-                    cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieName = new HttpCookie("Usertype");
                     cookieName.Value = "1";
-                    cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieusertype = new HttpCookie("UserName");
                     cookieusertype.Value = HttpUtility.UrlEncode(dt.Rows[0]["StuName"].ToString());
-                    cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
@@ -111,13 +111,13 @@ namespace SqlDBOperate
                     //记cookie信息状态
                     HttpCookie cookieUserId = new HttpCookie("UserId");
                     cookieUserId.Value = dt.Rows[0]["TeaId"].ToString();
-                    cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieName = new HttpCookie("Usertype");
                     cookieName.Value = "2";
-                    cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieusertype = new HttpCookie("UserName");
                     cookieusertype.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                    cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
@@ -139,13 +139,13 @@ namespace SqlDBOperate
                     //记cookie信息状态
                     HttpCookie cookieUserId = new HttpCookie("UserId");
                     cookieUserId.Value = dt.Rows[0]["TeaId"].ToString();
-                    cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieName = new HttpCookie("Usertype");
                     cookieName.Value = "3";
-                    cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieusertype = new HttpCookie("UserName");
                     cookieusertype.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                    cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
@@ -166,13 +166,13 @@ namespace SqlDBOperate
                     //记cookie信息状态
                     HttpCookie cookieUserId = new HttpCookie("UserId");
                     cookieUserId.Value = dt.Rows[0]["ParId"].ToString();
-                    cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieName = new HttpCookie("Usertype");
                     cookieName.Value = "4";
-                    cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieusertype = new HttpCookie("UserName");
                     cookieusertype.Value = HttpUtility.UrlEncode(dt.Rows[0]["ParName"].ToString());
-                    cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
@@ -193,13 +193,13 @@ namespace SqlDBOperate
                     //记cookie信息状态
                     HttpCookie cookieUserId = new HttpCookie("UserId");
                     cookieUserId.Value = dt.Rows[0]["TeaId"].ToString();
-                    cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieName = new HttpCookie("Usertype");
                     cookieName.Value = "5";
-                    cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieusertype = new HttpCookie("UserName");
                     cookieusertype.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                    cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
@@ -511,13 +511,13 @@ namespace SqlDBOperate
                     //记cookie信息状态
                     HttpCookie cookieUserId = new HttpCookie("UserId");
                     cookieUserId.Value = dt.Rows[0]["StuId"].ToString();
-                    cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieName = new HttpCookie("Usertype");
                     cookieName.Value = "1";
-                    cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieusertype = new HttpCookie("UserName");
                     cookieusertype.Value = HttpUtility.UrlEncode(dt.Rows[0]["StuName"].ToString());
-                    cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
@@ -538,13 +538,13 @@ namespace SqlDBOperate
                     //记cookie信息状态
                     HttpCookie cookieUserId = new HttpCookie("UserId");
                     cookieUserId.Value = dt.Rows[0]["TeaId"].ToString();
-                    cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieName = new HttpCookie("Usertype");
                     cookieName.Value = "2";
-                    cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieusertype = new HttpCookie("UserName");
                     cookieusertype.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                    cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
@@ -566,13 +566,13 @@ namespace SqlDBOperate
                     //记cookie信息状态
                     HttpCookie cookieUserId = new HttpCookie("UserId");
                     cookieUserId.Value = dt.Rows[0]["TeaId"].ToString();
-                    cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieName = new HttpCookie("Usertype");
                     cookieName.Value = "3";
-                    cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieusertype = new HttpCookie("UserName");
                     cookieusertype.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                    cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
@@ -593,13 +593,13 @@ namespace SqlDBOperate
                     //记cookie信息状态
                     HttpCookie cookieUserId = new HttpCookie("UserId");
                     cookieUserId.Value = dt.Rows[0]["ParId"].ToString();
-                    cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieName = new HttpCookie("Usertype");
                     cookieName.Value = "4";
-                    cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieusertype = new HttpCookie("UserName");
                     cookieusertype.Value = HttpUtility.UrlEncode(dt.Rows[0]["ParName"].ToString());
-                    cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
@@ -620,13 +620,13 @@ namespace SqlDBOperate
                     //记cookie信息状态
                     HttpCookie cookieUserId = new HttpCookie("UserId");
                     cookieUserId.Value = dt.Rows[0]["TeaId"].ToString();
-                    cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieUserId.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieName = new HttpCookie("Usertype");
                     cookieName.Value = "5";
-                    cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieName.Expires = DateTime.Now.AddSeconds(cookieTime);
                     HttpCookie cookieusertype = new HttpCookie("UserName");
                     cookieusertype.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                    cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
+                    if (checkbox1.Checked) cookieusertype.Expires = DateTime.Now.AddSeconds(cookieTime);
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
