@@ -317,7 +317,7 @@ namespace SqlDBOperate
             t = fstPaging.CleanSQL(t1);//学期ID查询
             if (t != "00")
             {
-                sqlstr = sqlstr + " And SerTerId Like'%" + t.ToString() + "%'";
+                sqlstr = sqlstr + " And SerTerId='" + t.ToString() + "'";
             }
 
             t = fstPaging.CleanSQL(t2);//班级ID查询
@@ -335,7 +335,7 @@ namespace SqlDBOperate
             t = fstPaging.CleanSQL(t4);//量表ID查询
             if (t != "00")
             {
-                sqlstr = sqlstr + " And TabId Like'%" + t.ToString() + "%'";
+                sqlstr = sqlstr + " And TabId='" + t.ToString() + "'";
             }
 
             t = fstPaging.CleanSQL(t5);
@@ -352,7 +352,7 @@ namespace SqlDBOperate
             {
                 if (DateTime.TryParse(t, out tdate))
                 {
-                    sqlstr = sqlstr + " And SerAddDate= '" + t.ToString() + "' ";
+                    sqlstr = sqlstr + " And SerAddDate>= '" + tdate.ToString("yyyyMMdd") + "' and SerAddDate<'" + tdate.AddDays(1).ToString("yyyyMMdd") + "' ";
                 }
 
             }
@@ -360,7 +360,7 @@ namespace SqlDBOperate
             {
                 if (DateTime.TryParse(tt, out tdate))
                 {
-                    sqlstr = sqlstr + " And SerAddDate= '" + tt.ToString() + "' ";
+                    sqlstr = sqlstr + " And SerAddDate>= '" + tdate.ToString("yyyyMMdd") + "' and SerAddDate<'" + tdate.AddDays(1).ToString("yyyyMMdd") + "' ";
                 }
 
             }
@@ -395,7 +395,7 @@ namespace SqlDBOperate
             t = fstPaging.CleanSQL(t1);//学期ID查询
             if (t != "")
             {
-                sqlstr = sqlstr + " And ResTerId Like'%" + t.ToString() + "%'";
+                sqlstr = sqlstr + " And ResTerId='" + t.ToString() + "'";
             }
 
             t = fstPaging.CleanSQL(t2);//班级ID查询
@@ -411,7 +411,7 @@ namespace SqlDBOperate
             t = fstPaging.CleanSQL(t4);//教师ID查询
             if (t != "")
             {
-                sqlstr = sqlstr + " And ResTeaId Like'%" + t.ToString() + "%'";
+                sqlstr = sqlstr + " And ResTeaId='" + t.ToString() + "'";
             }
             t = fstPaging.CleanSQL(t5);//时间查询
             tt = fstPaging.CleanSQL(t6);
@@ -469,7 +469,7 @@ namespace SqlDBOperate
             t = fstPaging.CleanSQL(t1);//学期ID查询
             if (t != "")
             {
-                sqlstr = sqlstr + " And ResTerId Like'%" + t.ToString() + "%'";
+                sqlstr = sqlstr + " And ResTerId='" + t.ToString() + "'";
             }
 
             t = fstPaging.CleanSQL(t2);//班级ID查询
