@@ -440,7 +440,6 @@ namespace SqlDBOperate
                 myda.Fill(ds);
                 myda.Dispose();
                 Close();
-                HttpContext.Current.Response.Write("table:" + ds.Tables.Count.ToString() + "pageCount=" + myCmd.Parameters["@pageCount"].Value + "----- Counts=" + myCmd.Parameters["@Counts"].Value + "lplp");
                 // If the procedure returns no result set, Tables[0] throws. The catch logs it and
                 // the caller gets the empty table created above.
                 mydt = ds.Tables[0];
