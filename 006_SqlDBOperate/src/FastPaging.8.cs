@@ -478,10 +478,13 @@ namespace SqlDBOperate
                 };
             SqlDataReader dr = SqlHelper.ExecuteReader(SqlHelper.Getconnstr(), CommandType.Text, sqlstr_main, parameters);
             // With no row read, the count stays 0.
-            if (dr.Read())
+            using (dr)
             {
-                // COUNT always returns one row, so the parse sees a number.
-                count = int.Parse(dr["k"].ToString());
+                if (dr.Read())
+                {
+                    // COUNT always returns one row, so the parse sees a number.
+                    count = int.Parse(dr["k"].ToString());
+                }
             }
             return count;
         }
