@@ -218,7 +218,7 @@ namespace SqlDBOperate
                 }
             }
             context.Response.Clear();
-            context.Response.Write("抱歉，您下载的文件" + HttpUtility.UrlDecode(context.Request["file"].ToString()) + "不存在！！");
+            context.Response.Write("抱歉，您下载的文件" + HttpUtility.HtmlEncode(HttpUtility.UrlDecode(context.Request["file"].ToString())) + "不存在！！");
             context.Response.End();
 
         }
