@@ -420,7 +420,7 @@ namespace SqlDBOperate
 
                     AccordionPane pane = new AccordionPane();
                     Label label = new Label();
-                    string au = curPage.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr["GraName"]) + "</div>");
+                    string au = curPage.Server.HtmlDecode("<div style='text-align:center' class=''>") + curPage.Server.HtmlEncode(curPage.Server.HtmlDecode(Convert.ToString(dr["GraName"]))) + "</div>";
                     label.Text = au;
                     pane.HeaderContainer.Controls.Add(label);
 
@@ -433,7 +433,7 @@ namespace SqlDBOperate
                         {
                             int cla_id = System.Convert.ToInt32(dre["ClaId"]);
                             HyperLink label1 = new HyperLink();
-                            string au1 = curPage.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + cla_id + ") class='accordionContent'>" + Convert.ToString(dre["ClaName"]) + "</div>");
+                            string au1 = curPage.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + cla_id + ") class='accordionContent'>") + curPage.Server.HtmlEncode(curPage.Server.HtmlDecode(Convert.ToString(dre["ClaName"]))) + "</div>";
 
                             label1.Text = au1;
                             pane.ContentContainer.Controls.Add(label1);
@@ -483,7 +483,7 @@ namespace SqlDBOperate
                         xname = dt_1.Rows[0]["YeaName"].ToString() + "届";
                     }
 
-                    string au = curPage.Server.HtmlDecode("<div style='text-align:center' class=''>" + xname + "</div>");
+                    string au = curPage.Server.HtmlDecode("<div style='text-align:center' class=''>") + curPage.Server.HtmlEncode(curPage.Server.HtmlDecode(xname)) + "</div>";
                     label.Text = au;
                     pane.HeaderContainer.Controls.Add(label);
 
@@ -503,7 +503,7 @@ namespace SqlDBOperate
 
                             int cla_id = System.Convert.ToInt32(dre["BidClaId"]);
                             HyperLink label1 = new HyperLink();
-                            string au1 = curPage.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + cla_id + "," + gra_id + ") class='accordionContent'>" + cla_name + "</div>");
+                            string au1 = curPage.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + cla_id + "," + gra_id + ") class='accordionContent'>") + curPage.Server.HtmlEncode(curPage.Server.HtmlDecode(cla_name)) + "</div>";
 
                             label1.Text = au1;
                             pane.ContentContainer.Controls.Add(label1);
