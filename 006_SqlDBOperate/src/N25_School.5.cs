@@ -36,7 +36,7 @@ namespace SqlDBOperate
                     {
                         AjaxControlToolkit.AccordionPane paneTM = new AjaxControlToolkit.AccordionPane();
                         Label lblHeaderTM = new Label();
-                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr1["GraName"]) + "</div>");
+                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr1["GraName"]))) + "</div>";
                         lblHeaderTM.Text = g;
                         paneTM.HeaderContainer.Controls.Add(lblHeaderTM);
 
@@ -49,7 +49,7 @@ namespace SqlDBOperate
                             {
                                 int claid = Convert.ToInt32(dr["ClaId"]);
                                 HyperLink linkTM2 = new HyperLink();
-                                string xxname = pg1.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>" + Convert.ToString(dr["ClaName"]) + "</div>");
+                                string xxname = pg1.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr["ClaName"]))) + "</div>";
                                 linkTM2.Text = xxname;
                                 paneTM.ContentContainer.Controls.Add(linkTM2);
 
@@ -74,7 +74,7 @@ namespace SqlDBOperate
                     {
                         AjaxControlToolkit.AccordionPane paneTM = new AjaxControlToolkit.AccordionPane();
                         Label lblHeaderTM = new Label();
-                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr1["GraName"]) + "</div>");
+                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr1["GraName"]))) + "</div>";
                         lblHeaderTM.Text = g;
                         paneTM.HeaderContainer.Controls.Add(lblHeaderTM);
 
@@ -89,7 +89,7 @@ namespace SqlDBOperate
                                 int claid = Convert.ToInt32(dr["ClaId"]);
                                 HyperLink linkTM2 = new HyperLink();
 
-                                string xxname = pg1.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>" + Convert.ToString(dr["ClaName"]) + "</div>");
+                                string xxname = pg1.Server.HtmlDecode("<div style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") class='accordionContent'>") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr["ClaName"]))) + "</div>";
                                 linkTM2.Text = xxname;
                                 paneTM.ContentContainer.Controls.Add(linkTM2);
 
@@ -114,7 +114,7 @@ namespace SqlDBOperate
                     {
                         AjaxControlToolkit.AccordionPane paneTM = new AjaxControlToolkit.AccordionPane();
                         Label lblHeaderTM = new Label();
-                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr1["GraName"]) + "</div>");
+                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr1["GraName"]))) + "</div>";
                         lblHeaderTM.Text = g;
                         paneTM.HeaderContainer.Controls.Add(lblHeaderTM);
 
@@ -132,7 +132,7 @@ namespace SqlDBOperate
                                 int claid = Convert.ToInt32(dr["ClaId"]);
                                 HyperLink linkTM2 = new HyperLink();
 
-                                string xxname = pg1.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >" + Convert.ToString(dr["ClaName"]) + "</div>");
+                                string xxname = pg1.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr["ClaName"]))) + "</div>";
                                 linkTM2.Text = xxname;
                                 paneTM.ContentContainer.Controls.Add(linkTM2);
 
@@ -159,7 +159,7 @@ namespace SqlDBOperate
                     {
                         AjaxControlToolkit.AccordionPane paneTM = new AjaxControlToolkit.AccordionPane();
                         Label lblHeaderTM = new Label();
-                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr1["GraName"]) + "</div>");
+                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr1["GraName"]))) + "</div>";
                         lblHeaderTM.Text = g;
                         paneTM.HeaderContainer.Controls.Add(lblHeaderTM);
 
@@ -174,7 +174,7 @@ namespace SqlDBOperate
                                 int claid = Convert.ToInt32(dr["ClaId"]);
                                 HyperLink linkTM2 = new HyperLink();
 
-                                string xxname = pg1.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >" + Convert.ToString(dr["ClaName"]) + "</div>");
+                                string xxname = pg1.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr["ClaName"]))) + "</div>";
                                 linkTM2.Text = xxname;
                                 paneTM.ContentContainer.Controls.Add(linkTM2);
                             }
@@ -197,7 +197,7 @@ namespace SqlDBOperate
                     {
                         AjaxControlToolkit.AccordionPane paneTM = new AjaxControlToolkit.AccordionPane();
                         Label lblHeaderTM = new Label();
-                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr1["GraName"]) + "</div>");
+                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr1["GraName"]))) + "</div>";
                         lblHeaderTM.Text = g;
                         paneTM.HeaderContainer.Controls.Add(lblHeaderTM);
 
@@ -213,7 +213,7 @@ namespace SqlDBOperate
                                 int claid = Convert.ToInt32(dr["ClaId"]);
                                 HyperLink linkTM2 = new HyperLink();
 
-                                string xxname = pg1.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >" + Convert.ToString(dr["ClaName"]) + "</div>");
+                                string xxname = pg1.Server.HtmlDecode("<div style='text-align:center' class='accordionContent' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr["ClaName"]))) + "</div>";
                                 linkTM2.Text = xxname;
                                 paneTM.ContentContainer.Controls.Add(linkTM2);
 
@@ -237,7 +237,7 @@ namespace SqlDBOperate
                     {
                         AjaxControlToolkit.AccordionPane paneTM = new AjaxControlToolkit.AccordionPane();
                         Label lblHeaderTM = new Label();
-                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>" + Convert.ToString(dr1["GraName"]) + "</div>");
+                        string g = pg1.Server.HtmlDecode("<div style='text-align:center' class=''>") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr1["GraName"]))) + "</div>";
                         lblHeaderTM.Text = g;
                         paneTM.HeaderContainer.Controls.Add(lblHeaderTM);
 
@@ -252,7 +252,7 @@ namespace SqlDBOperate
                             {
                                 int claid = Convert.ToInt32(dr["ClaId"]);
                                 HyperLink linkTM2 = new HyperLink();
-                                string xxname = pg1.Server.HtmlDecode("<div  class='accordionContent'  style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >" + Convert.ToString(dr["ClaName"]) + "</div>");
+                                string xxname = pg1.Server.HtmlDecode("<div  class='accordionContent'  style='text-align:center' style='cursor: pointer;'  onclick=ffxx(" + claid + ") >") + pg1.Server.HtmlEncode(pg1.Server.HtmlDecode(Convert.ToString(dr["ClaName"]))) + "</div>";
                                 linkTM2.Text = xxname;
                                 paneTM.ContentContainer.Controls.Add(linkTM2);
 
