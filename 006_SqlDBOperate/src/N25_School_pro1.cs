@@ -44,13 +44,13 @@ namespace SqlDBOperate
                 {
                     HttpCookie userCookie = new HttpCookie("UserId");
                     userCookie.Value = Dtytr.Rows[0]["TeaId"].ToString();
-                    userCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
+                    if (CheckBox1.Checked) userCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
                     HttpCookie typeCookie = new HttpCookie("Usertype");
                     typeCookie.Value = "1";
-                    typeCookie.Expires = DateTime.Now.AddSeconds(timeout); ;//存储周期
+                    if (CheckBox1.Checked) typeCookie.Expires = DateTime.Now.AddSeconds(timeout); ;//存储周期
                     HttpCookie nameCookie = new HttpCookie("UserName");
                     nameCookie.Value = HttpUtility.UrlEncode(Dtytr.Rows[0]["TeaName"].ToString());
-                    nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
+                    if (CheckBox1.Checked) nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
                     page.Response.Cookies.Add(userCookie);
                     page.Response.Cookies.Add(typeCookie);
                     page.Response.Cookies.Add(nameCookie);
@@ -68,13 +68,13 @@ namespace SqlDBOperate
                 {
                     HttpCookie userCookie = new HttpCookie("UserId");
                     userCookie.Value = Dtytr.Rows[0]["TeaId"].ToString();
-                    userCookie.Expires = DateTime.Now.AddSeconds(timeout );//存储周期
+                    if (CheckBox1.Checked) userCookie.Expires = DateTime.Now.AddSeconds(timeout );//存储周期
                     HttpCookie typeCookie = new HttpCookie("Usertype");
                     typeCookie.Value = "2";
-                    typeCookie.Expires = DateTime.Now.AddSeconds(timeout );//存储周期
+                    if (CheckBox1.Checked) typeCookie.Expires = DateTime.Now.AddSeconds(timeout );//存储周期
                     HttpCookie nameCookie = new HttpCookie("UserName");
                     nameCookie.Value = HttpUtility.UrlEncode(Dtytr.Rows[0]["TeaName"].ToString());
-                    nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
+                    if (CheckBox1.Checked) nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
                     page.Response.Cookies.Add(userCookie);
                     page.Response.Cookies.Add(typeCookie);
                     page.Response.Cookies.Add(nameCookie);
@@ -553,13 +553,13 @@ namespace SqlDBOperate
                 {
                     HttpCookie userCookie = new HttpCookie("UserId");
                     userCookie.Value = Dtytr.Rows[0]["TeaId"].ToString();
-                    userCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
+                    if (CheckBox1.Checked) userCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
                     HttpCookie typeCookie = new HttpCookie("Usertype");
                     typeCookie.Value = "1";
-                    typeCookie.Expires = DateTime.Now.AddSeconds(timeout); ;//存储周期
+                    if (CheckBox1.Checked) typeCookie.Expires = DateTime.Now.AddSeconds(timeout); ;//存储周期
                     HttpCookie nameCookie = new HttpCookie("UserName");
                     nameCookie.Value = HttpUtility.UrlEncode(Dtytr.Rows[0]["TeaName"].ToString());
-                    nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
+                    if (CheckBox1.Checked) nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
                     page.Response.Cookies.Add(userCookie);
                     page.Response.Cookies.Add(typeCookie);
                     page.Response.Cookies.Add(nameCookie);
@@ -577,13 +577,13 @@ namespace SqlDBOperate
                 {
                     HttpCookie userCookie = new HttpCookie("UserId");
                     userCookie.Value = Dtytr.Rows[0]["TeaId"].ToString();
-                    userCookie.Expires = DateTime.Now.AddSeconds(timeout );//存储周期
+                    if (CheckBox1.Checked) userCookie.Expires = DateTime.Now.AddSeconds(timeout );//存储周期
                     HttpCookie typeCookie = new HttpCookie("Usertype");
                     typeCookie.Value = "2";
-                    typeCookie.Expires = DateTime.Now.AddSeconds(timeout );//存储周期
+                    if (CheckBox1.Checked) typeCookie.Expires = DateTime.Now.AddSeconds(timeout );//存储周期
                     HttpCookie nameCookie = new HttpCookie("UserName");
                     nameCookie.Value = HttpUtility.UrlEncode(Dtytr.Rows[0]["TeaName"].ToString());
-                    nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
+                    if (CheckBox1.Checked) nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
                     page.Response.Cookies.Add(userCookie);
                     page.Response.Cookies.Add(typeCookie);
                     page.Response.Cookies.Add(nameCookie);
