@@ -6,9 +6,6 @@ using System.Threading.Tasks;
 
 // The award register (N25_HuoJiang.aspx, data through JalbeLio.N25_HuoJiang, lists and search SQL
 // from Cyvinia.quanxian): add, search, edit, audit, delete; a restricted teacher's own awards.
-// One collection with the other users of the rights tree, whose code keeps its place in static
-// fields (gaps.md §8) and so is not safe to run twice at once.
-[Collection("rights tree")]
 public class AwardRegisterTests
 {
     const string Dep = "校长办公室"; // the seeded department, also the admin's (TeaId 1)

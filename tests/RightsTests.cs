@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 
 // Rights of a restricted teacher (admin/N25_quanxian.aspx, Cyvinia.N25_QuanXian) and how they
 // hold on the pages (quanxian.start_index1) and in the menu (menu.ashx, load_man_nav / load_qx).
-[Collection("rights tree")]
 public class RightsTests
 {
     private static Task<Page> Tree(string teaid) { return Site.Admin().Get("menu.ashx?act=tree&teaid=" + teaid); }
