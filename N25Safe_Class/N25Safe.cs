@@ -2,7 +2,7 @@ using Cyvinia;
 
 namespace N25Safe_Class
 {
-    // The signed-in user as the 006 SQL builders ask for it: Id is the UserId cookie that
+    // The signed-in user as the SqlDBOperate SQL builders ask for it: Id is the UserId cookie that
     // Cyvinia.GetUser reads.
     public class N25Safe
     {
