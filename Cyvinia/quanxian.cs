@@ -55,7 +55,7 @@ namespace Cyvinia
             }
             else
             {
-                Day = 0;
+                Day = 1;
             }
             if (DropDownList1.SelectedValue == "1")//教师登陆
             {
@@ -66,13 +66,13 @@ namespace Cyvinia
                 {
                     HttpCookie _id_cookie = new HttpCookie("UserId");
                     _id_cookie.Value = dt.Rows[0]["TeaId"].ToString();
-                    _id_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
+                    if (CheckBox1.Checked) _id_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
                     HttpCookie _type_cookie = new HttpCookie("Usertype");
                     _type_cookie.Value = "1";
-                    _type_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
+                    if (CheckBox1.Checked) _type_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
                     HttpCookie _name_cookie = new HttpCookie("UserName");
                     _name_cookie.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                    _name_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
+                    if (CheckBox1.Checked) _name_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
                     page.Response.Cookies.Add(_id_cookie);
                     page.Response.Cookies.Add(_type_cookie);
                     page.Response.Cookies.Add(_name_cookie);
@@ -92,15 +92,15 @@ namespace Cyvinia
 
                     HttpCookie _id_cookie = new HttpCookie("UserId");
                     _id_cookie.Value = dt.Rows[0]["TeaId"].ToString();
-                    _id_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
+                    if (CheckBox1.Checked) _id_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
 
                     HttpCookie _type_cookie = new HttpCookie("Usertype");
                     _type_cookie.Value = "2";
-                    _type_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
+                    if (CheckBox1.Checked) _type_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
 
                     HttpCookie _name_cookie = new HttpCookie("UserName");
                     _name_cookie.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                    _name_cookie.Expires = Day > 0 ? DateTime.Now.AddSeconds(Convert.ToDouble(Day)) : DateTime.MinValue;
+                    if (CheckBox1.Checked) _name_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
 
                     page.Response.Cookies.Add(_id_cookie);
                     page.Response.Cookies.Add(_type_cookie);
