@@ -54,12 +54,15 @@ fi
 $TDS --port "$TDS_PORT" --pg "$PG_CONN" --schema "$ROOT/db/schema.sql" >"$RUN_DIR/tds.log" 2>&1 &
 echo $! >"$RUN_DIR/tds.pid"
 
-# The site's connection strings, pointed at the stand-in's port.
+# The site's connection strings, pointed at the stand-in's port, and the key that signs the
+# login cookies (Cyvinia.GetUser), made once per RUN_DIR.
 CONN="Data Source=127.0.0.1,$TDS_PORT;Initial Catalog=N25School;User ID=n25;Password=n25"
+[ -f "$RUN_DIR/cookie.key" ] || od -An -tx1 -N32 /dev/urandom | tr -d ' \n' >"$RUN_DIR/cookie.key"
 cat >"$ROOT/site/connection.config" <<XML
 <appSettings>
   <add key="connStr[N25175_School]" value="$CONN"/>
   <add key="connStr[SOLLAZO_School]" value="$CONN"/>
+  <add key="CookieKey" value="$(cat "$RUN_DIR/cookie.key")"/>
 </appSettings>
 XML
 

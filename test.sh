@@ -7,4 +7,4 @@ export SITE_PORT=${SITE_PORT:-18080} FCGI_PORT=${FCGI_PORT:-19081} TDS_PORT=${TD
 export RUN_DIR=${RUN_DIR:-$(mktemp -d /tmp/n25school-test.XXXXXX)}
 trap '"$ROOT/start.sh" stop; rm -rf "$RUN_DIR"' EXIT
 "$ROOT/start.sh"
-N25_URL="http://127.0.0.1:$SITE_PORT/" dotnet test "$ROOT/tests/N25School.Tests.csproj" --logger "console;verbosity=normal"
+N25_URL="http://127.0.0.1:$SITE_PORT/" N25_COOKIE_KEY=$(cat "$RUN_DIR/cookie.key") dotnet test "$ROOT/tests/N25School.Tests.csproj" --logger "console;verbosity=normal"

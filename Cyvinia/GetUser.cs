@@ -1,3 +1,7 @@
+using System;
+using System.Configuration;
+using System.Security.Cryptography;
+using System.Text;
 using System.Web;
 namespace Cyvinia
 {
@@ -25,7 +29,7 @@ namespace Cyvinia
         public GetUser()
         {
             System.Web.UI.Page p = HttpContext.Current.Handler as System.Web.UI.Page;
-            if (p.Request.Cookies["UserId"] != null)
+            if (p.Request.Cookies["UserId"] != null && Signed(p.Request))
             {
                 _UserId = p.Request.Cookies["UserId"].Value;
             }
@@ -33,7 +37,7 @@ namespace Cyvinia
             {
                 _UserId = "";
             }
-            if (p.Request.Cookies["Usertype"] != null)
+            if (p.Request.Cookies["Usertype"] != null && Signed(p.Request))
             {
                 _UserType = p.Request.Cookies["Usertype"].Value;
             }
@@ -48,6 +52,29 @@ namespace Cyvinia
             else
             {
                 _UserName = "";
+            }
+        }
+
+        // 登录cookie的签名: 登录时与UserId、Usertype一同写入UserSign, 是"UserId|Usertype"在设置
+        // CookieKey (启动脚本写入) 下的HMAC; 没有相符签名的UserId、Usertype不被信任。
+        public static HttpCookie Sign(HttpCookie id, HttpCookie type)
+        {
+            HttpCookie sign = new HttpCookie("UserSign", Signature(id.Value, type.Value));
+            sign.Expires = id.Expires;
+            return sign;
+        }
+
+        public static bool Signed(HttpRequest request)
+        {
+            HttpCookie id = request.Cookies["UserId"], type = request.Cookies["Usertype"], sign = request.Cookies["UserSign"];
+            return id != null && type != null && sign != null && sign.Value == Signature(id.Value, type.Value);
+        }
+
+        private static string Signature(string id, string type)
+        {
+            using (HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(ConfigurationManager.AppSettings["CookieKey"])))
+            {
+                return BitConverter.ToString(hmac.ComputeHash(Encoding.UTF8.GetBytes(id + "|" + type))).Replace("-", "");
             }
         }
     }

@@ -75,6 +75,7 @@ namespace Cyvinia
                     if (CheckBox1.Checked) _name_cookie.Expires = DateTime.Now.AddSeconds(Convert.ToDouble(Day));
                     page.Response.Cookies.Add(_id_cookie);
                     page.Response.Cookies.Add(_type_cookie);
+                    page.Response.Cookies.Add(GetUser.Sign(_id_cookie, _type_cookie));
                     page.Response.Cookies.Add(_name_cookie);
                     FastPaging.ExeScript(page, UpdatePanel2, "window.location.href='index.aspx';");
                 }
@@ -104,6 +105,7 @@ namespace Cyvinia
 
                     page.Response.Cookies.Add(_id_cookie);
                     page.Response.Cookies.Add(_type_cookie);
+                    page.Response.Cookies.Add(GetUser.Sign(_id_cookie, _type_cookie));
                     page.Response.Cookies.Add(_name_cookie);
                     FastPaging.ExeScript(page, UpdatePanel2, "window.location.href='index.aspx';");
                 }
@@ -127,7 +129,7 @@ namespace Cyvinia
             Page page = HttpContext.Current.Handler as Page;
 
 
-            if (page.Request.Cookies["UserId"] == null && page.Request.Cookies["Usertype"] == null)
+            if (!GetUser.Signed(page.Request))
             {
 
                 string path = page.Request.Path.Replace(page.Request.ApplicationPath + "/", "").Replace(Path.GetFileName(page.Request.Path), "");
@@ -231,7 +233,7 @@ namespace Cyvinia
             Page page = HttpContext.Current.Handler as Page;
 
 
-            if (page.Request.Cookies["UserId"] == null && page.Request.Cookies["Usertype"] == null)
+            if (!GetUser.Signed(page.Request))
             {
 
                 string path = page.Request.Path.Replace(page.Request.ApplicationPath + "/", "").Replace(Path.GetFileName(page.Request.Path), "");
@@ -321,7 +323,7 @@ namespace Cyvinia
             Page page = HttpContext.Current.Handler as Page;
 
 
-            if (page.Request.Cookies["UserId"] == null && page.Request.Cookies["Usertype"] == null)
+            if (!GetUser.Signed(page.Request))
             {
 
                 string path = page.Request.Path.Replace(page.Request.ApplicationPath + "/", "").Replace(Path.GetFileName(page.Request.Path), "");

@@ -94,6 +94,7 @@ namespace SqlDBOperate
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
+                    thisPage.Response.Cookies.Add(Cyvinia.GetUser.Sign(cookieUserId, cookieName));
                     thisPage.Response.Cookies.Add(cookieusertype);
                     FastPaging.ExeScript(thisPage, updatePanel, "window.location.href='stu_index.aspx';");//成功转向
                 }
@@ -121,6 +122,7 @@ namespace SqlDBOperate
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
+                    thisPage.Response.Cookies.Add(Cyvinia.GetUser.Sign(cookieUserId, cookieName));
                     thisPage.Response.Cookies.Add(cookieusertype);
                     FastPaging.ExeScript(thisPage, updatePanel, "window.location.href='maintea_index.aspx';");//成功转向
                 }
@@ -149,6 +151,7 @@ namespace SqlDBOperate
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
+                    thisPage.Response.Cookies.Add(Cyvinia.GetUser.Sign(cookieUserId, cookieName));
                     thisPage.Response.Cookies.Add(cookieusertype);
                     FastPaging.ExeScript(thisPage, updatePanel, "window.location.href='tea_index.aspx';");//成功转向
                 }
@@ -176,6 +179,7 @@ namespace SqlDBOperate
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
+                    thisPage.Response.Cookies.Add(Cyvinia.GetUser.Sign(cookieUserId, cookieName));
                     thisPage.Response.Cookies.Add(cookieusertype);
                     FastPaging.ExeScript(thisPage, updatePanel, "window.location.href='part_index.aspx';");//成功转向
                 }
@@ -203,6 +207,7 @@ namespace SqlDBOperate
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
+                    thisPage.Response.Cookies.Add(Cyvinia.GetUser.Sign(cookieUserId, cookieName));
                     thisPage.Response.Cookies.Add(cookieusertype);
                     FastPaging.ExeScript(thisPage, updatePanel, "window.location.href='admin_index.aspx';");//成功转向
                 }
@@ -217,7 +222,7 @@ namespace SqlDBOperate
         public static void start(string typeid)
         {
             Page thisPage = HttpContext.Current.Handler as Page;
-            if (thisPage.Request.Cookies["UserId"] == null && thisPage.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(thisPage.Request))
             {
                 thisPage.Response.Redirect("../user_login.aspx");
             }
@@ -233,7 +238,7 @@ namespace SqlDBOperate
         public static void start_index(string typeid)
         {
             Page thisPage = HttpContext.Current.Handler as Page;
-            if (thisPage.Request.Cookies["UserId"] == null && thisPage.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(thisPage.Request))
             {
                 thisPage.Response.Redirect("user_login.aspx");
             }
@@ -255,7 +260,7 @@ namespace SqlDBOperate
             Panel Panel2 = (Panel)thisPage.FindControl("Panel2");
             Label typeName = (Label)thisPage.FindControl("Label3");
             Label Label5 = (Label)thisPage.FindControl("Label5");
-            if (thisPage.Request.Cookies["UserId"] == null && thisPage.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(thisPage.Request))
             {
                 Panel2.Visible = true;
                 Panel1.Visible = false;
@@ -312,7 +317,7 @@ namespace SqlDBOperate
             Label typeName = (Label)thisPage.FindControl("Label3");
             Label Label4 = (Label)thisPage.FindControl("Label4");
             Label Label5 = (Label)thisPage.FindControl("Label5");
-            if (thisPage.Request.Cookies["UserId"] == null && thisPage.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(thisPage.Request))
             {
                 thisPage.ClientScript.RegisterStartupScript(typeof(string), "kk", "<script>alert('抱歉，请先登录！！');window.location.replace(\"index.aspx\");</script>");
             }
@@ -361,7 +366,7 @@ namespace SqlDBOperate
             Panel Panel1 = (Panel)thisPage.FindControl("Panel1");
             Label typeName = (Label)thisPage.FindControl("Label3");
             Label Label5 = (Label)thisPage.FindControl("Label5");
-            if (thisPage.Request.Cookies["UserId"] == null && thisPage.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(thisPage.Request))
             {
                 thisPage.Response.Write("<script language=javascript>alert('抱歉，请先登录！！');window.location='index.aspx'</script>");
                 result = 0;
@@ -413,7 +418,7 @@ namespace SqlDBOperate
         {
             int result = 0;
             Page thisPage = HttpContext.Current.Handler as Page;
-            if (thisPage.Request.Cookies["UserId"] == null && thisPage.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(thisPage.Request))
             {
                 thisPage.Response.Write("<script    language=javascript>alert('抱歉，请先登录！！');window.location='index.aspx'</script>");
                 result = 0;
@@ -433,7 +438,7 @@ namespace SqlDBOperate
             Panel Panel1 = (Panel)thisPage.FindControl("Panel1");
             Label typeName = (Label)thisPage.FindControl("Label3");
             Label Label5 = (Label)thisPage.FindControl("Label5");
-            if (thisPage.Request.Cookies["UserId"] == null && thisPage.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(thisPage.Request))
             {
                 Panel1.Visible = false;
                 result = 1;
@@ -521,6 +526,7 @@ namespace SqlDBOperate
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
+                    thisPage.Response.Cookies.Add(Cyvinia.GetUser.Sign(cookieUserId, cookieName));
                     thisPage.Response.Cookies.Add(cookieusertype);
                     FastPaging.ExeScript(thisPage, updatePanel, "window.location.href='index.aspx';");//成功转向
                 }
@@ -548,6 +554,7 @@ namespace SqlDBOperate
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
+                    thisPage.Response.Cookies.Add(Cyvinia.GetUser.Sign(cookieUserId, cookieName));
                     thisPage.Response.Cookies.Add(cookieusertype);
                     FastPaging.ExeScript(thisPage, updatePanel, "window.location.href='index.aspx';");//成功转向
                 }
@@ -576,6 +583,7 @@ namespace SqlDBOperate
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
+                    thisPage.Response.Cookies.Add(Cyvinia.GetUser.Sign(cookieUserId, cookieName));
                     thisPage.Response.Cookies.Add(cookieusertype);
                     FastPaging.ExeScript(thisPage, updatePanel, "window.location.href='index.aspx';");//成功转向
                 }
@@ -603,6 +611,7 @@ namespace SqlDBOperate
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
+                    thisPage.Response.Cookies.Add(Cyvinia.GetUser.Sign(cookieUserId, cookieName));
                     thisPage.Response.Cookies.Add(cookieusertype);
                     FastPaging.ExeScript(thisPage, updatePanel, "window.location.href='index.aspx';");//成功转向
                 }
@@ -630,6 +639,7 @@ namespace SqlDBOperate
                     //cookie的方法
                     thisPage.Response.Cookies.Add(cookieUserId);
                     thisPage.Response.Cookies.Add(cookieName);
+                    thisPage.Response.Cookies.Add(Cyvinia.GetUser.Sign(cookieUserId, cookieName));
                     thisPage.Response.Cookies.Add(cookieusertype);
                     FastPaging.ExeScript(thisPage, updatePanel, "window.location.href='index.aspx';");//成功转向
                 }

@@ -53,6 +53,7 @@ namespace SqlDBOperate
                     if (CheckBox1.Checked) nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
                     page.Response.Cookies.Add(userCookie);
                     page.Response.Cookies.Add(typeCookie);
+                    page.Response.Cookies.Add(Cyvinia.GetUser.Sign(userCookie, typeCookie));
                     page.Response.Cookies.Add(nameCookie);
                     FastPaging.ExeScript(page, UpdatePanel1, "window.location.href='admin_index.aspx';");
                 }
@@ -77,6 +78,7 @@ namespace SqlDBOperate
                     if (CheckBox1.Checked) nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
                     page.Response.Cookies.Add(userCookie);
                     page.Response.Cookies.Add(typeCookie);
+                    page.Response.Cookies.Add(Cyvinia.GetUser.Sign(userCookie, typeCookie));
                     page.Response.Cookies.Add(nameCookie);
                     FastPaging.ExeScript(page, UpdatePanel1, "window.location.href='admin_index.aspx';");
                 }
@@ -91,7 +93,7 @@ namespace SqlDBOperate
         {
             SqlServer D1_SQL = new SqlServer("connStr[N25175_School]");
             Page page = HttpContext.Current.Handler as Page;
-            if (page.Request.Cookies["UserId"] == null && page.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(page.Request))
             {
                 string rootpath = page.Request.Path.Replace(page.Request.ApplicationPath + "/", "").Replace(Path.GetFileName(page.Request.Path), "");
                 string filename = "";
@@ -228,7 +230,7 @@ namespace SqlDBOperate
         {
             SqlServer D1_SQL = new SqlServer("connStr[N25175_School]");
             Page page = HttpContext.Current.Handler as Page;
-            if (page.Request.Cookies["UserId"] == null && page.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(page.Request))
             {
                 string rootpath = page.Request.Path.Replace(page.Request.ApplicationPath + "/", "").Replace(Path.GetFileName(page.Request.Path), "");
                 string filename = "";
@@ -250,7 +252,7 @@ namespace SqlDBOperate
         {
             SqlServer D1_SQL = new SqlServer("connStr[N25175_School]");
             Page page = HttpContext.Current.Handler as Page;
-            if (page.Request.Cookies["UserId"] == null && page.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(page.Request))
             {
                 string rootpath = page.Request.Path.Replace(page.Request.ApplicationPath + "/", "").Replace(Path.GetFileName(page.Request.Path), "");
                 string filename = "";
@@ -562,6 +564,7 @@ namespace SqlDBOperate
                     if (CheckBox1.Checked) nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
                     page.Response.Cookies.Add(userCookie);
                     page.Response.Cookies.Add(typeCookie);
+                    page.Response.Cookies.Add(Cyvinia.GetUser.Sign(userCookie, typeCookie));
                     page.Response.Cookies.Add(nameCookie);
                     FastPaging.ExeScript(page, UpdatePanel1, "window.location.href='index.aspx';");
                 }
@@ -586,6 +589,7 @@ namespace SqlDBOperate
                     if (CheckBox1.Checked) nameCookie.Expires = DateTime.Now.AddSeconds(timeout);//存储周期
                     page.Response.Cookies.Add(userCookie);
                     page.Response.Cookies.Add(typeCookie);
+                    page.Response.Cookies.Add(Cyvinia.GetUser.Sign(userCookie, typeCookie));
                     page.Response.Cookies.Add(nameCookie);
                     FastPaging.ExeScript(page, UpdatePanel1, "window.location.href='index.aspx';");
                 }
@@ -600,7 +604,7 @@ namespace SqlDBOperate
         {
             SqlServer D1_SQL = new SqlServer("connStr[N25175_School]");
             Page page = HttpContext.Current.Handler as Page;
-            if (page.Request.Cookies["UserId"] == null && page.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(page.Request))
             {
                 string rootpath = page.Request.Path.Replace(page.Request.ApplicationPath + "/", "").Replace(Path.GetFileName(page.Request.Path), "");
                 string filename = "";
@@ -737,7 +741,7 @@ namespace SqlDBOperate
         {
             SqlServer D1_SQL = new SqlServer("connStr[N25175_School]");
             Page page = HttpContext.Current.Handler as Page;
-            if (page.Request.Cookies["UserId"] == null && page.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(page.Request))
             {
                 string rootpath = page.Request.Path.Replace(page.Request.ApplicationPath + "/", "").Replace(Path.GetFileName(page.Request.Path), "");
                 string filename = "";
@@ -792,7 +796,7 @@ namespace SqlDBOperate
         {
             SqlServer D1_SQL = new SqlServer("connStr[N25175_School]");
             Page page = HttpContext.Current.Handler as Page;
-            if (page.Request.Cookies["UserId"] == null && page.Request.Cookies["Usertype"] == null)
+            if (!Cyvinia.GetUser.Signed(page.Request))
             {
                 string rootpath = page.Request.Path.Replace(page.Request.ApplicationPath + "/", "").Replace(Path.GetFileName(page.Request.Path), "");
                 string filename = "";

@@ -9,7 +9,7 @@ public class menu : IHttpHandler
     public void ProcessRequest(HttpContext context)
     {
         HttpCookie user = context.Request.Cookies["UserId"];
-        if (user == null)
+        if (!Cyvinia.GetUser.Signed(context.Request))
         {
             context.Response.StatusCode = 403;
             return;

@@ -25,10 +25,15 @@ public class LoginTests
     }
 
     [Fact]
-    public async Task A_page_opened_without_the_cookies_sends_you_to_the_login()
+    public async Task A_page_opened_without_the_cookies_or_with_a_changed_user_id_sends_you_to_the_login()
     {
         Page page = await new Site().Get("index.aspx");
         Assert.EndsWith("/index_login.aspx", page.Location);
+
+        Site changed = Site.As("2", "1");
+        changed.Cookies.Add(new System.Uri(Site.Root), new System.Net.Cookie("UserId", "1"));
+        Assert.EndsWith("/index_login.aspx", (await changed.Get("N25_Type.aspx")).Location);
+        Assert.Equal(System.Net.HttpStatusCode.Forbidden, (await changed.Get("menu.ashx?act=nav")).Response.StatusCode);
     }
 
     [Fact]

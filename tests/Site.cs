@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
@@ -19,12 +21,15 @@ public class Site
         client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false }) { BaseAddress = new Uri(Root) };
     }
 
-    // Signed in as the user the cookies UserId and Usertype name, as index_login sets them.
+    // Signed in as the user the cookies UserId and Usertype name, as index_login sets them, with
+    // their signature UserSign under the start's key (test.sh hands it on).
     public static Site As(string userId, string userType)
     {
         Site site = new Site();
         site.Cookies.Add(new Uri(Root), new Cookie("UserId", userId));
         site.Cookies.Add(new Uri(Root), new Cookie("Usertype", userType));
+        using HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(Environment.GetEnvironmentVariable("N25_COOKIE_KEY") ?? ""));
+        site.Cookies.Add(new Uri(Root), new Cookie("UserSign", Convert.ToHexString(hmac.ComputeHash(Encoding.UTF8.GetBytes(userId + "|" + userType)))));
         return site;
     }
 
