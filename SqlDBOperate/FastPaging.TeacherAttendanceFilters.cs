@@ -723,11 +723,11 @@ public partial class FastPaging
         }
         if (strWhere != "")
         {
-            strWhere = " Where" + strWhere.Substring(4) + " and  ProClaId in ("+t7+")";
+            strWhere = " Where" + strWhere.Substring(4) + " and  ProClaId in (" + QuoteList(t7) + ")";
         } //截去开头的“ And”
         else
         {
-            strWhere = " Where  ProClaId in (" + t7 + ")";
+            strWhere = " Where  ProClaId in (" + QuoteList(t7) + ")";
         }
         return strWhere;
     }
