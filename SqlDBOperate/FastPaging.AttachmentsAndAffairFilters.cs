@@ -199,6 +199,13 @@ namespace SqlDBOperate
 
         #region 上传附件
 
+        //服务器会执行的文件类型, 不收作附件
+        public static bool IsServerScript(string fileName)
+        {
+            string[] scripts = { ".aspx", ".ashx", ".asmx", ".asax", ".ascx", ".master", ".svc", ".axd", ".rem", ".soap", ".cshtml", ".vbhtml", ".asp", ".config" };
+            return Array.IndexOf(scripts, Path.GetExtension(fileName.TrimEnd('.', ' ')).ToLowerInvariant()) >= 0;
+        }
+
         /// <summary>
         ///  上传附件
         /// </summary>
@@ -212,7 +219,7 @@ namespace SqlDBOperate
             //放到临时文件夹
             string filepath = "UploadFile";
             string savePath = HttpContext.Current.Server.MapPath(filepath) + "\\";
-            if (uploadify != null)
+            if (uploadify != null && !IsServerScript(uploadify.FileName))
             {
                 if (!Directory.Exists(savePath))
                 {
@@ -241,7 +248,7 @@ namespace SqlDBOperate
             //放到临时文件夹
             string filepath = "upload";
             string savePath = HttpContext.Current.Server.MapPath(filepath) + "\\";
-            if (uploadify != null)
+            if (uploadify != null && !IsServerScript(uploadify.FileName))
             {
                 if (!Directory.Exists(savePath))
                 {

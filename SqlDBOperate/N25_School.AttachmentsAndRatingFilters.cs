@@ -101,7 +101,7 @@ namespace SqlDBOperate
                 }
 
                 string target = savepath + number + postedFile.FileName.Replace(" ", "_");
-                if (!IsInsideFolder(savepath, target))
+                if (!IsInsideFolder(savepath, target) || FastPaging.IsServerScript(target))
                 {
                     context.Response.Write("0");
                     return;
