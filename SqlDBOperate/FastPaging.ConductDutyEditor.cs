@@ -81,7 +81,7 @@ namespace SqlDBOperate
                 TemplateField templar = new TemplateField();
                 templar.SortExpression = "Pro" + itemtable.Rows[i].ItemArray[0].ToString();
                 MyTemplate mytemplar = new MyTemplate("Pro" + itemtable.Rows[i].ItemArray[0].ToString());// Pro + TabId
-                templar.HeaderText = itemtable.Rows[i].ItemArray[1].ToString().Substring(0, itemtable.Rows[i].ItemArray[1].ToString().IndexOf("("));
+                templar.HeaderText = itemtable.Rows[i].ItemArray[1].ToString().Split('(')[0];
                 templar.ItemTemplate = mytemplar;
                 templar.HeaderStyle.ForeColor = colorblack;
                 gv.Columns.Add(templar);
@@ -115,7 +115,7 @@ namespace SqlDBOperate
                     TemplateField templar = new TemplateField();
                     templar.SortExpression = "Pro" + itemtable.Rows[i].ItemArray[0].ToString();
                     MyTemplate mytemplar = new MyTemplate("Pro" + itemtable.Rows[i].ItemArray[0].ToString());// Pro + TabId
-                    templar.HeaderText = itemtable.Rows[i].ItemArray[1].ToString().Substring(0, itemtable.Rows[i].ItemArray[1].ToString().IndexOf("("));
+                    templar.HeaderText = itemtable.Rows[i].ItemArray[1].ToString().Split('(')[0];
                     templar.ItemTemplate = mytemplar;
                     templar.HeaderStyle.ForeColor = colorblack;
                     gv.Columns.Add(templar);

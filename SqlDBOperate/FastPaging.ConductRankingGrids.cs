@@ -136,10 +136,8 @@ namespace SqlDBOperate
                     kkkkk_1 = kkkkk_1 + 1;
                     kkkk2 = kkkk2 + 1;
                     tcheader.Add(new TableHeaderCell());
-                    // Only the text before the first "(" is kept. Every item name with TabCheck 2
-                    // or 3 must contain "(". If it does not, IndexOf returns -1 and Substring
-                    // throws ArgumentOutOfRangeException.
-                    tcheader[kkkk2].Text = dt.Rows[i][1].ToString().Substring(0, dt.Rows[i][1].ToString().IndexOf("("));
+                    // Only the text before the first "(" is kept; a name without "(" stays whole.
+                    tcheader[kkkk2].Text = dt.Rows[i][1].ToString().Split('(')[0];
                     // ti_2 is counted by a separate query, so the sub-total cell comes after the
                     // ti_2-th matching row. If the table changes between the two queries, the
                     // counts can differ and the cell is never added.
@@ -158,8 +156,8 @@ namespace SqlDBOperate
                     kkkkk_2 = kkkkk_2 + 1;
                     kkkk2 = kkkk2 + 1;
                     tcheader.Add(new TableHeaderCell());
-                    // The same "(" rule applies to group 3 names.
-                    tcheader[kkkk2].Text = dt.Rows[i][1].ToString().Substring(0, dt.Rows[i][1].ToString().IndexOf("("));
+                    // Group 3 names are cut at "(" the same way.
+                    tcheader[kkkk2].Text = dt.Rows[i][1].ToString().Split('(')[0];
                     // The second sub-total follows the last group 3 item, counted the same way as
                     // the first.
                     if (ti_3 == kkkkk_2)
@@ -444,9 +442,8 @@ namespace SqlDBOperate
                     TemplateField tfield = new TemplateField();
                     tfield.SortExpression = "Pro" + dt.Rows[i].ItemArray[0].ToString() + "";
                     MyTemplate mytmp = new MyTemplate("Pro" + dt.Rows[i].ItemArray[0].ToString() + "");
-                    // Here the header text is cut at "(", unlike the group 1 names, so every group
-                    // 2 name must contain "(".
-                    tfield.HeaderText = dt.Rows[i].ItemArray[1].ToString().Substring(0, dt.Rows[i].ItemArray[1].ToString().IndexOf("("));
+                    // Here the header text is cut at "(", unlike the group 1 names.
+                    tfield.HeaderText = dt.Rows[i].ItemArray[1].ToString().Split('(')[0];
                     tfield.ItemTemplate = mytmp;
                     tfield.HeaderStyle.ForeColor = color1;
                     gv.Columns.Add(tfield);
@@ -472,7 +469,7 @@ namespace SqlDBOperate
                     TemplateField tfield = new TemplateField();
                     tfield.SortExpression = "Pro" + dt.Rows[i].ItemArray[0].ToString() + "";
                     MyTemplate mytmp = new MyTemplate("Pro" + dt.Rows[i].ItemArray[0].ToString() + "");
-                    tfield.HeaderText = dt.Rows[i].ItemArray[1].ToString().Substring(0, dt.Rows[i].ItemArray[1].ToString().IndexOf("("));
+                    tfield.HeaderText = dt.Rows[i].ItemArray[1].ToString().Split('(')[0];
                     tfield.ItemTemplate = mytmp;
                     tfield.HeaderStyle.ForeColor = color1;
                     gv.Columns.Add(tfield);
@@ -616,7 +613,7 @@ namespace SqlDBOperate
                     TemplateField tfield = new TemplateField();
                     tfield.SortExpression = "Pro" + dt.Rows[i].ItemArray[0].ToString() + "";
                     MyTemplate mytmp = new MyTemplate("Pro" + dt.Rows[i].ItemArray[0].ToString() + "");
-                    tfield.HeaderText = dt.Rows[i].ItemArray[1].ToString().Substring(0, dt.Rows[i].ItemArray[1].ToString().IndexOf("("));
+                    tfield.HeaderText = dt.Rows[i].ItemArray[1].ToString().Split('(')[0];
                     tfield.ItemTemplate = mytmp;
                     tfield.HeaderStyle.ForeColor = color1;
                     gv.Columns.Add(tfield);
@@ -642,7 +639,7 @@ namespace SqlDBOperate
                     TemplateField tfield = new TemplateField();
                     tfield.SortExpression = "Pro" + dt.Rows[i].ItemArray[0].ToString() + "";
                     MyTemplate mytmp = new MyTemplate("Pro" + dt.Rows[i].ItemArray[0].ToString() + "");
-                    tfield.HeaderText = dt.Rows[i].ItemArray[1].ToString().Substring(0, dt.Rows[i].ItemArray[1].ToString().IndexOf("("));
+                    tfield.HeaderText = dt.Rows[i].ItemArray[1].ToString().Split('(')[0];
                     tfield.ItemTemplate = mytmp;
                     tfield.HeaderStyle.ForeColor = color1;
                     gv.Columns.Add(tfield);

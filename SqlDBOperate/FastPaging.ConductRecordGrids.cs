@@ -807,10 +807,8 @@ namespace SqlDBOperate
                        
                     MyTemplate ms1 = new MyTemplate("Pro" + dt1.Rows[i1].ItemArray[0].ToString());
                 
-                    // Type-2 item names must contain "(". The header keeps only the text before
-                    // it. If the name has no "(", IndexOf returns -1 and Substring throws
-                    // ArgumentOutOfRangeException.
-                    bss2.HeaderText = dt1.Rows[i1].ItemArray[1].ToString().Substring(0, dt1.Rows[i1].ItemArray[1].ToString().IndexOf("("));
+                    // The header keeps only the text of a type-2 item name before its first "(".
+                    bss2.HeaderText = dt1.Rows[i1].ItemArray[1].ToString().Split('(')[0];
                      
                     bss2.ItemTemplate = ms1;
                     bss2.HeaderStyle.ForeColor = gridview_text;
@@ -841,8 +839,8 @@ namespace SqlDBOperate
                 
                     MyTemplate ms1 = new MyTemplate("Pro" + dt1.Rows[i1].ItemArray[0].ToString());
                 
-                    // The same "(" requirement applies to type-3 item names.
-                    bss2.HeaderText = dt1.Rows[i1].ItemArray[1].ToString().Substring(0, dt1.Rows[i1].ItemArray[1].ToString().IndexOf("("));
+                    // Type-3 item names are cut at "(" the same way.
+                    bss2.HeaderText = dt1.Rows[i1].ItemArray[1].ToString().Split('(')[0];
                    
                     bss2.ItemTemplate = ms1;
                     bss2.HeaderStyle.ForeColor = gridview_text;
