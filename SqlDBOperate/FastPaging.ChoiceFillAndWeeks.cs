@@ -52,10 +52,8 @@ namespace SqlDBOperate
                     string sql_main3;
                     List<SqlParameter> parameters3 = ChooseParameters(PreId, TerId);
                     string inList3 = InList(str1, parameters3);
-                    // This third query has no TOP, so it returns every matching third-choice
-                    // applicant. When there are more of them than open places, the result can hold
-                    // more rows than count.
-                    sql_main3 = "select  ClaSort,ChoId,ChoStuId,ChoTerId,YeaName+TerName as k,ChoClaId,StuNo,StuSex,StuName,ChoPreId1,ChoPreId2,ChoPreId3,ChoId,ClaName,GraName,(select PreTheme from N25_Basic_Preset where PreId=N25_Student_Choose.ChoPreId1) as k1,(select PreTheme from N25_Basic_Preset where PreId=N25_Student_Choose.ChoPreId2) as k2 ,(select PreTheme from N25_Basic_Preset where PreId=N25_Student_Choose.ChoPreId3) as k3  from  N25_Student_Choose left join N25_Student_Basic on N25_Student_Choose.ChoStuId=N25_Student_Basic.StuId left join N25_Basic_Term on N25_Student_Choose.ChoTerId=N25_Basic_Term.TerId  left join N25_Basic_Year on N25_Basic_Term.TerYeaId=N25_Basic_Year.YeaId left join N25_Basic_Class on N25_Student_Choose.ChoClaId=N25_Basic_Class.ClaId left join N25_Basic_Grade on N25_Basic_Class.ClaGraId=N25_Basic_Grade.GraId   where (  N25_Student_Choose.ChoPreId3=@PreId ) and ChoStuId in(" + inList3 + " ) and ChoTerId=@TerId and not exists(select SelStuId from N25_Student_Selected where SelStuId=ChoStuId and SelPreId=@PreId and SelTerId=ChoTerId ) order by   ClaSort,GraName";
+                    // TOP is the number of places the first and second choices left open.
+                    sql_main3 = "select top " + (count - count1 - count2) + " ClaSort,ChoId,ChoStuId,ChoTerId,YeaName+TerName as k,ChoClaId,StuNo,StuSex,StuName,ChoPreId1,ChoPreId2,ChoPreId3,ChoId,ClaName,GraName,(select PreTheme from N25_Basic_Preset where PreId=N25_Student_Choose.ChoPreId1) as k1,(select PreTheme from N25_Basic_Preset where PreId=N25_Student_Choose.ChoPreId2) as k2 ,(select PreTheme from N25_Basic_Preset where PreId=N25_Student_Choose.ChoPreId3) as k3  from  N25_Student_Choose left join N25_Student_Basic on N25_Student_Choose.ChoStuId=N25_Student_Basic.StuId left join N25_Basic_Term on N25_Student_Choose.ChoTerId=N25_Basic_Term.TerId  left join N25_Basic_Year on N25_Basic_Term.TerYeaId=N25_Basic_Year.YeaId left join N25_Basic_Class on N25_Student_Choose.ChoClaId=N25_Basic_Class.ClaId left join N25_Basic_Grade on N25_Basic_Class.ClaGraId=N25_Basic_Grade.GraId   where (  N25_Student_Choose.ChoPreId3=@PreId ) and ChoStuId in(" + inList3 + " ) and ChoTerId=@TerId and not exists(select SelStuId from N25_Student_Selected where SelStuId=ChoStuId and SelPreId=@PreId and SelTerId=ChoTerId ) order by   ClaSort,GraName";
                     dtResult3 = QueryTable(sql_main3, parameters3.ToArray());
                     count3 = dtResult3.Rows.Count;
                     // Both branches build the same table from all three results. The split only
@@ -499,9 +497,9 @@ namespace SqlDBOperate
             ///取当前的年份
             int year = dt.Year;
             ///当年的星期一 item为设置的当前年开始日期
-            DateTime dayOfWeekZero = DateTime.Parse("2011-07-01");
+            DateTime dayOfWeekZero = new DateTime(year, 7, 1);
             ///对应年的最后一天  取得对应的日期 从设置日期的星期开始计算
-            DateTime lastDayOfYear = DateTime.Parse("2011-9-1");
+            DateTime lastDayOfYear = new DateTime(year, 9, 1);
 
             // These two locals keep the start and end dates, and lastDayOfLastWeek is overwritten
             // on each pass of the loop.
