@@ -396,7 +396,7 @@ namespace SqlDBOperate
             return mydt;
         }
         //# 执行Sql返回数据表2
-        public DataTable DataTable(string table, string field, int pagesize, int page, string fldSort, int Sort, string strCondition, string ID, int Dist, int pageCount, int Counts)
+        public DataTable DataTable(string table, string field, int pagesize, int page, string fldSort, int Sort, string strCondition, string ID, int Dist, ref int pageCount, ref int Counts)
         {
             // Paged read through the stored procedure named below. Table, fields, sort and
             // condition go in as text parameters, and the procedure decides how they are used.
@@ -443,6 +443,8 @@ namespace SqlDBOperate
                 // If the procedure returns no result set, Tables[0] throws. The catch logs it and
                 // the caller gets the empty table created above.
                 mydt = ds.Tables[0];
+                pageCount = Convert.ToInt32(myCmd.Parameters["@pageCount"].Value);
+                Counts = Convert.ToInt32(myCmd.Parameters["@Counts"].Value);
             }
             catch (Exception e)
             {
