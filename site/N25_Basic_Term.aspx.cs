@@ -237,6 +237,7 @@ public partial class _N25_Basic_Term : System.Web.UI.Page
             catch (Exception)
             {
                 FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误','提示')");
+                return;
             }
             if (ret == true)
             {
@@ -317,6 +318,7 @@ public partial class _N25_Basic_Term : System.Web.UI.Page
                     List<SqlServerPara> lb = new List<SqlServerPara>();
 
                     StringBuilder strSql = new StringBuilder();
+                    if (is_Ter.Checked) strSql.Append("update N25_Basic_Term set TerNow=0 ;");
                     strSql.Append("insert into N25_Basic_Term(TerYeaId,TerName,TerDate,TerNow) values(");
                     strSql.Append("@TerYeaId,@TerName,@TerDate,@TerNow)");
                     SqlServerPara lt = new SqlServerPara();
@@ -379,7 +381,7 @@ public partial class _N25_Basic_Term : System.Web.UI.Page
                     List<SqlServerPara> lb = new List<SqlServerPara>();
 
                     StringBuilder strSql = new StringBuilder();
-                    strSql.Append("update N25_Basic_Term set TerNow=0 ;");
+                    if (is_Ter.Checked) strSql.Append("update N25_Basic_Term set TerNow=0 ;");
                     strSql.Append("update  N25_Basic_Term set TerName=@TerName,TerYeaId=@TerYeaId,TerDate=@TerDate,TerNow=@TerNow   where TerId=@TerId ");
                     SqlServerPara lt = new SqlServerPara();
                     SqlParameter[] para ={

@@ -96,11 +96,11 @@ public class SchoolYearTests
 // Terms (N25_Basic_Term.aspx, class _N25_Basic_Term): terms of a school year, and the current term.
 public class TermTests
 {
-    static async Task<Page> AddTerm(string yearName, string name)
+    static async Task<Page> AddTerm(string yearName, string name, string current = null)
     {
         Page list = await Site.Admin().Get("N25_Basic_Term.aspx");
         Page dialog = await list.Click("btnAdd");
-        return await dialog.PostBack("LinkButton1", changes: new() { ["year_name"] = list.Option("year_name", yearName), ["ter_name"] = name });
+        return await dialog.PostBack("LinkButton1", changes: new() { ["year_name"] = list.Option("year_name", yearName), ["ter_name"] = name, ["is_Ter"] = current });
     }
 
     static string Current(Page page) { return page.Rows().Where(r => r.Last() == "当前学期").Select(r => r[1]).SingleOrDefault(); }
@@ -131,6 +131,9 @@ public class TermTests
             string button = Regex.Match(edited.RowHtml(before), "name=\"([^\"]*\\$Button3)\"").Groups[1].Value;
             back = await edited.Click(button);
             Assert.Equal(before, Current(back));
+
+            // Adding a term with "current" ticked also makes it the only current term.
+            Assert.Equal(year + term + "2", Current(await BasicPages.Last(await AddTerm(year, term + "2", "on"))));
         }
         finally
         {
@@ -142,8 +145,9 @@ public class TermTests
             }
         }
 
-        Page deleted = await back.Click("btnDelete", BasicPages.Tick(back, year + term + "改"));
-        Assert.Contains("共有1条记录被删除!", deleted.Html);
+        back = await BasicPages.Last(await Site.Admin().Get("N25_Basic_Term.aspx"));
+        Page deleted = await back.Click("btnDelete", BasicPages.Tick(back, year + term + "改", year + term + "2"));
+        Assert.Contains("共有2条记录被删除!", deleted.Html);
         Assert.DoesNotContain(deleted.Rows(), r => r[1].StartsWith(year));
         await BasicPages.DeleteYear(year);
     }
@@ -168,6 +172,12 @@ public class TermTests
         Page edit = await list.Click("btnModify", BasicPages.Tick(list, year + b));
         Page refused = await edit.PostBack("LinkButton1", changes: new() { ["ter_name"] = a });
         Assert.Contains("学期信息已存在，请不要重复添加!!!", refused.Html);
+
+        // Saving a term with "current" unticked leaves the current term as it was.
+        string current = Current(list);
+        Assert.NotNull(current);
+        Assert.Contains("修改成功!!", (await edit.PostBack("LinkButton1", changes: new() { ["ter_name"] = b + "改" })).Html);
+        Assert.Equal(current, Current(await BasicPages.Last(await Site.Admin().Get("N25_Basic_Term.aspx"))));
 
         Assert.Contains("共有2条记录被删除!", (await list.Click("btnDelete", BasicPages.Tick(list, year + a, year + b))).Html);
         await BasicPages.DeleteYear(year);
