@@ -29,7 +29,8 @@ namespace Cyvinia
         public GetUser()
         {
             System.Web.UI.Page p = HttpContext.Current.Handler as System.Web.UI.Page;
-            if (p.Request.Cookies["UserId"] != null && Signed(p.Request))
+            bool signed = Signed(p.Request);
+            if (signed)
             {
                 _UserId = p.Request.Cookies["UserId"].Value;
             }
@@ -37,7 +38,7 @@ namespace Cyvinia
             {
                 _UserId = "";
             }
-            if (p.Request.Cookies["Usertype"] != null && Signed(p.Request))
+            if (signed)
             {
                 _UserType = p.Request.Cookies["Usertype"].Value;
             }
