@@ -742,11 +742,11 @@ namespace SqlDBOperate
             }
             if (findhql != "")
             {
-                findhql = " Where" + findhql.Substring(4) + " and ClaId in (select  distinct RenKeClaId from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeTeaId='" + EscapeSqlText(renketea) + "' and RenKeTerId='" + EscapeSqlText(t1) + "')  ";
+                findhql = " Where" + findhql.Substring(4) + " and ClaId in (select  distinct RenKeClaId from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeTeaId='" + EscapeSqlText(renketea) + "'" + (ns.CleanSQL(t1) == "00" ? "" : " and RenKeTerId='" + EscapeSqlText(t1) + "'") + ")  ";
             }
             else
             {
-                findhql = " Where  ClaId in (select  distinct RenKeClaId from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeTeaId='" + EscapeSqlText(renketea) + "' and RenKeTerId='" + EscapeSqlText(t1) + "')";
+                findhql = " Where  ClaId in (select  distinct RenKeClaId from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeTeaId='" + EscapeSqlText(renketea) + "'" + (ns.CleanSQL(t1) == "00" ? "" : " and RenKeTerId='" + EscapeSqlText(t1) + "'") + ")";
             }
 
             return findhql.ToString();
@@ -826,11 +826,11 @@ namespace SqlDBOperate
             }
             if (findhql != "")
             {
-                findhql = " Where" + findhql.Substring(4) + " and ClaId in (select  distinct RenKeClaId  from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeMainTeaId='" + EscapeSqlText(maintea) + "' and RenKeTerId='" + EscapeSqlText(t1) + "')";
+                findhql = " Where" + findhql.Substring(4) + " and ClaId in (select  distinct RenKeClaId  from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeMainTeaId='" + EscapeSqlText(maintea) + "'" + (ns.CleanSQL(t1) == "00" ? "" : " and RenKeTerId='" + EscapeSqlText(t1) + "'") + ")";
             }
             else
             {
-                findhql = " Where   ClaId in (select  distinct RenKeClaId  from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeMainTeaId='" + EscapeSqlText(maintea) + "' and RenKeTerId='" + EscapeSqlText(t1) + "')";
+                findhql = " Where   ClaId in (select  distinct RenKeClaId  from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeMainTeaId='" + EscapeSqlText(maintea) + "'" + (ns.CleanSQL(t1) == "00" ? "" : " and RenKeTerId='" + EscapeSqlText(t1) + "'") + ")";
             }
 
             return findhql.ToString();
@@ -966,11 +966,11 @@ namespace SqlDBOperate
             }
             if (findhql != "")
             {
-                findhql = " Where" + findhql.Substring(4) + " and ClaId in (select  distinct RenKeClaId  from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeMainTeaId='" + EscapeSqlText(maintea) + "' and RenKeTerId='" + EscapeSqlText(t1) + "')";
+                findhql = " Where" + findhql.Substring(4) + " and ClaId in (select  distinct RenKeClaId  from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeMainTeaId='" + EscapeSqlText(maintea) + "'" + (ns.CleanSQL(t1) == "00" ? "" : " and RenKeTerId='" + EscapeSqlText(t1) + "'") + ")";
             }
             else
             {
-                findhql = " Where   ClaId in (select  distinct RenKeClaId  from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeMainTeaId='" + EscapeSqlText(maintea) + "' and RenKeTerId='" + EscapeSqlText(t1) + "')";
+                findhql = " Where   ClaId in (select  distinct RenKeClaId  from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeMainTeaId='" + EscapeSqlText(maintea) + "'" + (ns.CleanSQL(t1) == "00" ? "" : " and RenKeTerId='" + EscapeSqlText(t1) + "'") + ")";
             }
 
             return findhql.ToString();

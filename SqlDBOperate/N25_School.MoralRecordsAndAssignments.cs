@@ -75,11 +75,11 @@ namespace SqlDBOperate
             if (whe != "")
             {
 
-                whe = " Where" + whe.Substring(4) + " and ClaId in (select  distinct RenKeClaId from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeTeaId='" + EscapeSqlValue(renketea) + "' and RenKeTerId='" + EscapeSqlValue(t1) + "')  ";
+                whe = " Where" + whe.Substring(4) + " and ClaId in (select  distinct RenKeClaId from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeTeaId='" + EscapeSqlValue(renketea) + "'" + (fp.CleanSQL(t1) == "00" ? "" : " and RenKeTerId='" + EscapeSqlValue(t1) + "'") + ")  ";
             }
             else
             {
-                whe = " Where  ClaId in (select  distinct RenKeClaId from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeTeaId='" + EscapeSqlValue(renketea) + "' and RenKeTerId='" + EscapeSqlValue(t1) + "')";
+                whe = " Where  ClaId in (select  distinct RenKeClaId from N25_Teachar_Renke left join  N25_Basic_Class on ClaId=RenKeClaId left join N25_Basic_Grade on GraId=ClaGraId  where RenKeTeaId='" + EscapeSqlValue(renketea) + "'" + (fp.CleanSQL(t1) == "00" ? "" : " and RenKeTerId='" + EscapeSqlValue(t1) + "'") + ")";
             }
             return whe.ToString();
 
