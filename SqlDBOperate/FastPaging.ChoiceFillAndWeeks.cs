@@ -342,7 +342,7 @@ namespace SqlDBOperate
         }
         /// <summary>
         /// Picks students at random to fill the places left in a course. aList1 holds the ids
-        /// already placed, each item ending in a comma, as the Substring below expects. The return
+        /// already placed, each item ending in a comma, as the trim below expects. The return
         /// value is a comma list of the new picks followed by the ids already placed.
         /// </summary>
         public string Get_Stu_Choose_teachoose_2(ArrayList aList1, int count, string PreId, string TerId)
@@ -355,8 +355,8 @@ namespace SqlDBOperate
                 strId4 += aList1[j].ToString();
             }
             // Drops the trailing comma of the last item, e.g. "4,9," becomes "4,9". An empty
-            // aList1 leaves a zero-length string, and Substring(0, -1) then throws.
-            strId4 = strId4.Substring(0, strId4.Length - 1);
+            // aList1 leaves an empty string, which matches no student in the lists below.
+            strId4 = strId4.TrimEnd(',');
             //已经存在的班级成员sql拼写
             string strNotIn = "";
             #region 特色班一志愿
@@ -381,7 +381,7 @@ namespace SqlDBOperate
             }
             // New picks are put in front of the earlier ids. Each later round then excludes
             // everyone picked so far, so no student is drawn twice. strId4 has no trailing comma,
-            // so id2 has none either, even when dt1 is empty.
+            // so id2 has none either, unless strId4 is empty (the return trims that comma).
             id2 += strId4;
             List<SqlParameter> parameters2 = ChooseParameters(PreId, TerId);
             string notInList2 = InList(id2, parameters2);
@@ -410,7 +410,7 @@ namespace SqlDBOperate
             #endregion
             // The result goes into the ordered list of third-choice, second-choice and
             // first-choice picks, then the prior ids, with no trailing comma.
-            strNotIn = id4;
+            strNotIn = id4.TrimEnd(',');
             return strNotIn;
         }
 
